@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback signature that receives a FamilyRolesInfoResp reply.
+/// </summary>
+public delegate void FriendDetailDelegate(FamilyRolesInfoResp resp);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback signature that receives a FriendRequestQueryResp reply.
+/// </summary>
+public delegate void FriendRequestListDelegate(FriendRequestQueryResp resp);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback signature with no arguments; it carries no payload.
+/// </summary>
+public delegate void HaveNewMailDelegate();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Two independent flags: state and zWrite.
+/// </summary>
+public delegate void HighlightingEventHandler(bool state, bool zWrite);

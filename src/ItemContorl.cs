@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no fields or behaviour of its own.
+/// </summary>
+public class ItemContorl : MonoBehaviour {
+	
+
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback signature that receives the ReadMailResp reply for one mail.
+/// </summary>
+public delegate void MailContentArrived(ReadMailResp mailResp);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback signature with no arguments; it carries no payload.
+/// </summary>
+public delegate void OnClickOkDelegate();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback signature that receives an ActivityAwardResp reply.
+/// </summary>
+public delegate void QueryActivityAwardDelegate(ActivityAwardResp resp);

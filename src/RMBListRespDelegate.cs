@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback signature that receives a QueryInfiniteItemResp reply.
+/// </summary>
+public delegate void RMBListRespDelegate(QueryInfiniteItemResp resp);

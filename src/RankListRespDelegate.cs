@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback signature that receives a RankListResp reply.
+/// </summary>
+public delegate void RankListRespDelegate(RankListResp resp);
