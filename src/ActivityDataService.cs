@@ -1,5 +1,5 @@
 using System;
-using Client;
+using static Client;
 using System.Collections.Generic;
 
 public delegate void QueryActivityEverydayListDelegate(QueryActivityEverydayInfoResp message);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// 战斗数值，是游戏战斗中主要的数值计算类

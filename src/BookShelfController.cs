@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using fastJSON;
-using ProtoBuf;
-using ProtocolBuffer;
 
 /// <summary>
 /// Builds one shelf of hero books, one per entry in mRoot.mHeroSeriesList, and creates them over

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine;
 using Meteor2._2_Protocol;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using RCData;
 using UnityEngine;
 
 

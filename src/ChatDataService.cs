@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RCData;
 using UnityEngine;
 
 //data container

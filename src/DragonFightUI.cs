@@ -1,7 +1,6 @@
 using UnityEngine; 
 using System.Collections;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// Trial tower screen. Floor states come from RoleDataService.DragonIndex, and the panel scrolls to

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Config;
+using static Config;
 using System.Collections.Generic;
 
 public class FightController : MonoBehaviour {

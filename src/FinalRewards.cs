@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Protocol;
 
 /// <summary>
 /// Drives the reward screen through FRState_0 to FRState_6. All seven state components must sit on

@@ -1,4 +1,3 @@
-using SmartWarGame;
 
 //城镇主界面控制栏标签枚举
 public enum MainCityIndex

@@ -1,6 +1,5 @@
 using UnityEngine;
 using NetMessage;
-using UI;
 using System.Collections.Generic;
 
 /// <summary>

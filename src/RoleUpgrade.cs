@@ -3,7 +3,6 @@ using System.Linq;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// Level-up popup: shows old and new role stats, lists the cities unlocked by the level gain, and

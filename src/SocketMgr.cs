@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Client;
+using static Client;
 using System.Net.Sockets;
 
 public class SocketMgr : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PCustomDataType;
 /// <summary>
 /// Applies skill damage and debuffs to enemies looked up by key in EnemyItemManager. Each hit runs
 /// as a coroutine on this object, so it must stay active until the delays pass. s_Instance points

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine;
 
 /// <summary>
 /// Base for stamina displays. Both overloads do nothing here, so each subclass overrides the one

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine;
 
 /// <summary>
 /// Keeps stamina and its regen countdown locally between server queries, ticking once per second,

@@ -1,5 +1,4 @@
 using System;
-using RCData;
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;

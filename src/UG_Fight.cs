@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoType;
 
 /// <summary>
 /// Runs the first-battle tutorial as a numbered step machine. Each S&lt;n&gt;_Show sets curState,

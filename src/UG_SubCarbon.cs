@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoType;
 
 /// <summary>
 /// Dungeon-map tutorial steps. mRefObjects positions 0, 1 and 2 are used by steps 2, 3 and 6.

@@ -1,11 +1,5 @@
 using UnityEngine;
 using System;
-using Com.Game.Module;
-using Com.Game.Data;
-using Com.Game.Data.Service;
-using Com.Game.Manager;
-using Com.Game.Net;
-using Com.Game.Module.Lottery;
 
 /// <summary>
 /// Treasure draw screen. Prices, free-draw state and enough-funds flags are static, so they are

@@ -1,11 +1,5 @@
 using System;
 using UnityEngine;
-using Com.Game.Data.Service;
-using Com.Game.Data.Bean.Hero;
-using Com.Game.Data;
-using Com.Game.Manager;
-using Com.Game.Module;
-using Com.Game.Net;
 
 /// <summary>
 /// Screen that turns collected fragments into a hero for a coin cost. In guide mode it only shows

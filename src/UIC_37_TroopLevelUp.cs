@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using System;
-using EquipInfo;
-using getLegionListInfo;
-using PropInfo;
 using UnityEngine;
 
 //兵升级

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using levelUpHero;
 using UnityEngine;
 
 public class UIC_5_Heros : UIC

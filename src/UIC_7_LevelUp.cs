@@ -1,4 +1,3 @@
-using GameCache;
 using UnityEngine;
 
 public class UIC_7_LevelUp : UIC

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameCache;
 
 /// <summary>
 /// Popup that trades the stars earned on the selected stage for one hero. The stage index comes

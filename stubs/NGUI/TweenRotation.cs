@@ -1,0 +1,23 @@
+// Stand-in of NGUI's TweenRotation: turns the object's local rotation between two sets of Euler angles.
+using UnityEngine;
+
+public class TweenRotation : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        transform.localRotation = Quaternion.Euler(from * (1f - factor) + to * factor);
+    }
+
+    /// <summary>Turns go from its rotation to rot over duration.</summary>
+    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
+    {
+        TweenRotation comp = Begin<TweenRotation>(go, duration);
+        comp.from = comp.transform.localRotation.eulerAngles;
+        comp.to = rot.eulerAngles;
+        if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
+        return comp;
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in of Unity's MeshRenderer.
+namespace UnityEngine
+{
+    public class MeshRenderer : Renderer { }
+}
