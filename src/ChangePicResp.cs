@@ -1,0 +1,21 @@
+/// <summary>
+/// Reply to the role picture change; the caller reads nothing from it.
+/// </summary>
+public class ChangePicResp : MessageBody
+{
+	public ChangePicResp ()
+	{
+	}
+
+	/**
+	* 得到报文的协议序列，顺序不可改变
+	* 协议序列内字段名必须和属性保持一致
+	* add方法的第二个参数，在client端是不生效的，服务端会读
+	*  @return  协议序列 
+	* 报文协议
+	*/
+	public override void setSequnce (ProtocolSequence ps)
+	{
+	}
+
+}

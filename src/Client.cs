@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// The game's connection to its server: the session's data, connecting and closing, and the
+/// dispatcher that hands each received message to its listener.
+/// </summary>
+public class Client
+{
+	private static Client instance;
+
+	public ClientData Data = new ClientData ();
+
+	public static Client Instance ()
+	{
+		if (instance == null) {
+			instance = new Client ();
+		}
+		return instance;
+	}
+
+	/// <summary>Connects to the server that GameConfig names (the one picked in Login).</summary>
+	public void Connect ()
+	{
+		Config.getInstance ().loadConfig ();
+		UnitySocket.Instance.SocketInit ();
+		UnitySocket.Instance.Connect ();
+	}
+
+	public void CloseSocket ()
+	{
+		UnitySocket.Instance.Close ();
+	}
+
+	/// <summary>
+	/// Decodes the received frames on the main thread (SocketMgr.Update pumps it) and calls the
+	/// listener of each id. One listener per id: adding again replaces it.
+	/// </summary>
+	public static class NetMessageDispather
+	{
+		private static readonly Dictionary<int, EventDispatchers.EventHandler> listeners = new Dictionary<int, EventDispatchers.EventHandler> ();
+
+		/// <summary>The class of each response id, as its listener casts it.</summary>
+		private static readonly Dictionary<int, Type> responses = new Dictionary<int, Type> {
+			{ 41024, typeof(FirstChargeQueryResp) },
+			{ 41026, typeof(FirstChargeRewardResp) },
+			{ 41032, typeof(GetOrderResp) },
+			{ 41242, typeof(UpgradeHeroByEquipResp) },
+			{ 41244, typeof(UpgradeHeroByFragmentResp) },
+			{ 41476, typeof(CarbonStarExchangeResp) },
+			{ 41478, typeof(QueryCarbonLeftTimesResp) },
+			{ 41732, typeof(SoldierUpgradeResp) },
+			{ 41986, typeof(QueryActivityTimeLimitInfoResp) },
+			{ 41990, typeof(QueryActivityEverydayInfoResp) },
+			{ 41992, typeof(QueryActivityAchievementInfoResp) },
+			{ 41995, typeof(QueryOperatingActivityInfoResp) },
+			{ 42000, typeof(ActivityPromptInfoResp) },
+			{ 42002, typeof(ActivityAwardResp) },
+			{ 42004, typeof(ActivityAwardResp) },
+			{ 42008, typeof(ActivityAwardResp) },
+			{ 42016, typeof(ActivityAwardResp) },
+			{ 42294, typeof(LotteryResp) },
+			{ 42296, typeof(QueryLotteryInfoResp) },
+			{ 42306, typeof(QueryItemResp) },
+			{ 42308, typeof(BuyItemResp) },
+			{ 42312, typeof(Meteor2._2_Protocol.QueryMoneyResp) },
+			{ 42314, typeof(ParseGolds2CoinsResp) },
+			{ 42500, typeof(ReceiveDragonResp) },
+			{ 42502, typeof(ResetDragonResp) },
+			{ 45058, typeof(StartFightResp) },
+			{ 45060, typeof(SendFightEndResp) },
+			{ 45074, typeof(QueryReviveResp) },
+			{ 45076, typeof(RoleReviveResp) },
+			{ 45088, typeof(QuitFightResp) },
+			{ 45090, typeof(QueryCarbonDetailResp) },
+			{ 45092, typeof(FriendSupportResp) },
+			{ 45104, typeof(InfiniteEnemyResp) },
+			{ 45106, typeof(QueryCarbonStarsResp) },
+			{ 45112, typeof(SweepResp) },
+			{ 45138, typeof(SpanMatchResp) },
+			{ 45140, typeof(GymScheduleResp) },
+			{ 45142, typeof(SpanGymRankResp) },
+			{ 45152, typeof(CancelMatchResp) },
+			{ 45154, typeof(BuyChallengeTimesResp) },
+		};
+
+		public static void addEventListener (int messageId, EventDispatchers.EventHandler handler)
+		{
+			listeners [messageId] = handler;
+		}
+
+		public static void removeEventListener (int messageId)
+		{
+			listeners.Remove (messageId);
+		}
+
+		public static void OnUpdate ()
+		{
+			int messageId;
+			byte[] body;
+			while (UnitySocket.Instance.TryReceive (out messageId, out body)) {
+				EventDispatchers.EventHandler handler;
+				if (listeners.TryGetValue (messageId, out handler)) {
+					handler (messageId, Decode (messageId, body));
+				}
+			}
+		}
+
+		/// <summary>The body as its response class, or null for an id that has none.</summary>
+		private static object Decode (int messageId, byte[] body)
+		{
+			Type type;
+			if (!responses.TryGetValue (messageId, out type)) {
+				return null;
+			}
+			MessageBody message = (MessageBody)Activator.CreateInstance (type);
+			ProtocolSequence.Read (message, new MemoryStream (body));
+			return message;
+		}
+	}
+}

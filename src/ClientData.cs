@@ -1,0 +1,6 @@
+/// <summary>
+/// The data of the logged-in session that several screens share.
+/// </summary>
+public class ClientData
+{
+}

@@ -1,0 +1,44 @@
+/// <summary>
+/// Reply to resetting the dragon trial (42502).
+/// @version Sender:Server Receiver:Client
+/// </summary>
+public class ResetDragonResp : MessageBody
+{
+	/**  结果  */
+	private int result;
+
+	/// <summary>
+	/// Reply 42502 to 42501, read by DragonFightUI.
+	/// </summary>
+	public ResetDragonResp ()
+	{
+	}
+
+	/**
+	* 得到报文的协议序列，顺序不可改变
+	* 协议序列内字段名必须和属性保持一致
+	* add方法的第二个参数，在client端是不生效的，服务端会读
+	*  @return  协议序列 
+	* 报文协议
+	*/
+	public override void setSequnce (ProtocolSequence ps)
+	{
+				ps.add ("result", 0);
+	}
+
+
+	
+	public int getResult ()
+	{
+		return result;
+	}
+	
+	public void setResult (int result)
+	{
+		this.result = result;
+	}
+
+
+
+	
+}
