@@ -48,7 +48,7 @@ public class AlertViewManager : MonoBehaviour
     /// <param name="hasCancelButton">是否有Cancel按钮</param>
     /// <param name="cancelDelegate">Cancel按钮回调</param>
     /// <param name="disAppearTime">消失时间</param>
-    public void ShowAlertView(string title, string content, bool hasOkButton, OnClickOkDelegate okDelegate, bool hasCancelButton, OnClickCancelDelegate cancelDelegate,float disAppearTime)
+    public void ShowAlertView(string title, string content, bool hasOkButton, OnClickOkDelegate okDelegate, bool hasCancelButton = false, OnClickCancelDelegate cancelDelegate = null, float disAppearTime = -1f)
     {
         GameObject item = Instantiate(mAlertObj) as GameObject;
         item.transform.parent = mViewRoot.transform;
@@ -69,5 +69,14 @@ public class AlertViewManager : MonoBehaviour
         {
             UserGuide.Instance.MAINCITY.CheckAndShowWhileEnterPopConfirmWindow();
         }
+    }
+
+    /// <summary>
+    /// The same dialog under the other names callers use: always an OK button, a cancel button if
+    /// isCancelable; OK always closes it. autoClickTime is the disAppearTime.
+    /// </summary>
+    public void ShowAlertView(string title, string content, bool isCancelable, OnClickOkDelegate onClickOk, bool isClickOkDisappear, OnClickCancelDelegate onClickCancel, int autoClickTime)
+    {
+        ShowAlertView(title, content, true, onClickOk, isCancelable, onClickCancel, (float)autoClickTime);
     }
 }

@@ -93,7 +93,7 @@ public class AttackEffect : MonoBehaviour
 
 
     //离开效果
-    public void awayEffect(string url, GameObject gamePar, GameObject gamePoint, int type, ArrayList parList, EventHandler eventFun = null)
+    public void awayEffect(string url, GameObject gamePar, GameObject gamePoint, int type = 0, ArrayList parList = null, EventHandler eventFun = null)
     {
         // On low-level devices the callback runs at once with the same rules as AwayEffectHandler.
         // When gamePoint is null the callback is never called.

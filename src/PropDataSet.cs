@@ -326,21 +326,21 @@ public class PropDataSet : MonoBehaviour
                     QueryFragmentInfoRe qfi = o as QueryFragmentInfoRe;
 
                     PatchResData prd = XMLManager.Instance.PatchResConfigXmlClass.GetHeroPatchData(qfi.getFragmentNo().ToString());
-                    pds.SetData(qfi.getFragmentNo(), qfi.getFragmentName(), qfi.getFragmentNum(), prd.EquipPatchIcon, false, prd.SaleMoney, qfi.getColdDownTime(), 2, prd.Quality, 0);
+                    pds.SetData(qfi.getFragmentNo(), qfi.getFragmentName(), qfi.getFragmentNum(), prd.Icon, false, prd.Sale, qfi.getColdDownTime(), 2, 0, 0);
                     pc.PropNo = qfi.getFragmentNo().ToString();
                 }
                 if (o is EquipInfoRe)
                 {
                     EquipInfoRe ei = o as EquipInfoRe;
                     EquipItemData eid = XMLManager.Instance.EquipXmlClass.GetEquipItemData(ei.getEquipNo().ToString());
-                    pds.SetData(ei.getEquipNo(), eid.EquipName, ei.getCount(), eid.EquipImage, false, eid.SaleMoney, ei.getColdDownTime(), 5, eid.Quality, 0);
+                    pds.SetData(ei.getEquipNo(), eid.name, ei.getCount(), eid.icon, false, eid.sale, ei.getColdDownTime(), 5, eid.quality, 0);
                     pc.PropNo = ei.getEquipNo().ToString();
                 }
                 if (o is PropInfoRe)
                 {
                     PropInfoRe pis = o as PropInfoRe;
                     PropData pd2 = XMLManager.Instance.PropXmlClass.GetPropData(pis.getPropNo().ToString());
-                    pds.SetData(pis.getPropNo(), pd2.PropName, pis.getCount(), pd2.PropIcon, true, pd2.SaleMoney, pis.getColdCountDownTime(), 6, pd2.Quality, 0);
+                    pds.SetData(pis.getPropNo(), pd2.Name, pis.getCount(), pd2.Icon, true, pd2.Sale, pis.getColdCountDownTime(), 6, pd2.Quality, 0);
                     //道具的显示信息
                     pc.PropNo = pis.getPropNo().ToString();
                 }
@@ -348,7 +348,7 @@ public class PropDataSet : MonoBehaviour
                 {
                     MonsterStockInfoRe msir = o as MonsterStockInfoRe;
                     MonsterData md = XMLManager.Instance.MonsterXmlClass.GetMonsterData(msir.getMonsterNo().ToString());
-                    pds.SetData(msir.getMonsterNo(), md.MonsterName, msir.getCount(), md.Icon, true, md.SaleMoney, msir.getColdDownTime(), 3, md.Quality, 0);
+                    pds.SetData(msir.getMonsterNo(), md.Name, msir.getCount(), md.IconNo, true, md.Sale, msir.getColdDownTime(), 3, md.Quality, 0);
                     pc.PropNo = msir.getMonsterNo().ToString();
                 }
             }

@@ -177,6 +177,22 @@ public class RandomNameLoader {
     }
 
 
+    /// <summary>
+    /// Enemies in the held waves, every non-zero id: the kill counter's maximum in endless and
+    /// dragon fights. Entries without ids are skipped, as the preload skips them.
+    /// </summary>
+    public int EnemyNumber
+    {
+        get
+        {
+            int n = 0;
+            foreach (List<FightPlayInfo> wave in _Enemyobj.Values)
+                foreach (FightPlayInfo info in wave)
+                    if (info.IDS != null) n += info.IDS.FindAll(id => id != 0).Count;
+            return n;
+        }
+    }
+
     public Dictionary<string, List<FightPlayInfo>> SpecailEnemyobj
     {
         get { return _SpecailEnemyobj; }

@@ -129,7 +129,7 @@ public class SoldierGridManager : ClientEventDispatcher
     /// <param name="type">技能类型</param>
     /// <param name="range">范围形状 名称</param>
     /// <param name="gridType">格子动画播放类型</param>
-    public void ShowGrid(string tile, int row, int col, int type, string range, int gridType, string heroId, long skillNo, bool isSupportSkill, Vector3 point, int soldierType, float mul)
+    public void ShowGrid(string tile, int row, int col, int type, string range, int gridType, string heroId, long skillNo, bool isSupportSkill, Vector3 point, int soldierType, float mul = 1f)
     {
         // Looked up on first use and cached.
         if (parent == null)

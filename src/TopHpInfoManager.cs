@@ -594,15 +594,15 @@ public class TopHpInfoManager : MonoBehaviour
         }
     }
 
-    public void SetBossShow(bool b)
+    public void SetBossShow(bool isShow)
     {
         // Arena fights have no boss bar; the normal info and boss bar swap only in other modes.
         if (FightProxy.Instance.FightType == 4)
         {
             return;
         }
-        NomalInfo.SetActive(!b);
-        BossHp.SetActive(b);
+        NomalInfo.SetActive(!isShow);
+        BossHp.SetActive(isShow);
     }
 
     /// <summary>

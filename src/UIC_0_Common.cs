@@ -26,7 +26,8 @@ public class UIC_0_Common : UIC
 		ActivityTimeLimit,
 		StuffGroup,
 		PropGroup,
-		TBE
+		TBE,
+		Heros, MarchGroup, Equip
 	}
 
 	public UILabel Num_1;
@@ -96,6 +97,12 @@ public class UIC_0_Common : UIC
 		{
 			this.TitlePanelRoot.SetActive(false);
 		}
+	}
+
+	/// <summary>Callers hand the title key in a one-element array; it shows as InitCommon(bool, string).</summary>
+	public void InitCommon(bool showTopBar, string[] titles)
+	{
+		this.InitCommon(showTopBar, titles[0]);
 	}
 
 	public void InitCommon(bool showCoins, bool showBackBtn, int iTabIndex, int[] iTabs)

@@ -10,7 +10,8 @@ namespace UnityEngine
         static readonly Dictionary<string, Func<string, object[], object>> handlers = new Dictionary<string, Func<string, object[], object>>();
         readonly string className;
 
-        /// <summary>Hands the static calls on that Java class to handler(methodName, args).</summary>
+        /// <summary>Hands the static calls on that Java class to handler(methodName, args). A name
+        /// without a package stands for that class in any package.</summary>
         public static void Register(string className, Func<string, object[], object> handler) { handlers[className] = handler; }
 
         public AndroidJavaClass(string className) { this.className = className; }
@@ -26,7 +27,8 @@ namespace UnityEngine
         object Call(string methodName, object[] args)
         {
             Func<string, object[], object> handler;
-            if (handlers.TryGetValue(className, out handler)) return handler(methodName, args ?? new object[0]);
+            if (handlers.TryGetValue(className, out handler) || handlers.TryGetValue(className.Substring(className.LastIndexOf('.') + 1), out handler))
+                return handler(methodName, args ?? new object[0]);
             Debug.Log("AndroidJavaClass " + className + "." + methodName + ": no Java side");
             return null;
         }
