@@ -11,6 +11,15 @@ public class Bubble : PoolElement {
 
     public HeroIconController mHeroController;
 
+    /// <summary>
+    /// State and board cell of a bubble standing on the board (SoldierGridManager.CheckTile reads
+    /// them from FightGameState.bubbleList); skill bubbles never stand there.
+    /// </summary>
+    public const int STATE_NORMAL = 0;
+    public int bubbleState;
+    public int Row;
+    public int Col;
+
     public override void BecomeActive()
     {
         this.gameObject.SetActive(true);

@@ -33,6 +33,19 @@ public class Client
 		UnitySocket.Instance.Close ();
 	}
 
+	/// <summary>Logs in again with the last login's account: the server answered 10008 (session lost).</summary>
+	public void SendAutoLoginMessage ()
+	{
+		LoginGameState.Instance.SendAutoLoginMessage ();
+	}
+
+	/// <summary>Leaves the game server and goes back to the Login screen.</summary>
+	public void BackToLogin ()
+	{
+		CloseSocket ();
+		SwitchLevel.Instance.Switch ("Login");
+	}
+
 	/// <summary>
 	/// Decodes the received frames on the main thread (SocketMgr.Update pumps it) and calls the
 	/// listener of each id. One listener per id: adding again replaces it.
@@ -43,29 +56,66 @@ public class Client
 
 		/// <summary>The class of each response id, as its listener casts it.</summary>
 		private static readonly Dictionary<int, Type> responses = new Dictionary<int, Type> {
+			{ 40966, typeof(LoginResp) },
+			{ 40968, typeof(LoginResp) },
+			{ 40992, typeof(QueryForceResp) },
+			{ 40994, typeof(QueryAddForceResp) },
+			{ 40996, typeof(AddForceResp) },
+			{ 40998, typeof(SignUpdateResp) },
+			{ 41000, typeof(UpdateNameResp) },
+			{ 41016, typeof(ActivateResp) },
 			{ 41024, typeof(FirstChargeQueryResp) },
 			{ 41026, typeof(FirstChargeRewardResp) },
+			{ 41030, typeof(ChangePicResp) },
 			{ 41032, typeof(GetOrderResp) },
+			{ 41218, typeof(QueryHeroInfoResp) },
+			{ 41234, typeof(QueryMonsterStockInfoResp) },
+			{ 41236, typeof(QueryStuffInfoResp) },
+			{ 41240, typeof(HeroLevelUpResp) },
 			{ 41242, typeof(UpgradeHeroByEquipResp) },
 			{ 41244, typeof(UpgradeHeroByFragmentResp) },
+			{ 41474, typeof(QueryCarbonResp) },
 			{ 41476, typeof(CarbonStarExchangeResp) },
 			{ 41478, typeof(QueryCarbonLeftTimesResp) },
+			{ 41730, typeof(QuerySoldierResp) },
 			{ 41732, typeof(SoldierUpgradeResp) },
 			{ 41986, typeof(QueryActivityTimeLimitInfoResp) },
+			{ 41988, typeof(QueryActivityLoginInfoResp) },
 			{ 41990, typeof(QueryActivityEverydayInfoResp) },
 			{ 41992, typeof(QueryActivityAchievementInfoResp) },
 			{ 41995, typeof(QueryOperatingActivityInfoResp) },
 			{ 42000, typeof(ActivityPromptInfoResp) },
 			{ 42002, typeof(ActivityAwardResp) },
 			{ 42004, typeof(ActivityAwardResp) },
+			{ 42006, typeof(ActivityAwardResp) },
 			{ 42008, typeof(ActivityAwardResp) },
 			{ 42016, typeof(ActivityAwardResp) },
+			{ 42018, typeof(ChatResp) },
+			{ 42034, typeof(MailListResp) },
+			{ 42036, typeof(SendMailResp) },
+			{ 42038, typeof(ReadMailResp) },
+			{ 42040, typeof(DelMailResp) },
+			{ 42048, typeof(GetMailAttachmentResp) },
+			{ 42242, typeof(QueryFriendInfoResp) },
+			{ 42258, typeof(DelFriendInfoResp) },
+			{ 42260, typeof(FriendPowerResp) },
+			{ 42264, typeof(QueryInviteInfoResp) },
+			{ 42272, typeof(AddInviteInfoResp) },
+			{ 42274, typeof(FamilyRolesInfoResp) },
 			{ 42294, typeof(LotteryResp) },
 			{ 42296, typeof(QueryLotteryInfoResp) },
 			{ 42306, typeof(QueryItemResp) },
 			{ 42308, typeof(BuyItemResp) },
 			{ 42312, typeof(Meteor2._2_Protocol.QueryMoneyResp) },
 			{ 42314, typeof(ParseGolds2CoinsResp) },
+			{ 42316, typeof(QueryParseGolds2CoinsResp) },
+			{ 42322, typeof(RankListResp) },
+			{ 42324, typeof(QueryInfiniteItemResp) },
+			{ 42326, typeof(QueryInfiniteItemResp) },
+			{ 42356, typeof(UsePropResp) },
+			{ 42360, typeof(SaleAnythingResp) },
+			{ 42372, typeof(DressEquipResp) },
+			{ 42498, typeof(QueryDragonProgressResp) },
 			{ 42500, typeof(ReceiveDragonResp) },
 			{ 42502, typeof(ResetDragonResp) },
 			{ 45058, typeof(StartFightResp) },
@@ -75,6 +125,7 @@ public class Client
 			{ 45088, typeof(QuitFightResp) },
 			{ 45090, typeof(QueryCarbonDetailResp) },
 			{ 45092, typeof(FriendSupportResp) },
+			{ 45096, typeof(UseInfinitePropResp) },
 			{ 45104, typeof(InfiniteEnemyResp) },
 			{ 45106, typeof(QueryCarbonStarsResp) },
 			{ 45112, typeof(SweepResp) },

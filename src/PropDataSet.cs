@@ -215,7 +215,7 @@ public class PropDataSet : MonoBehaviour
         MainCityUI ui = MainCityGameState.Instance.UIManager.GetCurrentGUI() as MainCityUI;
         if (ui.EntityList[2] != null)
         {
-            attribute_type = XMLManager.Instance.HeroInfoXmlClass.GetHeroData(ui.EntityList[2].EntityData.EntityNo.ToString()).HeroDataNo;
+            attribute_type = XMLManager.Instance.HeroXmlVOClass.GetHeroItemData(ui.EntityList[2].EntityData.EntityNo.ToString()).Type;
         }
         else
         {
@@ -314,11 +314,11 @@ public class PropDataSet : MonoBehaviour
                 if (o is StuffInfoRe)
                 {
                     StuffInfoRe sir = o as StuffInfoRe;
-                    StuffData sd = XMLManager.Instance.StuffXmlClass.GetStuffData(sir.getStuffNo().ToString());
+                    ItemData sd = XMLManager.Instance.ItemXmlClass.GetItem(sir.getStuffNo().ToString());
                     // The seventh argument selects the layout branch in PropDataShow: 4 material,
                     // 2 fragment, 5 equipment, 6 item, 3 monster. Only items and monsters pass use
                     // as true.
-                    pds.SetData(sir.getStuffNo(), sd.StuffName, sir.getCount(), sd.StuffIcon, false, sd.SaleMoney, sir.getColdDownTime(), 4, sd.Quality, 0);
+                    pds.SetData(sir.getStuffNo(), sd.name, sir.getCount(), sd.icon, false, 0, sir.getColdDownTime(), 4, 0, 0);
                     pc.PropNo = sir.getStuffNo().ToString();
                 }
                 if (o is QueryFragmentInfoRe)

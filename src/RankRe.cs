@@ -1,14 +1,17 @@
 /// <summary>
-/// One entry of RankListResp.topRankList.
+/// One row of the endless-battle top list (RankListResp.topRankList): the place, the role and
+/// its best endless-battle score; SingleRankItem shows it.
 /// @version Sender:Server Receiver:Client
 /// </summary>
 public class RankRe : MessageBody
 {
+	/**  排名  */
+	private int rank;
+	/**  角色名  */
+	private string roleName;
+	/**  无尽积分  */
+	private int score;
 
-	/// <summary>
-	/// No caller in src reads a member of it (SingleRankItem, which would, is missing), so it has
-	/// no fields yet; they must come from the server before a non-empty list can be read.
-	/// </summary>
 	public RankRe ()
 	{
 	}
@@ -22,11 +25,41 @@ public class RankRe : MessageBody
 	*/
 	public override void setSequnce (ProtocolSequence ps)
 	{
+				ps.add ("rank", 0);
+				ps.addString ("roleName", "flashCode", 0);
+				ps.add ("score", 0);
 	}
 
-
-
-
+	
+	public int getRank ()
+	{
+		return rank;
+	}
+	
+	public void setRank (int rank)
+	{
+		this.rank = rank;
+	}
 
 	
+	public string getRoleName ()
+	{
+		return roleName;
+	}
+	
+	public void setRoleName (string roleName)
+	{
+		this.roleName = roleName;
+	}
+
+	
+	public int getScore ()
+	{
+		return score;
+	}
+	
+	public void setScore (int score)
+	{
+		this.score = score;
+	}
 }

@@ -1147,7 +1147,8 @@ public class UILoginController : UIController
 
     public void UserFirstLogin()
     {
-        ShowChooseCharacterPanel(true);
+        if (this != null)
+            ShowChooseCharacterPanel(true);
     }
     static Dictionary<string, int> jm;
 

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The boot step the game's first scene runs: the texts first, because the Login screen reads them
+/// at once, then every config table through ResourcesManager into XMLManager.Init, which ends in the
+/// switch to Login.
+/// </summary>
+public class Bootstrap : MonoBehaviour
+{
+    /// <summary>The XmlName of each table XMLManager.Init reads.</summary>
+    static readonly string[] Tables =
+    {
+        "Carbon", "Text", "SoldierSkill", "Item", "Troops", "SkillConfig", "SpecialSkillConfig", "UpdateRequirements",
+        "TroopConfig", "CityRequireLevel", "Hero", "HeroSkill", "ErrorCode", "PromptCode", "HitEffect", "EnemyItem",
+        "HeroUpgrade", "FightPro", "TroopResConfig", "Monster", "MixFormula", "HeroExclude", "Settings", "HeroResConfig",
+        "ObjectPool", "ChargeItem", "HeroPatch", "HeroBuffSkill", "HeroSkillConfig", "HeroColorConfig",
+        "RandomNameSettings", "enemyInitiativeSkill", "Tips", "MysteryBless", "InfiniteItem", "Plot", "PlotTrigger",
+        "BossSkillConfig", "Versions", "Equip", "Props", "CarbonStarExchange", "ProtocolContent", "InfiniteFight",
+        "InitBall", "Fragment", "DragonFight", "EquipMixFormula", "InfiniteRankReward", "FightConfig", "UserGuide",
+        "UserGuideTrigger", "ArenaLevelRankReward", "RobotFight", "ArenaFight", "GymScoreStage",
+    };
+
+    void Start()
+    {
+        LocalizationManager.Instance.Init();
+        Dictionary<string, string> data = new Dictionary<string, string>();
+        foreach (string name in Tables)
+        {
+            data[name] = ResourcesManager.Instance.LoadConfigXML(name).text;
+        }
+        XMLManager.Instance.Init(data);
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// The parts of one mail attachment icon that the mail content view fills in: the item sprite,
+/// its quality frame, the count and the count's backing (widened to the digits), and the
+/// tooltip.
+/// </summary>
+public class AttachmentItem : MonoBehaviour
+{
+	public TreasureIconTipsController Tips;
+	public UISprite Sprite;
+	public UISprite SpriteKuang;
+	public UILabel Num;
+	public Transform NumBg;
+}

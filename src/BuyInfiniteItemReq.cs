@@ -1,0 +1,36 @@
+/// <summary>
+/// Buys one endless-battle item (0xA555, 42325). The reply 42326 is the refreshed shop list,
+/// QueryInfiniteItemResp.
+/// @version Sender:Client Receiver:Server
+/// </summary>
+public class BuyInfiniteItemReq : MessageBody
+{
+	/**  物品编号  */
+	private int no;
+
+	public BuyInfiniteItemReq ()
+	{
+	}
+
+	/**
+	* 得到报文的协议序列，顺序不可改变
+	* 协议序列内字段名必须和属性保持一致
+	* add方法的第二个参数，在client端是不生效的，服务端会读
+	*  @return  协议序列 
+	* 报文协议
+	*/
+	public override void setSequnce (ProtocolSequence ps)
+	{
+				ps.add ("no", 0);
+	}
+
+	public int getNo ()
+	{
+		return no;
+	}
+
+	public void setNo (int no)
+	{
+		this.no = no;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle-support list that FriendSupportItem rows belong to (their mRootController).
+/// </summary>
+public class FriendSupportController : MonoBehaviour
+{
+}

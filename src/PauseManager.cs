@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Pauses the battle clock while something plays over it (the hero ultimate showcase): Pause stops
+/// game time and remembers the time scale, Play gives it back. Paused tells skills and the pause
+/// button to wait.
+/// </summary>
+public class PauseManager
+{
+    private static PauseManager instance;
+
+    public static PauseManager Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new PauseManager();
+            }
+            return instance;
+        }
+    }
+
+    private float mTimeScale = 1f;
+
+    public bool Paused { get; private set; }
+
+    public void Pause()
+    {
+        mTimeScale = Time.timeScale;
+        Time.timeScale = 0.00000001f;
+        Paused = true;
+    }
+
+    public void Play()
+    {
+        Time.timeScale = mTimeScale;
+        Paused = false;
+    }
+
+    /// <summary>
+    /// Leaving the fight: a pause still on is lifted.
+    /// </summary>
+    public void Clear()
+    {
+        if (Paused)
+        {
+            Play();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The views of the role detail screen (RoleDetailRootViewController.SwitchShopView).
+/// </summary>
+public enum RoleDetailType
+{
+	MainPage,
+	HeadIconPicker,
+}

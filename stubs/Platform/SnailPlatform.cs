@@ -1,0 +1,40 @@
+// Stand-in of the platform SDK ("snail", GameConfig.rechargePlatform) that PlatformFactory creates:
+// init and login succeed, and a pay request is answered unpaid unless a test has set Paid. Each
+// answer goes back as the SDK's native side sends it: by UnitySendMessage to the game object
+// "PlatformFactory", method PlatformCallback, with "InitCode_1", "LoginCode_1", "PayCode_0|1".
+using UnityEngine;
+
+public class SnailPlatform : IPlatform
+{
+    /// <summary>Only a test's own call sets it: then pay requests are answered paid.</summary>
+    public static bool Paid;
+
+    public override void PlatformInit()
+    {
+        Answer("InitCode_1");
+    }
+
+    public override void PlatformLogin()
+    {
+        m_strUin = "10001";
+        m_strSessionId = "session-10001";
+        Answer("LoginCode_1");
+    }
+
+    public override void PlatformLogout()
+    {
+        Debug.Log("platform SDK: logout " + m_strUin);
+        m_strSessionId = null;
+    }
+
+    public override void PlatformPay(string serial, string productId, string productName, double productPrice, string productDes)
+    {
+        Debug.Log("platform SDK: pay " + serial + " " + productId + " " + productName + " " + productPrice + " " + productDes);
+        Answer(Paid ? "PayCode_1" : "PayCode_0");
+    }
+
+    static void Answer(string returnCode)
+    {
+        GameObject.Find("PlatformFactory").SendMessage("PlatformCallback", returnCode);
+    }
+}

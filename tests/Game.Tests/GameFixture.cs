@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Boots the game through the start's builders against a game-server stand-in on a free
+    /// loopback port, and drives it as a player would, through the console.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        public readonly GameServer Server;
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        public readonly StringWriter Output = new StringWriter();
+
+        public GameFixture()
+        {
+            Directory.CreateDirectory(Dir);
+            Server = new GameServer(0, Path.Combine(AppContext.BaseDirectory, "World.xml"));
+            Server.Start();
+            string list = Path.Combine(Dir, "ServerList.xml");
+            File.WriteAllText(list, "<GameConfig><ServerListConfig><Server ip=\"127.0.0.1\" id=\"1\" name=\"Test\" region=\"1\" port=\""
+                + Server.Port + "\" state=\"1\" stateName=\"Normal\" index=\"0\" /></ServerListConfig></GameConfig>");
+            Player.Reset();
+            Scenes.Setup(Path.Combine(Dir, "save"), "file://" + list);
+        }
+
+        public void Boot()
+        {
+            Player.LoadScene("Boot");
+            Until(() => Application.loadedLevelName == "Login" && UnityEngine.Object.FindObjectOfType<UILoginController>() != null);
+            Player.RunFor(0.5f);
+        }
+
+        /// <summary>Whether the object at this path under the Login screen is active.</summary>
+        public bool Active(string path)
+        {
+            return UnityEngine.Object.FindObjectOfType<UILoginController>().transform.Find(path).gameObject.activeSelf;
+        }
+
+        /// <summary>Runs one console command and returns what it printed.</summary>
+        public string Do(string command)
+        {
+            StringWriter output = new StringWriter();
+            Player.Command(command, output);
+            return output.ToString();
+        }
+
+        /// <summary>Runs the loop, in real time as the socket needs, until the condition holds.</summary>
+        public void Until(Func<bool> condition, float seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) throw new TimeoutException();
+                Player.Frame();
+                Thread.Sleep(2);
+            }
+        }
+
+        public void Dispose()
+        {
+            Client.Instance().CloseSocket();
+            Server.Stop();
+            Player.Reset();
+        }
+    }
+}
