@@ -33,7 +33,7 @@ public class PlatformFactory : ClientEventDispatcher
     {
         if (mPlatform == null)
         {
-            mPlatform = new SnailPlatform();
+            mPlatform = new SdkPlatform();
             mPlatform.PlatformInit();
         }
     }

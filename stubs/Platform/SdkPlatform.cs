@@ -1,10 +1,10 @@
-// Stand-in of the platform SDK ("snail", GameConfig.rechargePlatform) that PlatformFactory creates:
+// Stand-in of the platform SDK (GameConfig.rechargePlatform) that PlatformFactory creates:
 // init and login succeed, and a pay request is answered unpaid unless a test has set Paid. Each
 // answer goes back as the SDK's native side sends it: by UnitySendMessage to the game object
 // "PlatformFactory", method PlatformCallback, with "InitCode_1", "LoginCode_1", "PayCode_0|1".
 using UnityEngine;
 
-public class SnailPlatform : IPlatform
+public class SdkPlatform : IPlatform
 {
     /// <summary>Only a test's own call sets it: then pay requests are answered paid.</summary>
     public static bool Paid;
