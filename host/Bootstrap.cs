@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The boot step the game's first scene runs: the texts first, because the Login screen reads them
 /// at once, then every config table through ResourcesManager into XMLManager.Init, which ends in the
-/// switch to Login.
+/// switch to Login. It also adds FightProxy to the persistent boot object.
 /// </summary>
 public class Bootstrap : MonoBehaviour
 {
@@ -23,6 +23,9 @@ public class Bootstrap : MonoBehaviour
 
     void Start()
     {
+        // FightProxy stays with GameConfig's object; added at run time, so that the stage screen it
+        // points at (SCU) stays unset until that scene sets it.
+        gameObject.AddComponent<FightProxy>();
         LocalizationManager.Instance.Init();
         Dictionary<string, string> data = new Dictionary<string, string>();
         foreach (string name in Tables)

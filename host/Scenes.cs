@@ -18,9 +18,10 @@ public static class Scenes
         PandaUtilsAndroid.Register();
         Player.AddScene("Boot", Boot);
         Player.AddScene("Login", Login);
+        Player.AddScene("MainCity", MainCity.Build);
     }
 
-    static GameObject Add(Transform parent, string name, bool active = true)
+    internal static GameObject Add(Transform parent, string name, bool active = true)
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
@@ -29,14 +30,14 @@ public static class Scenes
     }
 
     /// <summary>A clickable child: NGUI reaches it through its collider.</summary>
-    static GameObject Button(Transform parent, string name)
+    internal static GameObject Button(Transform parent, string name)
     {
         GameObject go = Add(parent, name);
         go.AddComponent<BoxCollider>();
         return go;
     }
 
-    static UILabel Label(Transform parent, string name)
+    internal static UILabel Label(Transform parent, string name)
     {
         return Add(parent, name).AddComponent<UILabel>();
     }
@@ -46,6 +47,8 @@ public static class Scenes
         GameObject config = new GameObject("GameConfig");
         config.AddComponent<GameConfig>().ServerUrl_CN = serverListUrl;
         config.AddComponent<XMLManager>();
+        // Kept across scenes with GameConfig's object, as the movie, main city, stage and fight scenes read it.
+        config.AddComponent<CarbonStarManager>();
         config.AddComponent<Bootstrap>();
         new GameObject("DownloadManager").AddComponent<DownloadManager>();
         new GameObject("SocketMgr").AddComponent<SocketMgr>();
@@ -129,7 +132,7 @@ public static class Scenes
     }
 
     /// <summary>An input with its label; the label shows what is typed.</summary>
-    static UILabel Input(Transform parent, string name)
+    internal static UILabel Input(Transform parent, string name)
     {
         GameObject go = Button(parent, name);
         go.AddComponent<UIInput>();

@@ -45,6 +45,8 @@ public class CityBuildingModule : CommonModule
             InitDicFromXML();
             // Subscribed once, guarded by mHasInited. End removes the handler.
             RoleDataService.Instance.m_UpdateRoleData += UpdateRoleData;
+            // The states start from the role's level now, not from its next change.
+            UpdateRoleData();
         }
     }
 

@@ -123,7 +123,7 @@ public class LoginGameState
         }
         else
         {
-            SwitchLevel.Instance.Switch("MainCity");
+            MainCityPreloadManager.Instance.StartLoad(() => SwitchLevel.Instance.Switch("MainCity"));
         }
     }
 }

@@ -19,6 +19,23 @@ public class Account
 		get { return (string)Element.Attribute ("password"); }
 	}
 
+	/// <summary>The child element of that name, made empty when the account has none yet.</summary>
+	public XElement Part (string name)
+	{
+		XElement part = Element.Element (name);
+		if (part == null) {
+			part = new XElement (name);
+			Element.Add (part);
+		}
+		return part;
+	}
+
+	/// <summary>An int attribute of the role.</summary>
+	public int RoleValue (string name)
+	{
+		return (int)Role.Attribute (name);
+	}
+
 	/// <summary>The role, its attributes named as LoginResp's fields.</summary>
 	public XElement Role {
 		get { return Element.Element ("role"); }

@@ -45,6 +45,10 @@ public class GameServer
 		World = new World (worldFile);
 		listener = new TcpListener (IPAddress.Loopback, port);
 		LoginHandler.Register (this);
+		HeroHandler.Register (this);
+		CampaignHandler.Register (this);
+		ActivityHandler.Register (this);
+		ShopHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>

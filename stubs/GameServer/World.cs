@@ -54,6 +54,18 @@ public class World
 		lastRoleId = Math.Max (lastRoleId, (int)account.Role.Attribute ("roleId"));
 	}
 
+	/// <summary>One message of each child element of that name (none when parent is null).</summary>
+	public static List<object> Messages<T> (XElement parent, string name) where T : MessageBody, new()
+	{
+		List<object> list = new List<object> ();
+		if (parent != null) {
+			foreach (XElement element in parent.Elements (name)) {
+				list.Add (Message<T> (element));
+			}
+		}
+		return list;
+	}
+
 	/// <summary>
 	/// A message whose fields are set from the element's attributes of the same names (the others
 	/// stay default), as World.xml names them after the message fields.
