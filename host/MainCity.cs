@@ -52,6 +52,8 @@ public static class MainCity
         root.SubUICs = subs.ToArray();
 
         UIC_21_AcivityLogin loginReward = Scenes.Add(rootObject.transform, "UIC_21_AcivityLogin", false).AddComponent<UIC_21_AcivityLogin>();
+        LoginReward(loginReward);
+        ExchangeGold((UIC_32_ExchangeGold)root.GetUICByType(typeof(UIC_32_ExchangeGold)));
         GameObject records = Scenes.Add(ui, "PopRecords", false);
         records.AddComponent<RecordsUIController>().Parent = root;
         GameObject arena = Scenes.Add(ui, "Arena", false);
@@ -74,12 +76,17 @@ public static class MainCity
         data.mainCity = home;
         data.popRecords = records.GetComponent<RecordsUIController>();
         data.spirit = Scenes.Add(common.transform, "Spirit").AddComponent<SpiritSpringComponent>();
+        Stamina(common, data.spirit);
         common.DataService = data;
         Home(home, data);
         home.PopRecords = records;
         home.mArena = arena;
 
         GlobalBar(root);
+        UIC_25_SystemControl settings = (UIC_25_SystemControl)root.GetUICByType(typeof(UIC_25_SystemControl));
+        RoleDetail((UIC_29_RoleDetail)root.GetUICByType(typeof(UIC_29_RoleDetail)), settings);
+        Settings(settings);
+        LevelUpPopup();
 
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
@@ -121,6 +128,222 @@ public static class MainCity
         }
         data.mLoginRewardPoint = Scenes.Add(Notify(home.transform, "LoginRewardBtn", home).transform, "Point", false);
         home.mActivity8 = Scenes.Add(home.transform, "Activity8", false);
+    }
+
+    /// <summary>
+    /// The role detail panel: its close and settings buttons and, under its root view controller,
+    /// the page with the role's labels and avatar, the rename panel and the avatar picker (four
+    /// fixed rows of four slots, and a row that it clones for more heroes).
+    /// </summary>
+    static void RoleDetail(UIC_29_RoleDetail detail, UIC_25_SystemControl settings)
+    {
+        detail.UIC_Setting = settings;
+        Notify(detail.transform, "CloseXBtn", detail);
+        detail.mRoot = Scenes.Add(detail.transform, "Root").AddComponent<RoleDetailRootViewController>();
+        RoleDetailViewController page = Scenes.Add(detail.mRoot.transform, "RoleDetail", false).AddComponent<RoleDetailViewController>();
+        detail.mRoot.mRoleDetail = page;
+        Transform t = page.transform;
+        page.mBg = Scenes.Add(t, "Bg").transform;
+        page.mRoleNameLabel = Scenes.Label(t, "RoleName");
+        page.mRoleLeveLabel = Scenes.Label(t, "RoleLevel");
+        page.mRoleExpLabel = Scenes.Label(t, "RoleExp");
+        page.mRoleHeroLimit = Scenes.Label(t, "HeroLevelLimit");
+        page.mIconRoot = Scenes.Add(t, "Icon").transform;
+        page.mSpriteObj = Scenes.Add(page.mIconRoot, "Sprite").AddComponent<UISprite>();
+        page.mChangeNameBtn = Scenes.Button(t, "ChangeNameBtn");
+        page.mChangePicBtn = Scenes.Button(t, "ChangePicBtn");
+        page.mDuiHuan = Scenes.Add(t, "DuiHuan", false);
+        page.mSettingBtn = Notify(t, "SystemSetting", detail);
+
+        RoleChangeName rename = Scenes.Add(t, "ChangeName", false).AddComponent<RoleChangeName>();
+        page.mRoleChangeName = rename;
+        rename.mNeedDiamond = Scenes.Label(rename.transform, "NeedDiamond");
+        rename.mInputName = Scenes.Input(rename.transform, "InputName").transform.parent.GetComponent<UIInput>();
+        rename.mBtnRandom = Scenes.Button(rename.transform, "BtnRandom");
+        rename.mBtnOk = Scenes.Button(rename.transform, "BtnOk");
+        rename.mBtnCancel = Scenes.Button(rename.transform, "BtnCancel");
+
+        HeadIconPickerController picker = Scenes.Add(t, "HeadIconPicker", false).AddComponent<HeadIconPickerController>();
+        page.mRoleChangePic = picker;
+        picker.mDraggablePanel = Scenes.Add(picker.transform, "Panel").transform;
+        picker.mGrid = picker.mDraggablePanel.gameObject.AddComponent<UIGrid>();
+        for (int row = 0; row < 4; row++)
+        {
+            IconRow(picker.mDraggablePanel, "row_" + row);
+        }
+        picker.mIconPrefab = IconRow(picker.mDraggablePanel, "RowPrefab");
+        picker.mIconPrefab.SetActive(false);
+        picker.mBtnOk = Scenes.Button(picker.transform, "BtnOk");
+        picker.mBtnCancel = Scenes.Button(picker.transform, "BtnCancel");
+    }
+
+    /// <summary>A row of the avatar picker: four slots col_0..col_3, each an icon and its selection mark.</summary>
+    static GameObject IconRow(Transform panel, string name)
+    {
+        GameObject row = Scenes.Add(panel, name);
+        for (int col = 0; col < 4; col++)
+        {
+            HeadIconItem item = Scenes.Button(row.transform, "col_" + col).AddComponent<HeadIconItem>();
+            item.HeroIcon = Scenes.Add(item.transform, "Icon").AddComponent<UISprite>();
+            item.HeroSelect = Scenes.Add(item.transform, "Select").AddComponent<UISprite>();
+            item.HeroSelect.spriteName = "xuanzhong";
+        }
+        return row;
+    }
+
+    /// <summary>
+    /// The settings panel: the music and sound sliders with their step buttons, the saved account,
+    /// the website, notice and back-to-login buttons, and the scene's music (SceneAudioManager),
+    /// which the music slider sets.
+    /// </summary>
+    static void Settings(UIC_25_SystemControl settings)
+    {
+        Transform t = settings.transform;
+        Notify(t, "BgMarsk", settings);
+        settings.Bg = Scenes.Add(t, "Bg").transform;
+        settings.SliderMusic = Scenes.Add(t, "SliderMusic").AddComponent<UISlider>();
+        settings.SliderSound = Scenes.Add(t, "SliderSound").AddComponent<UISlider>();
+        foreach (string button in new[] { "BtnSubMusic", "BtnAddMusic", "BtnSubSound", "BtnAddSound", "BtnBack" })
+        {
+            Notify(t, button, settings);
+        }
+        settings.Info = Scenes.Add(t, "Info", false);
+        settings.Account = Scenes.Label(settings.Info.transform, "Account");
+        settings.Psw = Scenes.Label(settings.Info.transform, "Psw");
+        settings.Btns = Scenes.Add(t, "Btns").transform;
+        foreach (string button in new[] { "BtnMainWeb", "BtnNotice", "BackToLogin" })
+        {
+            Notify(settings.Btns, button, settings);
+        }
+        settings.Guan = Scenes.Add(settings.Btns, "Guan", false);
+
+        GameObject music = new GameObject("SceneAudio");
+        SceneAudioManager audio = music.AddComponent<SceneAudioManager>();
+        audio.mAudioSource = music.AddComponent<AudioSource>();
+        settings.musicBg = audio.mAudioSource;
+    }
+
+    /// <summary>
+    /// The level-up popup at the scene's root, where it shows as soon as the server's push comes:
+    /// the before and after values, the list of cities unlocked (clones of Label0 in a grid) and
+    /// the unlock overlay (clones of City0) with its guide buttons.
+    /// </summary>
+    static void LevelUpPopup()
+    {
+        RoleUpgrade popup = new GameObject("RoleUpgrade").AddComponent<RoleUpgrade>();
+        popup.go = Scenes.Add(popup.transform, "Panel", false);
+        Transform t = popup.go.transform;
+        popup.commonBG = Scenes.Button(t, "CommonBG");
+        popup.commonBG.AddComponent<UISprite>().depth = -1;
+        popup.bg = Scenes.Add(t, "Bg").transform;
+        popup.level1 = Scenes.Label(t, "Level1");
+        popup.level2 = Scenes.Label(t, "Level2");
+        popup.strength1 = Scenes.Label(t, "Strength1");
+        popup.strength2 = Scenes.Label(t, "Strength2");
+        popup.strengthLimit1 = Scenes.Label(t, "StrengthLimit1");
+        popup.strengthLimit2 = Scenes.Label(t, "StrengthLimit2");
+        popup.levelLimit1 = Scenes.Label(t, "LevelLimit1");
+        popup.levelLimit2 = Scenes.Label(t, "LevelLimit2");
+        popup.City = Scenes.Add(t, "City", false);
+        GameObject cities = Scenes.Add(popup.City.transform, "Cities");
+        cities.AddComponent<UIGrid>();
+        popup.Label0 = Scenes.Label(cities.transform, "Label0").gameObject;
+        popup.Label0.SetActive(false);
+        popup.unlockCity = Scenes.Add(t, "UnlockCity", false);
+        popup.unlockCity.AddComponent<UIGrid>();
+        popup.City0 = Scenes.Add(popup.unlockCity.transform, "City0", false);
+        Scenes.Label(popup.City0.transform, "Label");
+        Scenes.Add(popup.City0.transform, "Sprite").AddComponent<UISprite>();
+        popup.Guide = Scenes.Add(t, "Guide", false);
+        popup.CancleBtn = Scenes.Button(popup.Guide.transform, "CancleBtn");
+        popup.ConfirmBtn = Scenes.Button(popup.Guide.transform, "ConfirmBtn");
+    }
+
+    /// <summary>
+    /// The daily login reward panel: a strip of seven day tiles (a tile past the server's days
+    /// hides itself), the sign-in count, the rules and the reward detail, each closed by a click on
+    /// it, and the close button.
+    /// </summary>
+    static void LoginReward(UIC_21_AcivityLogin panel)
+    {
+        Transform t = panel.transform;
+        Notify(t, "CloseBtn", panel);
+        Notify(t, "InfoBtn", panel);
+        panel.mHistroyLabel = Scenes.Label(t, "History");
+        panel.mRuleInfoPanel = Notify(t, "RulesPanel", panel);
+        panel.mRuleInfoPanel.SetActive(false);
+        GameObject info = Notify(t, "ItemInfoPanel", panel);
+        info.SetActive(false);
+        panel.mItemInfoShow = info.AddComponent<LoginRewardItemInfoShow>();
+        panel.mItemInfoShow.mHost = panel;
+
+        panel.mItems = Scenes.Add(t, "Items").AddComponent<LoginRewardItems>();
+        panel.mItems.mItemShow = new LoginRewardItemShow[7];
+        for (int i = 0; i < panel.mItems.mItemShow.Length; i++)
+        {
+            // A tile gets its own click (LoginRewardItemShow.OnClick): today's claims, another shows its detail.
+            GameObject tile = Scenes.Button(panel.mItems.transform, "Day" + (i + 1));
+            LoginRewardItemShow show = tile.AddComponent<LoginRewardItemShow>();
+            panel.mItems.mItemShow[i] = show;
+            show.mItemFrameSprite = Sprite(tile.transform, "Frame", "NormalFrame", true);
+            show.mItemGoldCoinSprite = Sprite(tile.transform, "Icon", "jinbi", true);
+            show.mItemPropSprite = Sprite(tile.transform, "Prop", "", false);
+            show.mItemHeroSprite = Sprite(tile.transform, "Hero", "", false);
+            show.mItemHeroPatchSprite = Sprite(tile.transform, "Patch", "", false);
+            show.mItemNumLabel = Scenes.Label(tile.transform, "Num");
+            show.mMarskSprite = Sprite(tile.transform, "Mask", "zhezhao", false);
+            show.mMarskCheckSprite = Sprite(tile.transform, "Check", "duigou", false);
+            show.mItemFlashShow = Sprite(tile.transform, "Flash", "xuanzhongkuang", false);
+        }
+    }
+
+    /// <summary>
+    /// The diamond-to-gold exchange: the exchanges left today, the diamonds the next one costs
+    /// (m_CoinLabel) and the gold coins it gives (m_GoldLabel), the exchange and close buttons and
+    /// the grey background, which closes too.
+    /// </summary>
+    static void ExchangeGold(UIC_32_ExchangeGold panel)
+    {
+        Transform t = panel.transform;
+        Notify(t, "GrayBG", panel);
+        panel.mLeftTime = Scenes.Label(t, "LeftTime");
+        panel.m_CoinLabel = Scenes.Label(Scenes.Add(t, "Cost").transform, "Diamonds");
+        panel.m_GoldLabel = Scenes.Label(Scenes.Add(t, "Get").transform, "Coins");
+        panel.mIconRoot = Scenes.Add(t, "IconRoot").transform;
+        Notify(t, "ButEnter", panel);
+        Notify(t, "ButClose", panel);
+    }
+
+    /// <summary>
+    /// Stamina in the top bar (SpiritShowInMainCity, the SHOW of the SpiritSpringComponent on
+    /// UIC_0_Common/Spirit): stamina over its cap and a bar; pressed, its tips show the purchases
+    /// left today and, below the cap, the time to the next point, the time to full and the
+    /// regeneration period, at the cap the full notice. A click on it asks to buy stamina, as the
+    /// scene's button message calls its OnClickAdd.
+    /// </summary>
+    static void Stamina(UIC_0_Common common, SpiritSpringComponent spirit)
+    {
+        GameObject go = Scenes.Button(common.transform.Find("Bar"), "Stamina");
+        SpiritShowInMainCity show = go.AddComponent<SpiritShowInMainCity>();
+        spirit.SHOW = show;
+        show.ROOT = spirit;
+        show.SP = Scenes.Label(go.transform, "SP");
+        show.mSpiritSlider = Scenes.Add(go.transform, "Slider").AddComponent<UISlider>();
+        show.Tips = Scenes.Add(go.transform, "Tips", false);
+        show.BUY = Scenes.Label(show.Tips.transform, "BUY");
+        show.Lab = Scenes.Add(show.Tips.transform, "Lab");
+        show.CD = Scenes.Label(show.Lab.transform, "CD");
+        show.TOTAL = Scenes.Label(show.Lab.transform, "TOTAL");
+        show.D = Scenes.Label(show.Lab.transform, "D");
+        show.Tishi = Scenes.Add(show.Tips.transform, "Tishi", false);
+        UIEventListener.Get(go).onClick += delegate(GameObject sender) { sender.SendMessage("OnClickAdd"); };
+    }
+
+    static UISprite Sprite(Transform parent, string name, string spriteName, bool active)
+    {
+        UISprite sprite = Scenes.Add(parent, name, active).AddComponent<UISprite>();
+        sprite.spriteName = spriteName;
+        return sprite;
     }
 
     static void TopBar(UIC_0_Common common)

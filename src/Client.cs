@@ -39,9 +39,10 @@ public class Client
 		LoginGameState.Instance.SendAutoLoginMessage ();
 	}
 
-	/// <summary>Leaves the game server and goes back to the Login screen.</summary>
+	/// <summary>Logs out of the game server (nothing waits for its answer) and goes back to the Login screen.</summary>
 	public void BackToLogin ()
 	{
+		NetUtils.Send (ServerMessage.SERVER_LOGOUT_REQ, false);
 		CloseSocket ();
 		SwitchLevel.Instance.Switch ("Login");
 	}
@@ -58,6 +59,8 @@ public class Client
 		private static readonly Dictionary<int, Type> responses = new Dictionary<int, Type> {
 			{ 40966, typeof(LoginResp) },
 			{ 40968, typeof(LoginResp) },
+			{ 40984, typeof(LoginResp) },
+			{ 40987, typeof(PushRoleLevelUpResp) },
 			{ 40992, typeof(QueryForceResp) },
 			{ 40994, typeof(QueryAddForceResp) },
 			{ 40996, typeof(AddForceResp) },

@@ -6,9 +6,10 @@ using UnityEngine;
 /// campaign progress (sendCarbon), the trial tower (SendDragonFightInfo) and the gold exchange
 /// (SendExchangeDiamond2Gold, then "Event_ReFresh_GoldExchange") fill RoleDataService; the role's
 /// name and picture changes answer through mChangeRoleNameDelegate / mChangeRolePicDelegate and
-/// update the role; the replies to using and selling props raise "Event_ReFresh_Prop". Other
-/// parts raise their own events here ("ReConnectedSuccess", "Event_ReFresh_Prop"). Made on first
-/// use on a persistent object, which keeps the time it was made (AppStartTime, whole seconds).
+/// update the role; the level-up push (40987) updates the role and shows RoleUpgrade's popup; the
+/// replies to using and selling props raise "Event_ReFresh_Prop". Other parts raise their own
+/// events here ("ReConnectedSuccess", "Event_ReFresh_Prop"). Made on first use on a persistent
+/// object, which keeps the time it was made (AppStartTime, whole seconds).
 /// </summary>
 public class MainCityGameState : ClientEventDispatcher
 {
@@ -57,6 +58,7 @@ public class MainCityGameState : ClientEventDispatcher
 		Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_CHANGEPIC_RESP, OnChangePicResp);
 		Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_USEPROP_RESP, OnPropChangedResp);
 		Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_SALEANYTHING_RESP, OnPropChangedResp);
+		Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_RoleLevelUp_RESP, OnRoleLevelUpResp);
 	}
 
 	public void sendCarbon()
@@ -158,6 +160,18 @@ public class MainCityGameState : ClientEventDispatcher
 		if (mChangeRolePicDelegate != null)
 		{
 			mChangeRolePicDelegate((ChangePicResp)args);
+		}
+	}
+
+	/// <summary>The server's level-up push: the role takes its new level and hero level cap, and the popup shows it.</summary>
+	private void OnRoleLevelUpResp(int messageId, object args)
+	{
+		PushRoleLevelUpResp resp = (PushRoleLevelUpResp)args;
+		RoleDataService.Instance.M_RoleData.m_Level = resp.getRoleLevelCurrent();
+		RoleDataService.Instance.M_RoleData.m_CurHeroLevelLimit = resp.getHeroMaxLevelAfterLevelUp();
+		if (RoleUpgrade.Instance != null)
+		{
+			RoleUpgrade.Instance.GetResp(resp);
 		}
 	}
 

@@ -5,6 +5,10 @@ using System.Collections.Generic;
 /// time a value of it changes or a new role record is set. Also keeps what the screens hand each
 /// other about the role: campaign progress, the stage last clicked, the trial tower and the gold
 /// exchange, and how the last fight ended.
+/// The replies that change the role's values on the server (a reward claimed, gold exchanged,
+/// stamina bought...) carry no totals, and no screen adds an amount itself: the server sends the
+/// role's basic info (SERVER_QUERYROLEINFO_RESP, the role fields of the login reply) whenever it
+/// changes them, before its reply, and that is copied into M_RoleData here.
 /// </summary>
 public class RoleDataService
 {
@@ -79,6 +83,25 @@ public class RoleDataService
 	private RoleDataService ()
 	{
 		M_RoleData = new RoleData ();
+		Client.NetMessageDispather.addEventListener (ServerMessage.SERVER_QUERYROLEINFO_RESP, OnRoleInfoResp);
+	}
+
+	/// <summary>The role's values as the server has them now; each changed value tells the subscribers.</summary>
+	private void OnRoleInfoResp (int messageId, object args)
+	{
+		LoginResp resp = (LoginResp)args;
+		if (resp.getResult () != 1 || resp.getRoleId () != roleData.mRoleId) {
+			return;
+		}
+		roleData.m_RoleName = resp.getRoleName ();
+		roleData.m_IconName = resp.getIconName ();
+		roleData.m_Level = resp.getLevel ();
+		roleData.m_CurrentExp = resp.getCurrentExp ();
+		roleData.m_MaxExp = resp.getMaxExp ();
+		roleData.m_CurHeroLevelLimit = resp.getCurHeroLevelLimit ();
+		roleData.m_Gold = resp.getGold ();
+		roleData.m_Coin = resp.getCoin ();
+		roleData.m_CaptainId = resp.getCaptainId ();
 	}
 
 	/// <summary>The level a hero can reach now: its own maximum, capped by the role's hero level limit.</summary>

@@ -151,8 +151,10 @@ public class SpiritSpringComponent : MonoBehaviour
                 SetSpirit(m_CurSpirit, m_LeftSeconds);
                 Invoke("TimePass", 1);
             }
-            else if (m_CurSpirit == m_MaxSpirit)
+            else
             {
+                // At or above max (a purchase may take stamina past it) the chain stops, so that
+                // the next query reply starts it again.
                 SetSpirit(m_CurSpirit, m_LeftSeconds);
                 passIsOn = false;
                 return;

@@ -96,13 +96,30 @@ public class UIC_32_ExchangeGold : UIC
     public void UpdateUI()
     {
     }
+
+    /// <summary>
+    /// Hides the panel. Opened as the current panel of its parent (the home panel's entrance, the
+    /// everyday activities' "go to"), it goes back to the panel it was opened from, which the
+    /// switch had hidden; otherwise it only hides.
+    /// </summary>
+    private void Close()
+    {
+        if (Parent != null && Parent.CurrUIC == this && LastUIC != null)
+        {
+            Parent.SwitchUICTo(LastUIC);
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+    }
     public override void NotifyOnClick(GameObject sender)
     {
         Debug.Log(sender.name);
         switch (sender.name)
         {
             case "ButClose":
-                gameObject.SetActive(false);
+                Close();
                 break;
             case "ButEnter":
                 {
@@ -124,7 +141,7 @@ public class UIC_32_ExchangeGold : UIC
                 break;
             case "GrayBG":
                 {
-                    gameObject.SetActive(false);
+                    Close();
                 }
                 break;
         }

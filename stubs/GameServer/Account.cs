@@ -36,6 +36,12 @@ public class Account
 		return (int)Role.Attribute (name);
 	}
 
+	/// <summary>Adds to (or, negative, takes from) a numeric attribute of the role, e.g. its gold (diamonds) or coin.</summary>
+	public void AddToRole (string name, long amount)
+	{
+		Role.SetAttributeValue (name, (long)Role.Attribute (name) + amount);
+	}
+
 	/// <summary>The role, its attributes named as LoginResp's fields.</summary>
 	public XElement Role {
 		get { return Element.Element ("role"); }

@@ -2,17 +2,26 @@
 // <activities> element: its <prompt> rows (ActivityPromptInfoResp's fields, one reply each) and the
 // operating activities running ("types", e.g. "7;8"), which the server pushes (41995) once the main
 // city has asked for its login reward, as no client code asks for them. The login reward is
-// <loginReward currentDay claimed>: a <day> row a day (ActivityLoginInfoRe's fields), and the date
-// of the last claim.
+// <loginReward currentDay claimed>: a <day> row a day (ActivityLoginInfoRe's fields), the day the
+// role is on and the date its reward was claimed (empty while it is still to claim). On a later
+// date after a claim the role moves on to the next day (after the last day, the first again).
+// Claiming adds the day's gold coins (itemType 11) or diamonds (12) to the role (other types are
+// not handed out here), pushes the role, and answers with the reward's text (rewardInfo, a text
+// key with {0} the amount) and the days signed in; a second claim on the same date is refused.
 using System;
+using System.Collections.Generic;
 using System.Xml.Linq;
 
 public static class ActivityHandler
 {
+	/// <summary>"Today's login reward has been claimed already." in the ErrorCode table.</summary>
+	public const int ALREADY_CLAIMED = 70401;
+
 	public static void Register (GameServer server)
 	{
 		server.Handlers [ServerMessage.SERVER_QUERYACTIVITYPROMPTINFO_REQ] = QueryPrompts;
 		server.Handlers [ServerMessage.SERVER_LOGINREWARD_REQ] = QueryLoginReward;
+		server.Handlers [ServerMessage.SERVER_GETLOGINREWARD_REQ] = ClaimLoginReward;
 	}
 
 	/// <summary>Today as the server keeps dates.</summary>
@@ -40,7 +49,7 @@ public static class ActivityHandler
 	/// <summary>The reward days, today's day, and whether today's reward is still to claim.</summary>
 	public static QueryActivityLoginInfoResp LoginReward (Account account)
 	{
-		XElement reward = account.Part ("loginReward");
+		XElement reward = LoginRewardToday (account);
 		QueryActivityLoginInfoResp response = new QueryActivityLoginInfoResp ();
 		response.setResult (1);
 		response.setAwardInfo (World.Messages<ActivityLoginInfoRe> (reward, "day"));
@@ -48,5 +57,61 @@ public static class ActivityHandler
 		response.setCurrentDay ((byte)((int?)reward.Attribute ("currentDay") ?? 1));
 		response.setCanAward ((byte)((string)reward.Attribute ("claimed") == Today ? 0 : 1));
 		return response;
+	}
+
+	/// <summary>The account's login reward, moved on to the next day when the day's claim was on an earlier date.</summary>
+	private static XElement LoginRewardToday (Account account)
+	{
+		XElement reward = account.Part ("loginReward");
+		string claimed = (string)reward.Attribute ("claimed") ?? string.Empty;
+		if (claimed.Length > 0 && string.CompareOrdinal (claimed, Today) < 0) {
+			int day = ((int?)reward.Attribute ("currentDay") ?? 1) + 1;
+			int days = 0;
+			foreach (XElement row in reward.Elements ("day")) {
+				days = Math.Max (days, (int)row.Attribute ("day"));
+			}
+			reward.SetAttributeValue ("currentDay", day > days ? 1 : day);
+			reward.SetAttributeValue ("claimed", string.Empty);
+		}
+		return reward;
+	}
+
+	private static void ClaimLoginReward (Session session, byte[] body)
+	{
+		XElement reward = LoginRewardToday (session.Account);
+		int currentDay = (int?)reward.Attribute ("currentDay") ?? 1;
+		ActivityAwardResp response = new ActivityAwardResp ();
+		response.setRewardInfo (string.Empty);
+		response.setRewardList (new List<object> ());
+		if ((string)reward.Attribute ("claimed") == Today) {
+			response.setResult (ALREADY_CLAIMED);
+			session.Send (ServerMessage.SERVER_GETLOGINREWARD_RESP, response);
+			return;
+		}
+		reward.SetAttributeValue ("claimed", Today);
+		// Rewards of other types are not handed out by this stand-in; the text then only tells of the claim.
+		response.setRewardInfo ("4-7-14");
+		foreach (XElement row in reward.Elements ("day")) {
+			if ((int)row.Attribute ("day") != currentDay) {
+				continue;
+			}
+			ActivityLoginInfoRe day = World.Message<ActivityLoginInfoRe> (row);
+			if (day.getItemType () == (byte)LoginRewardItems.RewardType.Coin) {
+				session.Account.AddToRole ("coin", day.getItemNum ());
+				response.setRewardInfo ("4-7-12");
+			} else if (day.getItemType () == (byte)LoginRewardItems.RewardType.Gold) {
+				session.Account.AddToRole ("gold", day.getItemNum ());
+				response.setRewardInfo ("4-7-13");
+			}
+			ActivityAwardInfoRe amount = new ActivityAwardInfoRe ();
+			amount.setValue (day.getItemNum ().ToString ());
+			response.getRewardList ().Add (amount);
+		}
+		response.setRewardListSize (response.getRewardList ().Count);
+		response.setResult (1);
+		// The days signed in, today's included.
+		response.setValue (currentDay);
+		LoginHandler.PushRole (session);
+		session.Send (ServerMessage.SERVER_GETLOGINREWARD_RESP, response);
 	}
 }

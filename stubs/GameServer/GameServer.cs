@@ -49,6 +49,7 @@ public class GameServer
 		CampaignHandler.Register (this);
 		ActivityHandler.Register (this);
 		ShopHandler.Register (this);
+		RoleHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>
@@ -93,6 +94,16 @@ public class GameServer
 	{
 		foreach (Session session in Sessions ()) {
 			session.Send (messageId, body);
+		}
+	}
+
+	/// <summary>Sends a frame unasked to the clients logged in with that account.</summary>
+	public void Push (Account account, int messageId, MessageBody body)
+	{
+		foreach (Session session in Sessions ()) {
+			if (session.Account == account) {
+				session.Send (messageId, body);
+			}
 		}
 	}
 

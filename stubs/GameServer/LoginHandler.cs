@@ -1,6 +1,8 @@
 // Stand-in of the game's server: the login. A known account with its password gets its role
 // (SERVER_LOGIN_RESP); an unknown one is created and gets its new role (SERVER_LOGINFIRST_RESP); a
-// wrong password is refused.
+// wrong password is refused. The role's basic info (SERVER_QUERYROLEINFO_RESP, the same fields)
+// answers its query and is pushed by every handler that changes the role's values, before its own
+// reply, as the client's replies carry no totals.
 public static class LoginHandler
 {
 	/// <summary>"Wrong account or password." in the ErrorCode table.</summary>
@@ -9,6 +11,15 @@ public static class LoginHandler
 	public static void Register (GameServer server)
 	{
 		server.Handlers [ServerMessage.SERVER_LOGIN_REQ] = Login;
+		server.Handlers [ServerMessage.SERVER_QUERYROLEINFO_REQ] = (session, body) => PushRole (session);
+	}
+
+	/// <summary>Sends the role as the account has it now.</summary>
+	public static void PushRole (Session session)
+	{
+		LoginResp response = World.Message<LoginResp> (session.Account.Role);
+		response.setResult (1);
+		session.Send (ServerMessage.SERVER_QUERYROLEINFO_RESP, response);
 	}
 
 	private static void Login (Session session, byte[] body)

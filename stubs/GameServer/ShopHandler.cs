@@ -1,13 +1,42 @@
 // Stand-in of the game's server: the shop. The treasure draw's boxes are the account's <lottery>
 // element (<box lotteryNo> rows, each with <button> rows named as QueryLotteryButtonInfoRe's
-// fields); the diamond-to-gold exchange is <exchange currentTimes maxTimes costGold produceCoin>:
-// the n-th exchange of the day costs n times costGold diamonds and gives produceCoin gold coins.
+// fields); the diamond-to-gold exchange is <exchange currentTimes maxTimes costGold produceCoin
+// date>: the n-th exchange of the day costs n times costGold diamonds (the role's gold) and gives
+// produceCoin gold coins (its coin); date is the day currentTimes counts (none: today).
+// Stamina is <force force upperLimit regainTime buyTimes buyDate> (as RoleHandler's level-up
+// keeps it): the stamina, its cap, when the last point came (UTC, round-trip format; none: now)
+// and the purchases done on buyDate. Below the cap a point comes every RegainPeriod seconds (half
+// that while operating activity 8 runs, as the client counts it); the n-th purchase of the day
+// costs n times buyCost diamonds and gives buyForce stamina, past the cap too, maxBuyTimes a day
+// (attributes of <force> too; by default 50, 60 and 3). Whatever changes the role pushes it before
+// the reply.
+using System;
+using System.Globalization;
+using System.Xml.Linq;
+
 public static class ShopHandler
 {
+	/// <summary>Seconds a stamina point takes: the client's Settings "SpilitRegainPeriod".</summary>
+	public const int RegainPeriod = 360;
+	/// <summary>"Not enough diamonds." (ProtocolReslt.BongLess_GOLD) in the ErrorCode table.</summary>
+	public const int NOT_ENOUGH_GOLD = 71017;
+	/// <summary>"No exchanges left today." in the ErrorCode table; the client refuses first.</summary>
+	public const int NO_EXCHANGE_LEFT = 75136;
+	/// <summary>"No stamina purchases left today." in the ErrorCode table (text key 3-1-70230).</summary>
+	public const int NO_SPIRIT_BUY_LEFT = 70230;
+	/// <summary>The stamina purchase's price (times the purchase's number that day), its stamina and purchases a day, unless the account's &lt;force&gt; says otherwise.</summary>
+	public const int BuyCost = 50;
+	public const int BuyForce = 60;
+	public const int MaxBuyTimes = 3;
+
 	public static void Register (GameServer server)
 	{
 		server.Handlers [ServerMessage.SERVER_LOTTERYINFO_REQ] = QueryLottery;
 		server.Handlers [ServerMessage.SERVER_EXCHANGEGOLDLEFTTIME_REQ] = QueryExchange;
+		server.Handlers [ServerMessage.SERVER_EXCHANGEGOLD_REQ] = ExchangeGold;
+		server.Handlers [ServerMessage.SERVER_QUERYSPIRIT_REQ] = QuerySpirit;
+		server.Handlers [ServerMessage.SERVER_QUERYBUYSPIRIT_REQ] = QuerySpiritCost;
+		server.Handlers [ServerMessage.SERVER_BUYSPIRIT_REQ] = BuySpirit;
 	}
 
 	private static void QueryLottery (Session session, byte[] body)
@@ -15,7 +44,7 @@ public static class ShopHandler
 		QueryLotteryInfoResp response = new QueryLotteryInfoResp ();
 		response.setResult (1);
 		response.setLotteryInfoList (new System.Collections.Generic.List<object> ());
-		foreach (System.Xml.Linq.XElement box in session.Account.Part ("lottery").Elements ("box")) {
+		foreach (XElement box in session.Account.Part ("lottery").Elements ("box")) {
 			QueryLotteryInfoRe info = World.Message<QueryLotteryInfoRe> (box);
 			info.setButtonList (World.Messages<QueryLotteryButtonInfoRe> (box, "button"));
 			info.setButtonListSize (info.getButtonList ().Count);
@@ -33,11 +62,142 @@ public static class ShopHandler
 	/// <summary>The exchanges done and allowed today, and the cost and yield of the next one.</summary>
 	public static QueryParseGolds2CoinsResp Exchange (Account account)
 	{
-		System.Xml.Linq.XElement exchange = account.Part ("exchange");
+		XElement exchange = OfToday (account.Part ("exchange"), "date", "currentTimes");
 		QueryParseGolds2CoinsResp response = World.Message<QueryParseGolds2CoinsResp> (exchange);
 		response.setResult (1);
 		response.setCostGoldNum ((int)exchange.Attribute ("costGold") * (response.getCurrentTimes () + 1));
 		response.setProduceCoinNum ((int)exchange.Attribute ("produceCoin"));
 		return response;
+	}
+
+	/// <summary>
+	/// The element with its count of the day (timesName) cleared when its date (dateName) is an
+	/// earlier day; an element without a date counts for today.
+	/// </summary>
+	private static XElement OfToday (XElement element, string dateName, string timesName)
+	{
+		string date = (string)element.Attribute (dateName);
+		if (date != null && date != ActivityHandler.Today) {
+			element.SetAttributeValue (timesName, 0);
+		}
+		element.SetAttributeValue (dateName, ActivityHandler.Today);
+		return element;
+	}
+
+	/// <summary>The next exchange of the day: none left, too few diamonds, or diamonds to gold coins.</summary>
+	private static void ExchangeGold (Session session, byte[] body)
+	{
+		QueryParseGolds2CoinsResp exchange = Exchange (session.Account);
+		ParseGolds2CoinsResp response = new ParseGolds2CoinsResp ();
+		if (exchange.getCurrentTimes () >= exchange.getMaxTimes ()) {
+			response.setResult (NO_EXCHANGE_LEFT);
+		} else if (session.Account.RoleValue ("gold") < exchange.getCostGoldNum ()) {
+			response.setResult (NOT_ENOUGH_GOLD);
+		} else {
+			session.Account.AddToRole ("gold", -exchange.getCostGoldNum ());
+			session.Account.AddToRole ("coin", exchange.getProduceCoinNum ());
+			session.Account.Part ("exchange").SetAttributeValue ("currentTimes", exchange.getCurrentTimes () + 1);
+			LoginHandler.PushRole (session);
+			response.setResult (1);
+		}
+		session.Send (ServerMessage.SERVER_EXCHANGEGOLD_RESP, response);
+	}
+
+	/// <summary>
+	/// The account's stamina as of now: the points come since the last one added (the time of the
+	/// last kept, so the countdown goes on), and at or above the cap the clock held at now.
+	/// Also clears the purchases of an earlier day.
+	/// </summary>
+	private static XElement Stamina (Account account, DateTime now)
+	{
+		XElement stamina = OfToday (account.Part ("force"), "buyDate", "buyTimes");
+		int force = Int (stamina, "force", 0);
+		int upperLimit = Int (stamina, "upperLimit", 0);
+		string regain = (string)stamina.Attribute ("regainTime");
+		DateTime last = regain == null ? now : DateTime.Parse (regain, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind).ToUniversalTime ();
+		if (force < upperLimit) {
+			int period = Period (account);
+			int points = (int)Math.Floor ((now - last).TotalSeconds / period);
+			if (points > 0) {
+				force = Math.Min (upperLimit, force + points);
+				last = last.AddSeconds ((double)points * period);
+			}
+		}
+		if (force >= upperLimit) {
+			last = now;
+		}
+		stamina.SetAttributeValue ("force", force);
+		stamina.SetAttributeValue ("upperLimit", upperLimit);
+		stamina.SetAttributeValue ("buyTimes", Int (stamina, "buyTimes", 0));
+		stamina.SetAttributeValue ("regainTime", last.ToString ("o", CultureInfo.InvariantCulture));
+		return stamina;
+	}
+
+	private static int Int (XElement element, string name, int otherwise)
+	{
+		return (int?)element.Attribute (name) ?? otherwise;
+	}
+
+	/// <summary>Seconds a point takes for this account: halved while operating activity 8 runs.</summary>
+	private static int Period (Account account)
+	{
+		string types = (string)account.Part ("activities").Attribute ("types") ?? string.Empty;
+		return Array.IndexOf (types.Split (';'), "8") >= 0 ? RegainPeriod / 2 : RegainPeriod;
+	}
+
+	/// <summary>Stamina, its cap, and the milliseconds to the next point (0 at or above the cap).</summary>
+	private static void QuerySpirit (Session session, byte[] body)
+	{
+		DateTime now = DateTime.UtcNow;
+		XElement stamina = Stamina (session.Account, now);
+		QueryForceResp response = World.Message<QueryForceResp> (stamina);
+		response.setCountDownTime (0);
+		if (response.getForce () < response.getUpperLimit ()) {
+			DateTime last = DateTime.Parse ((string)stamina.Attribute ("regainTime"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind).ToUniversalTime ();
+			response.setCountDownTime ((long)(last.AddSeconds (Period (session.Account)) - now).TotalMilliseconds);
+		}
+		session.Send (ServerMessage.SERVER_QUERYSPIRIT_RESP, response);
+	}
+
+	/// <summary>The price of the next purchase, the stamina it gives and the purchases left today (none left: price 0).</summary>
+	private static void QuerySpiritCost (Session session, byte[] body)
+	{
+		XElement stamina = Stamina (session.Account, DateTime.UtcNow);
+		int bought = (int)stamina.Attribute ("buyTimes");
+		int left = Int (stamina, "maxBuyTimes", MaxBuyTimes) - bought;
+		QueryAddForceResp response = new QueryAddForceResp ();
+		response.setResult (1);
+		response.setLeftBuyForceTimes (Math.Max (0, left));
+		if (left > 0) {
+			response.setCostCoin (Int (stamina, "buyCost", BuyCost) * (bought + 1));
+			response.setForcePoint (Int (stamina, "buyForce", BuyForce));
+		}
+		session.Send (ServerMessage.SERVER_QUERYBUYSPIRIT_RESP, response);
+	}
+
+	/// <summary>The next purchase of the day: none left, too few diamonds, or diamonds to stamina.</summary>
+	private static void BuySpirit (Session session, byte[] body)
+	{
+		DateTime now = DateTime.UtcNow;
+		XElement stamina = Stamina (session.Account, now);
+		int bought = (int)stamina.Attribute ("buyTimes");
+		int cost = Int (stamina, "buyCost", BuyCost) * (bought + 1);
+		AddForceResp response = new AddForceResp ();
+		if (bought >= Int (stamina, "maxBuyTimes", MaxBuyTimes)) {
+			response.setResult (NO_SPIRIT_BUY_LEFT);
+		} else if (session.Account.RoleValue ("gold") < cost) {
+			response.setResult (NOT_ENOUGH_GOLD);
+		} else {
+			session.Account.AddToRole ("gold", -cost);
+			int force = (int)stamina.Attribute ("force") + Int (stamina, "buyForce", BuyForce);
+			stamina.SetAttributeValue ("force", force);
+			stamina.SetAttributeValue ("buyTimes", bought + 1);
+			if (force >= (int)stamina.Attribute ("upperLimit")) {
+				stamina.SetAttributeValue ("regainTime", now.ToString ("o", CultureInfo.InvariantCulture));
+			}
+			LoginHandler.PushRole (session);
+			response.setResult (1);
+		}
+		session.Send (ServerMessage.SERVER_BUYSPIRIT_RESP, response);
 	}
 }

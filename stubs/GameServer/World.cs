@@ -31,6 +31,17 @@ public class World
 		return account;
 	}
 
+	/// <summary>The account whose role bears that name, or null.</summary>
+	public Account FindRole (string roleName)
+	{
+		foreach (Account account in accounts.Values) {
+			if ((string)account.Role.Attribute ("roleName") == roleName) {
+				return account;
+			}
+		}
+		return null;
+	}
+
 	/// <summary>Makes an account from newAccount, its role named after it with a fresh roleId.</summary>
 	public Account Create (string name, string password)
 	{

@@ -114,6 +114,8 @@ namespace UnityEngine
                 Behaviour b = c as Behaviour;
                 if (b != null) ((Behaviour)copy).enabledFlag = b.enabledFlag;
                 dst.Attach(copy);
+                // A clone's scripts get Start, Update... like any other.
+                if (copy is MonoBehaviour) Player.behaviours.Add((MonoBehaviour)copy);
                 map[c] = copy;
             }
             foreach (Transform child in src.transform.children.ToArray())
