@@ -34,6 +34,21 @@ namespace Game.Tests
             Player.RunFor(0.5f);
         }
 
+        /// <summary>Logs in with player01 of World.xml and waits for the main city's home panel.</summary>
+        public UIC_Root EnterMainCity()
+        {
+            Boot();
+            Do("click UserName");
+            Do("type Input_NewAccount player01");
+            Do("type Input_NewPassword secret1");
+            Do("click QueDing_btn");
+            Until(() => Active("StartGame"));
+            Do("click Button_StartGame");
+            Until(() => UnityEngine.Object.FindObjectOfType<UIC_Root>() != null && UnityEngine.Object.FindObjectOfType<UIC_Root>().CurrUIC is MainUIController);
+            Player.RunFor(0.2f);
+            return UnityEngine.Object.FindObjectOfType<UIC_Root>();
+        }
+
         /// <summary>Whether the object at this path under the Login screen is active.</summary>
         public bool Active(string path)
         {
