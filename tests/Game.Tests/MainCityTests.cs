@@ -35,6 +35,7 @@ namespace Game.Tests
                 Assert.Equal(20, RoleDataService.Instance.NeedDiamond);
                 Assert.Equal(2, Object.FindObjectOfType<CarbonStarManager>().GetStarNumByCarbonIndex(1, 3));
                 Assert.Equal(1, UIC_34_Treasure.isGoldFree);
+                Assert.True(Object.FindObjectOfType<DataServiceUpdate>().TreasureIcon.activeSelf);
                 Assert.True(ActivityDataService.Instance.IsActivity(1) && ActivityDataService.Instance.IsActivity(2));
                 Assert.Equal(1, Object.FindObjectOfType<DataServiceUpdate>().LoginRewardResp.getCanAward());
             }
