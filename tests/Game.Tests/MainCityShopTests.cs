@@ -13,14 +13,8 @@ namespace Game.Tests
         /// <summary>Logs in with player01 and waits for the main city and its data burst.</summary>
         static void EnterMainCity(GameFixture game)
         {
-            game.Boot();
-            game.Do("click UserName");
-            game.Do("type Input_NewAccount player01");
-            game.Do("type Input_NewPassword secret1");
-            game.Do("click QueDing_btn");
-            game.Do("click Button_StartGame");
-            game.Until(() => Application.loadedLevelName == "MainCity"
-                && UnityEngine.Object.FindObjectOfType<DataServiceUpdate>().LoginRewardResp != null
+            game.EnterMainCity();
+            game.Until(() => UnityEngine.Object.FindObjectOfType<DataServiceUpdate>().LoginRewardResp != null
                 && RoleDataService.Instance.MaxGoldExchangeTime > 0
                 && game.Do("show Stamina").Contains("/60"));
         }

@@ -14,14 +14,8 @@ namespace Game.Tests
         static GameFixture EnterMainCity()
         {
             GameFixture game = new GameFixture();
-            game.Boot();
-            game.Do("click UserName");
-            game.Do("type Input_NewAccount player01");
-            game.Do("type Input_NewPassword secret1");
-            game.Do("click QueDing_btn");
-            game.Until(() => game.Active("StartGame"));
-            game.Do("click Button_StartGame");
-            game.Until(() => SwitchLevel.Instance.CurrentLevel == "MainCity" && Client.Instance().Data.HeroInfoList.Count == 2);
+            game.EnterMainCity();
+            game.Until(() => Client.Instance().Data.HeroInfoList.Count == 2);
             game.Do("click RoleBtn");
             return game;
         }
