@@ -55,9 +55,16 @@ public static class MainCity
         LoginReward(loginReward);
         ExchangeGold((UIC_32_ExchangeGold)root.GetUICByType(typeof(UIC_32_ExchangeGold)));
         GameObject records = Scenes.Add(ui, "PopRecords", false);
-        records.AddComponent<RecordsUIController>().Parent = root;
+        RecordsUIController recordsPanel = records.AddComponent<RecordsUIController>();
+        recordsPanel.Parent = root;
         GameObject arena = Scenes.Add(ui, "Arena", false);
-        arena.AddComponent<AreanViewController>();
+        AreanViewController arenaPanel = arena.AddComponent<AreanViewController>();
+        // The records and arena panels show their own currency in the top bar instead of the coins.
+        UILabel scales = Scenes.Label(Scenes.Add(common.BackBtn.transform.parent, "Long", false).transform, "m_LongLabel");
+        UILabel medals = Scenes.Label(Scenes.Add(common.BackBtn.transform.parent, "HuiZhang", false).transform, "m_HuiZhangLabel");
+        recordsPanel.m_CoinLabel = arenaPanel.m_CoinLabel = common.Num_2;
+        recordsPanel.m_LongLabel = scales;
+        arenaPanel.m_HuiZhangLabel = medals;
         foreach (UIC sub in subs)
         {
             // Panels that return to the home panel name it UIC_Maincity.
@@ -70,6 +77,8 @@ public static class MainCity
         UIC_22_AcivityEveryDay everyDay = root.GetUICByType(typeof(UIC_22_AcivityEveryDay)) as UIC_22_AcivityEveryDay;
         everyDay.PopRecords = records;
         everyDay.mArena = arena;
+        everyDay.m_CoinLabel = common.Num_2.gameObject;
+        everyDay.m_HuiZhangLabel = medals.gameObject;
 
         DataServiceUpdate data = new GameObject("DataServiceUpdate").AddComponent<DataServiceUpdate>();
         data.AcivityLogin = loginReward;

@@ -1,6 +1,7 @@
 // Stand-in of the game's server: the console start. Usage: GameServer [port [world file]]; the port
 // defaults to the client's 8080, the world to World.xml beside the program. Runs until killed or
-// until its standard input closes.
+// until its standard input closes. A line "levelup ACCOUNT LEVEL" on its standard input raises that
+// account's role to the level, as a won fight's experience would, and pushes the level-up.
 using System;
 using System.IO;
 
@@ -13,7 +14,13 @@ internal static class Program
 		GameServer server = new GameServer (port, world);
 		server.Start ();
 		Console.WriteLine ("game server stand-in listening on 127.0.0.1:" + server.Port);
-		while (Console.In.ReadLine () != null) {
+		string line;
+		while ((line = Console.In.ReadLine ()) != null) {
+			string[] words = line.Split (' ');
+			Account account = words.Length == 3 && words [0] == "levelup" ? server.World.Find (words [1]) : null;
+			if (account != null) {
+				RoleHandler.LevelUp (server, account, int.Parse (words [2]));
+			}
 		}
 		server.Stop ();
 	}
