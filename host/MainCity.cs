@@ -97,6 +97,11 @@ public static class MainCity
         Settings(settings);
         LevelUpPopup();
 
+        UIC_14_Mail mail = (UIC_14_Mail)root.GetUICByType(typeof(UIC_14_Mail));
+        Mail(mail, common);
+        Friend((UIC_15_Friend)root.GetUICByType(typeof(UIC_15_Friend)), mail);
+        Notice();
+
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
         new GameObject("HeroFormation").AddComponent<HeroFormation>();
@@ -396,5 +401,210 @@ public static class MainCity
             bar.mNoticeObjects[i].spriteName = "hongdian";
             bar.mNoticeObjects[i].enabled = false;
         }
+    }
+
+    /// <summary>
+    /// The mail screen: its close button and, under its root view controller, the list (title,
+    /// count, currencies, the inbox, system, edit, delete and write buttons, and a grid of clones of
+    /// an inactive row: sender, title, time, unread/read/attachment marks and the delete
+    /// checkbox), the content (sender, title, text, attachment icons cloned from one template per
+    /// kind, the claim, claimed, reply and back buttons) and the compose view (receiver, title and
+    /// text inputs, send and back).
+    /// </summary>
+    static void Mail(UIC_14_Mail mail, UIC_0_Common common)
+    {
+        mail.UIC_Common = common;
+        Notify(mail.transform, "CloseXBtn", mail);
+        MailRootViewController root = Scenes.Add(mail.transform, "Root").AddComponent<MailRootViewController>();
+        mail.mMailRootViewController = root;
+
+        MailTitleController list = Scenes.Add(root.transform, "MailTitle", false).AddComponent<MailTitleController>();
+        root.mMailTitleView = list;
+        list.mMailRoot = root;
+        Transform t = list.transform;
+        list.mTitleLabel = Scenes.Label(t, "Title");
+        list.mMailNumLabel = Scenes.Label(t, "MailNum");
+        list.mNum1Label = Scenes.Label(t, "Gold");
+        list.mNum2Label = Scenes.Label(t, "Coin");
+        foreach (string button in new[] { "ButtonInBox", "ButtonSystem", "ButtonEdit", "ButtonWrite" })
+        {
+            Scenes.Button(t, button);
+        }
+        list.mButtonDel = Scenes.Button(t, "ButtonDel");
+        list.mBlockingObj = Scenes.Add(t, "Blocking", false);
+        list.mHugeBlock = Scenes.Add(t, "HugeBlock", false);
+        list.mDraggablePanel = Scenes.Add(t, "Panel").AddComponent<UIDraggablePanel>();
+        list.mRoot = Scenes.Add(list.mDraggablePanel.transform, "Grid");
+        list.mTitleGrid = list.mRoot.AddComponent<UIGrid>();
+        GameObject row = Scenes.Button(t, "MailItem");
+        row.SetActive(false);
+        SingleMailItem item = row.AddComponent<SingleMailItem>();
+        item.mMailName = Scenes.Label(row.transform, "Sender");
+        item.mMailTitle = Scenes.Label(row.transform, "MailTitle");
+        item.mMailTime = Scenes.Label(row.transform, "Time");
+        item.mUnReadSprite = Sprite(row.transform, "Unread", "weidu", false);
+        item.mReadSprite = Sprite(row.transform, "Read", "yidu", false);
+        item.mAttachMentSprite = Sprite(row.transform, "Attachment", "fujian", false);
+        item.mDelMark = Scenes.Button(row.transform, "DelMark").AddComponent<UICheckbox>();
+        list.mMailItemPrefab = row;
+
+        MailContentUIController content = Scenes.Add(root.transform, "MailContent", false).AddComponent<MailContentUIController>();
+        root.mMailContentView = content;
+        content.mRoot = root;
+        t = content.transform;
+        content.mSenderLabel = Scenes.Label(t, "Sender");
+        content.mTitleLabel = Scenes.Label(t, "MailTitle");
+        content.mContentLabel = Scenes.Label(t, "Content");
+        content.mReplyObj = Scenes.Add(t, "Reply");
+        Scenes.Button(t, "ButtonReply");
+        Scenes.Button(t, "CloseXBtn1");
+        content.mDrawObj = Scenes.Button(t, "ButtonDraw");
+        content.mAlready = Sprite(t, "Already", "yilingqu", false).gameObject;
+        content.mFuJian = Scenes.Add(t, "FuJian");
+        content.mXian = Scenes.Add(t, "Xian");
+        content.mAttachmentGrid = Scenes.Add(t, "Attachments").AddComponent<UIGrid>();
+        // The icon templates stand for prefabs: active themselves, under an inactive holder.
+        Transform icons = Scenes.Add(t, "Icons", false).transform;
+        content.mCoinIcon = AttachmentIcon(icons, "Coin", "Icon_30002");
+        content.mGoldIcon = AttachmentIcon(icons, "Gold", "Icon_30005");
+        content.mTili = AttachmentIcon(icons, "Stamina", "Icon_30008");
+        content.mExp = AttachmentIcon(icons, "Exp", "Icon_30024");
+        content.mLongIcon = AttachmentIcon(icons, "Long", "Icon_30027");
+        content.mHuiZhangIcon = AttachmentIcon(icons, "HuiZhang", "Icon_30030");
+        content.mHeroIcon = AttachmentIcon(icons, "Hero", "");
+        content.mPatchIcon = AttachmentIcon(icons, "Patch", "");
+        content.mEquipIcon = AttachmentIcon(icons, "Equip", "");
+        content.mEquipPatchIcon = AttachmentIcon(icons, "EquipPatch", "");
+        content.mPropIcon = AttachmentIcon(icons, "Prop", "");
+
+        SendMailUIController send = Scenes.Add(root.transform, "MailSend", false).AddComponent<SendMailUIController>();
+        root.mMailSendView = send;
+        root.mMailSender = send;
+        send.mRootViewController = root;
+        t = send.transform;
+        send.mReceiverName = Scenes.Input(t, "Receiver").transform.parent.GetComponent<UIInput>();
+        send.mTitle = Scenes.Input(t, "MailTitle").transform.parent.GetComponent<UIInput>();
+        send.mContent = Scenes.Input(t, "Content").transform.parent.GetComponent<UIInput>();
+        send.mBlockingObj = Scenes.Add(t, "Blocking", false);
+        Scenes.Button(t, "ButtonSend");
+        Scenes.Button(t, "CloseXBtn1");
+    }
+
+    /// <summary>An attachment icon template: its sprite, frame, count and the count's backing, and a hidden tooltip.</summary>
+    static GameObject AttachmentIcon(Transform parent, string name, string spriteName)
+    {
+        GameObject go = Scenes.Add(parent, name);
+        AttachmentItem item = go.AddComponent<AttachmentItem>();
+        item.Sprite = Sprite(go.transform, "Sprite", spriteName, true);
+        item.SpriteKuang = Sprite(go.transform, "Kuang", "pinzhi-lan", true);
+        item.NumBg = Scenes.Add(go.transform, "NumBg").transform;
+        item.Num = Scenes.Label(item.NumBg, "Num");
+        item.Tips = Scenes.Add(go.transform, "Tips", false).AddComponent<TreasureIconTipsController>();
+        return go;
+    }
+
+    /// <summary>
+    /// The friends screen: its close button, the friend and invite tabs and, under its root view
+    /// controller, the friend list (count, signature input and its confirm button, edit and delete
+    /// buttons, a grid of clones of an inactive row) and the invite view: page 1 the family-code
+    /// entry, page 2 the own code and the button to the invited players, page 3 the reward rows,
+    /// page 4 sharing, page 5 the invited players (rows with a mail button).
+    /// </summary>
+    static void Friend(UIC_15_Friend friend, UIC_14_Mail mail)
+    {
+        friend.UIC_Mail = mail;
+        Notify(friend.transform, "CloseXBtn", friend);
+        FriendRootViewController root = Scenes.Add(friend.transform, "Root").AddComponent<FriendRootViewController>();
+        friend.mFriendRoot = root;
+        root.mFriendUIC = friend;
+        root.mMailRoot = mail.mMailRootViewController;
+        root.mFriendTab = Scenes.Button(friend.transform, "FriendTab");
+        root.mInviteTab = Scenes.Button(friend.transform, "InviteTab");
+
+        FriendViewController list = Scenes.Add(root.transform, "FriendList", false).AddComponent<FriendViewController>();
+        root.mFriendView = list;
+        list.mFriendRoot = root;
+        Transform t = list.transform;
+        list.mFriendNumLabel = Scenes.Label(t, "FriendNum");
+        list.mSignInput = Scenes.Input(t, "SpecialSign").transform.parent.GetComponent<UIInput>();
+        list.mEnterBtn = Scenes.Button(t, "EnterButton");
+        Scenes.Button(t, "ButtonEdit");
+        list.mButtonDel = Scenes.Button(t, "ButtonDel");
+        list.mButtonDel.SetActive(false);
+        list.mBlockingObj = Scenes.Add(t, "Blocking", false);
+        list.mHugeBlock = Scenes.Add(t, "HugeBlock", false);
+        list.mDraggablePanel = Scenes.Add(t, "Panel").AddComponent<UIDraggablePanel>();
+        list.mRoot = Scenes.Add(list.mDraggablePanel.transform, "Grid");
+        list.mTitleGrid = list.mRoot.AddComponent<UIGrid>();
+        GameObject row = Scenes.Add(t, "FriendItem", false);
+        FriendItem item = row.AddComponent<FriendItem>();
+        item.mHeroSprite = Sprite(row.transform, "Hero", "", true);
+        item.mNameLabel = Scenes.Label(row.transform, "Name");
+        item.mLvLabel = Scenes.Label(row.transform, "Lv");
+        item.mSignLabel = Scenes.Label(row.transform, "Sign");
+        item.mLogoutLabel = Scenes.Label(row.transform, "Logout");
+        item.mOnline = Sprite(row.transform, "Online", "zaixian", false).gameObject;
+        item.mSendPowerBtn = Scenes.Button(row.transform, "ButtonSendPower");
+        Scenes.Label(item.mSendPowerBtn.transform, "Label").text = "Give stamina";
+        item.mReceivePowerBtn = Scenes.Button(row.transform, "ButtonReceivePower");
+        Scenes.Label(item.mReceivePowerBtn.transform, "Label").text = "Take stamina";
+        Scenes.Button(row.transform, "ButtonMail");
+        item.mDelMark = Scenes.Button(row.transform, "DelMark").AddComponent<UICheckbox>();
+        list.mFriendPrefab = row;
+
+        InviteViewController invite = Scenes.Add(root.transform, "Invite", false).AddComponent<InviteViewController>();
+        root.mInviteView = invite;
+        t = invite.transform;
+        invite.mPage1 = Scenes.Add(t, "Page1");
+        invite.mNameInput = Scenes.Input(invite.mPage1.transform, "FamilyCodeInput").transform.parent.GetComponent<UIInput>();
+        Scenes.Button(invite.mPage1.transform, "ButtonEnter");
+        invite.mPage2 = Scenes.Add(t, "Page2");
+        invite.mFamilyCodeLabel = Scenes.Label(invite.mPage2.transform, "FamilyCode");
+        // The scene's button message: it opens the invited players' page.
+        UIEventListener.Get(Scenes.Button(invite.mPage2.transform, "ButtonInvited")).onClick += delegate { invite.ShowFriendDetailPage(); };
+        invite.mPage3 = Scenes.Add(t, "Page3");
+        invite.mRoot = Scenes.Add(invite.mPage3.transform, "Grid");
+        invite.mGrid = invite.mRoot.AddComponent<UIGrid>();
+        GameObject award = Scenes.Add(invite.mPage3.transform, "AwardItem", false);
+        FriendAchieve achieve = award.AddComponent<FriendAchieve>();
+        achieve.mNumLabel = Scenes.Label(award.transform, "Num");
+        achieve.mLevelLabel = Scenes.Label(award.transform, "Level");
+        achieve.mProgressLabel = Scenes.Label(award.transform, "Progress");
+        achieve.mHeroSprite = Sprite(award.transform, "Hero", "", true);
+        achieve.mSkillSprite = Sprite(award.transform, "Skill", "", true);
+        achieve.mRewardBtn = Scenes.Button(award.transform, "ButtonReward");
+        achieve.mAlready = Sprite(award.transform, "Already", "yilingqu", false).gameObject;
+        invite.mItemPrefab = award;
+        invite.mPage4 = Scenes.Add(t, "Page4", false);
+        invite.mShareTitleLabel = Scenes.Label(invite.mPage4.transform, "ShareTitle");
+        invite.mShareInput = Scenes.Input(invite.mPage4.transform, "ShareInput").transform.parent.GetComponent<UIInput>();
+        Scenes.Button(invite.mPage4.transform, "ButtonShare");
+        Scenes.Button(invite.mPage4.transform, "ButtonInviteClose");
+
+        InvitePage5ViewController page5 = Scenes.Add(t, "Page5", false).AddComponent<InvitePage5ViewController>();
+        invite.mPage5 = page5.gameObject;
+        page5.mFriendRoot = root;
+        page5.mInviteLabel = Scenes.Label(page5.transform, "InviteNum");
+        page5.mRoot = Scenes.Add(page5.transform, "Grid");
+        page5.mGrid = page5.mRoot.AddComponent<UIGrid>();
+        Scenes.Button(page5.transform, "P5ButtonClose");
+        GameObject invited = Scenes.Add(page5.transform, "InviteItem", false);
+        InviteItem invitedItem = invited.AddComponent<InviteItem>();
+        invitedItem.mLvLabel = Scenes.Label(invited.transform, "Lv");
+        invitedItem.mNameLabel = Scenes.Label(invited.transform, "Name");
+        Scenes.Button(invited.transform, "ButtonMail");
+        page5.mItemPrefab = invited;
+    }
+
+    /// <summary>The server's announcement: ChatProxy and its popup (title and text; a click closes it).</summary>
+    static void Notice()
+    {
+        ChatProxy proxy = new GameObject("ChatProxy").AddComponent<ChatProxy>();
+        GameObject popup = Scenes.Button(proxy.transform, "Notice");
+        popup.SetActive(false);
+        Notice notice = popup.AddComponent<Notice>();
+        notice.mTitleLabel = Scenes.Label(popup.transform, "Title");
+        notice.mContentLabel = Scenes.Label(popup.transform, "Text");
+        proxy.mNotice = popup;
     }
 }

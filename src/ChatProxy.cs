@@ -60,6 +60,7 @@ public class ChatProxy : MonoBehaviour
 	{
 		if(mNoticeSend)
 			return;
+		ChatState.Instance.ReQuestNotice();
 	}
 	
 	void ProxyReady()

@@ -14,6 +14,7 @@ public class FriendDataService
 	public InviteInfoDelegate mInviteInfoDelegate;
 	public InviteRewardDelegate mInviteRewardDelegate;
 	public FamilyCodeRespDelegate mFamilyCodeDelegate;
+	public ChangeSignDelegate mChangeSignDelegate;
 
 	public List<RoleForFriendInfoRe> mFriendList = new List<RoleForFriendInfoRe> ();
 	public int mTotalFriendCount;
@@ -66,12 +67,16 @@ public class FriendDataService
 		}
 	}
 
-	/// <summary>Signature change and friend deletion: the views do not wait for them, only a refusal is shown.</summary>
+	/// <summary>The signature as the server keeps it goes back to the friend view.</summary>
 	private void ServerSignUpdateResp (int messageId, object args)
 	{
-		Ok (((SignUpdateResp)args).getResult ());
+		SignUpdateResp resp = (SignUpdateResp)args;
+		if (Ok (resp.getResult ()) && mChangeSignDelegate != null) {
+			mChangeSignDelegate (resp.getSign ());
+		}
 	}
 
+	/// <summary>Friend deletion: the view does not wait for it, only a refusal is shown.</summary>
 	private void ServerDelFriendResp (int messageId, object args)
 	{
 		Ok (((DelFriendInfoResp)args).getResult ());

@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// One row of the friend list: the friend's portrait, name, level and signature, an online mark
 /// or the time last seen, the buttons to give stamina ("ButtonSendPower") and to take the
-/// stamina the friend gave ("ButtonReceivePower"), and the delete checkbox of edit mode. Rows
+/// stamina the friend gave ("ButtonReceivePower"), the button to write to the friend
+/// ("ButtonMail"), and the delete checkbox of edit mode. Rows
 /// are reused by role id and refilled.
 /// </summary>
 public class FriendItem : UIController
@@ -63,6 +64,8 @@ public class FriendItem : UIController
 			mRootController.RequireSendStrength (mRoleId, 1);
 		} else if (sender.name.Equals ("ButtonReceivePower")) {
 			mRootController.RequireSendStrength (mRoleId, 2);
+		} else if (sender.name.Equals ("ButtonMail")) {
+			mRootController.mFriendRoot.RequireSendMailToPlayer (mNameLabel.text);
 		}
 	}
 }

@@ -99,6 +99,8 @@ public class FriendViewController : UIController
 
         FriendDataService.Instance.mFriendSendPowerDelegate += SendFriendPowerCallBack;
 
+        FriendDataService.Instance.mChangeSignDelegate += ChangeSignResult;
+
         mHasInited = true;
     }
 
@@ -456,7 +458,12 @@ public class FriendViewController : UIController
     // 退出编辑状态
     void EndEditFriend()
     {
+        foreach (KeyValuePair<long, FriendItem> kProperty in mReceivedFriendDic)
+        {
+            kProperty.Value.mDelMark.gameObject.SetActive(false);
+        }
         mInEditMode = false;
+        mButtonDel.SetActive(false);
     }//end	EndEditFriend
 
     void ShowAlertToDelFriend()

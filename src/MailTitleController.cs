@@ -329,6 +329,8 @@ public class MailTitleController : UIController
 		{
 			mPair.Value.gameObject.SetActive(false);
 		}
+		// The rows shown now are the rows that edit mode checks and deletes.
+		mCurrentMailDic.Clear ();
 		foreach (MailInfo mMailInfo in mCurrentMailList) {
 			if(!mReceivedMailDic.ContainsKey(mMailInfo.getMailId()))
 			{
@@ -347,6 +349,7 @@ public class MailTitleController : UIController
 				mReceivedMailDic[mMailInfo.getMailId()].GetComponent<SingleMailItem>().InitWithMailData(mMailInfo,this);
 				mReceivedMailDic[mMailInfo.getMailId()].gameObject.SetActive(true);
 			}
+			mCurrentMailDic[mMailInfo.getMailId()] = mReceivedMailDic[mMailInfo.getMailId()];
 			mIndex ++;
 		}
 		

@@ -50,6 +50,9 @@ public class GameServer
 		ActivityHandler.Register (this);
 		ShopHandler.Register (this);
 		RoleHandler.Register (this);
+		MailHandler.Register (this);
+		FriendHandler.Register (this);
+		ChatHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>
@@ -105,6 +108,12 @@ public class GameServer
 				session.Send (messageId, body);
 			}
 		}
+	}
+
+	/// <summary>Whether a client is logged in with that account now.</summary>
+	public bool Online (Account account)
+	{
+		return Sessions ().Exists (session => session.Account == account);
 	}
 
 	private List<Session> Sessions ()

@@ -42,6 +42,18 @@ public class World
 		return null;
 	}
 
+	/// <summary>Every account of the world.</summary>
+	public IEnumerable<Account> Accounts ()
+	{
+		return accounts.Values;
+	}
+
+	/// <summary>The world's own element of that name (not an account's), e.g. the server's notice; or null.</summary>
+	public XElement Element (string name)
+	{
+		return root.Element (name);
+	}
+
 	/// <summary>Makes an account from newAccount, its role named after it with a fresh roleId.</summary>
 	public Account Create (string name, string password)
 	{
