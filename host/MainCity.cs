@@ -97,6 +97,15 @@ public static class MainCity
         Settings(settings);
         LevelUpPopup();
 
+        ActivityEveryDay((UIC_22_AcivityEveryDay)root.GetUICByType(typeof(UIC_22_AcivityEveryDay)));
+        Achievement((UIC_23_AcivityAchievement)root.GetUICByType(typeof(UIC_23_AcivityAchievement)), root);
+        Charge((UIC_20_Charge)root.GetUICByType(typeof(UIC_20_Charge)));
+        FirstCharge((UIC_31_FirstCharge)root.GetUICByType(typeof(UIC_31_FirstCharge)));
+        Vip((UIC_36_Vip)root.GetUICByType(typeof(UIC_36_Vip)));
+        Treasure((UIC_34_Treasure)root.GetUICByType(typeof(UIC_34_Treasure)));
+        RedeemCode((UIC_29_RoleDetail)root.GetUICByType(typeof(UIC_29_RoleDetail)));
+        MysteriousShop((UIC_28_MysteriousShop)root.GetUICByType(typeof(UIC_28_MysteriousShop)));
+
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
         new GameObject("HeroFormation").AddComponent<HeroFormation>();
@@ -396,5 +405,206 @@ public static class MainCity
             bar.mNoticeObjects[i].spriteName = "hongdian";
             bar.mNoticeObjects[i].enabled = false;
         }
+    }
+
+    /// <summary>
+    /// The everyday activities: the grid and the row template (icon, title, task, progress and
+    /// reward, and its claim and go-to buttons, whose clicks reach the panel).
+    /// </summary>
+    static void ActivityEveryDay(UIC_22_AcivityEveryDay panel)
+    {
+        panel.grid = Scenes.Add(panel.transform, "Grid").AddComponent<UIGrid>();
+        GameObject row = Scenes.Add(panel.transform, "ItemObj", false);
+        ActivityEveryDayItem item = row.AddComponent<ActivityEveryDayItem>();
+        item.mIcon = Sprite(row.transform, "Icon", "", true);
+        item.mTitle = Scenes.Label(row.transform, "Title");
+        item.mQuest = Scenes.Label(row.transform, "Quest");
+        item.mRate = Scenes.Label(row.transform, "Rate");
+        item.mReward = Scenes.Label(row.transform, "Reward");
+        item.CanAwardBtn = Notify(row.transform, "CanAwardBtn", panel);
+        item.GoToBtn = Notify(row.transform, "GoToBtn", panel);
+        // The panel walks up from a clicked button to its row.
+        item.CanAwardBtn.placeholderBacked = item.GoToBtn.placeholderBacked = false;
+        panel.ItemObj = row;
+    }
+
+    /// <summary>
+    /// The achievements: the grid and the row template, clickable as a whole (a claim, or the
+    /// heroes screen that SwitchToUICType names for a row still to finish), with its award sign.
+    /// </summary>
+    static void Achievement(UIC_23_AcivityAchievement panel, UIC_Root root)
+    {
+        panel.grid = Scenes.Add(panel.transform, "Grid").AddComponent<UIGrid>();
+        GameObject row = Notify(panel.transform, "ItemObj", panel);
+        row.SetActive(false);
+        ActivityChenJiuItem item = row.AddComponent<ActivityChenJiuItem>();
+        item.mIcon = Sprite(row.transform, "Icon", "", true);
+        item.mQuest = Scenes.Label(row.transform, "Quest");
+        item.mRate = Scenes.Label(row.transform, "Rate");
+        item.mReward = Scenes.Label(row.transform, "Reward");
+        item.mAwardSign = Sprite(row.transform, "AwardSign", "lingqu", false).gameObject;
+        item.SwitchToUICType = root.GetUICByType(typeof(UIC_5_Heros));
+        panel.ItemObj = row;
+    }
+
+    /// <summary>
+    /// The charge shop: the grid, the row template (icon, name, text, price, recommendation
+    /// badge and its button) and, under it, the purchase panel ChargeInfo with the item, its price,
+    /// the balance and the shortfall line.
+    /// </summary>
+    static void Charge(UIC_20_Charge panel)
+    {
+        panel.gird = Scenes.Add(panel.transform, "Grid").AddComponent<UIGrid>();
+        panel.ChagerList = panel.gird.gameObject;
+        GameObject row = Scenes.Add(panel.transform, "ItemClone", false);
+        ChargeItemCtl item = row.AddComponent<ChargeItemCtl>();
+        item.icon = Sprite(row.transform, "Icon", "", true);
+        item.tuijian = Sprite(row.transform, "Tuijian", "tuijian", false).gameObject;
+        item.LabName = Scenes.Label(row.transform, "Name");
+        item.LabDec = Scenes.Label(row.transform, "Desc");
+        item.LabPrice = Scenes.Label(row.transform, "Price");
+        item.bgBtn = Scenes.Button(row.transform, "bgBtn");
+        panel.itemClone = row;
+
+        ChargeInfo info = Scenes.Add(panel.transform, "ChargeInfo", false).AddComponent<ChargeInfo>();
+        Transform t = info.transform;
+        info.Root = panel;
+        info.labTitle = Scenes.Label(t, "Title");
+        info.lab1 = Scenes.Label(t, "ItemText");
+        info.lab1_1 = Scenes.Label(t, "Item");
+        info.lab2 = Scenes.Label(t, "PriceText");
+        info.lab2_1 = Scenes.Label(t, "Price");
+        info.lab3 = Scenes.Label(t, "BalanceText");
+        info.lab3_1 = Scenes.Label(t, "Balance");
+        info.lab4 = Scenes.Label(t, "Short");
+        info.BtnPay = Scenes.Button(t, "BtnPay");
+        Scenes.Button(t, "BtnCharge");
+        Scenes.Button(t, "BtnClose");
+    }
+
+    /// <summary>The first-charge gift: title, text, the gift grid with its template, and the buttons.</summary>
+    static void FirstCharge(UIC_31_FirstCharge panel)
+    {
+        Transform t = panel.transform;
+        panel.m_LabTitle = Scenes.Label(t, "Title");
+        panel.m_LabDes = Scenes.Label(t, "Desc");
+        panel.gird = Scenes.Add(t, "Grid").AddComponent<UIGrid>();
+        GameObject gift = Scenes.Add(t, "ItemClone", false);
+        GiftChargeItemCtl item = gift.AddComponent<GiftChargeItemCtl>();
+        item.icon = Sprite(gift.transform, "Icon", "", true);
+        item.LabAtt = Scenes.Label(gift.transform, "Level");
+        item.LabHp = Scenes.Label(gift.transform, "Hp");
+        item.LabGuid = Scenes.Label(gift.transform, "Guide");
+        item.LabHeroName = Scenes.Label(gift.transform, "HeroName");
+        panel.m_ItemClone = gift;
+        panel.m_LabEnterBtn = Scenes.Label(Notify(t, "BtnEnter", panel).transform, "Label");
+        Notify(t, "BtnClose", panel);
+        Notify(t, "GrayBG", panel);
+    }
+
+    /// <summary>The VIP screen: the days left (in their own group) or the button to the charge shop, and close.</summary>
+    static void Vip(UIC_36_Vip panel)
+    {
+        Transform t = panel.transform;
+        panel.mBtnClose = Scenes.Button(t, "BtnClose").AddComponent<UIImageButton>();
+        panel.mBtnOk = Scenes.Button(t, "BtnOk").AddComponent<UIImageButton>();
+        panel.mLeftTime = Scenes.Add(t, "LeftTime", false);
+        panel.mLabelLeftTime = Scenes.Label(panel.mLeftTime.transform, "Days");
+    }
+
+    /// <summary>
+    /// The treasure draw: a gold and a diamond box, each a front (cost of one draw, check button)
+    /// and a back (the same cost, one and ten draw buttons, ten draws' price, back button), the
+    /// ten draws' texts, and the result panel with its icon template.
+    /// </summary>
+    static void Treasure(UIC_34_Treasure panel)
+    {
+        Transform t = panel.transform;
+        panel.GoldBox = TreasureBox(t, "GoldBox");
+        panel.GoldBox1 = TreasureBox(t, "GoldBox1");
+        panel.DiamondBox = TreasureBox(t, "DiamondBox");
+        panel.DiamondBox1 = TreasureBox(t, "DiamondBox1");
+        panel.GoldCheckButton = Scenes.Button(panel.GoldBox.transform, "GoldCheckButton").AddComponent<UIImageButton>();
+        panel.DiamondCheckButton = Scenes.Button(panel.DiamondBox.transform, "DiamondCheckButton").AddComponent<UIImageButton>();
+        panel.GoldBackButton = Scenes.Button(panel.GoldBox1.transform, "GoldBackButton");
+        panel.DiamondBackButton = Scenes.Button(panel.DiamondBox1.transform, "DiamondBackButton");
+        panel.One_GoldBuyButton = Scenes.Button(panel.GoldBox1.transform, "One_GoldBuyButton").AddComponent<UIImageButton>();
+        panel.Ten_GoldBuyButton = Scenes.Button(panel.GoldBox1.transform, "Ten_GoldBuyButton").AddComponent<UIImageButton>();
+        panel.One_DiamondBuyButton = Scenes.Button(panel.DiamondBox1.transform, "One_DiamondBuyButton").AddComponent<UIImageButton>();
+        panel.Ten_DiamondBuyButton = Scenes.Button(panel.DiamondBox1.transform, "Ten_DiamondBuyButton").AddComponent<UIImageButton>();
+        panel.GoldTenPriceLabel = Scenes.Label(panel.GoldBox1.transform, "TenPrice");
+        panel.DiamondTenPriceLabel = Scenes.Label(panel.DiamondBox1.transform, "TenPrice");
+        panel.GoldTenDescLabel = Scenes.Label(panel.GoldBox1.transform, "TenDesc");
+        panel.DiamondTenDescLabel = Scenes.Label(panel.DiamondBox1.transform, "TenDesc");
+        panel.DiamondDescIcon = Sprite(panel.DiamondBox.transform, "DescIcon", "", true);
+        panel.PlayButton = Scenes.Button(t, "PlayButton").AddComponent<UIButton>();
+
+        TreasureResultController result = Scenes.Add(t, "Result", false).AddComponent<TreasureResultController>();
+        Transform r = result.transform;
+        panel.treasureResultController = result;
+        result.treasure = panel;
+        result.TreasureIconParent = Scenes.Add(r, "Icons");
+        GameObject icon = Scenes.Add(r, "IconPrefab", false);
+        TreasureIcon treasureIcon = icon.AddComponent<TreasureIcon>();
+        treasureIcon.Bg = Sprite(icon.transform, "Bg", "", true);
+        treasureIcon.Icon = Sprite(icon.transform, "Icon", "", true);
+        treasureIcon.NameLabel = Scenes.Label(icon.transform, "Name");
+        treasureIcon.NumLabel = Scenes.Label(icon.transform, "Num");
+        result.TreasureIconPrefab = icon;
+        result.Bg = Sprite(r, "Bg", "", true);
+        result.Bg1 = Sprite(r, "Bg1", "", true);
+        result.Title = Scenes.Add(r, "Title");
+        result.TitleIcon = Sprite(result.Title.transform, "TitleIcon", "", true);
+        result.TitleLabel = Scenes.Label(result.Title.transform, "TitleLabel");
+        result.Again = Scenes.Add(r, "Again");
+        result.SwipeAgain = Scenes.Add(result.Again.transform, "SwipeAgain", false);
+        result.AgainButton = Scenes.Button(result.SwipeAgain.transform, "AgainButton").AddComponent<UIImageButton>();
+        result.CostIcon = Sprite(result.SwipeAgain.transform, "CostIcon", "", true);
+        result.CostLabel = Scenes.Label(result.SwipeAgain.transform, "CostLabel");
+        result.CloseButton = Scenes.Button(result.Again.transform, "CloseButton").AddComponent<UIImageButton>();
+    }
+
+    static GameObject TreasureBox(Transform parent, string name)
+    {
+        GameObject box = Scenes.Add(parent, name);
+        TreasureCostShow cost = box.AddComponent<TreasureCostShow>();
+        cost.Diban = Sprite(box.transform, "Diban", "", true);
+        cost.Icon = Sprite(box.transform, "CostIcon", "", true);
+        cost.CostLabel = Scenes.Label(box.transform, "Cost");
+        cost.TimeLabel = Scenes.Label(box.transform, "Time");
+        return box;
+    }
+
+    /// <summary>
+    /// The redeem code on the role detail's exchange part (DuiHuan), shown as the Inspector's
+    /// GameConfig.mOpenExchange "1" asks: the code's input and its OK button.
+    /// </summary>
+    static void RedeemCode(UIC_29_RoleDetail detail)
+    {
+        UnityEngine.Object.FindObjectOfType<GameConfig>().mOpenExchange = "1";
+        GameObject part = ((RoleDetailViewController)detail.mRoot.mRoleDetail).mDuiHuan;
+        ExchangeViewController exchange = part.AddComponent<ExchangeViewController>();
+        exchange.mInput = Scenes.Input(part.transform, "CodeInput").transform.parent.GetComponent<UIInput>();
+        Scenes.Button(part.transform, "ButtonOK");
+    }
+
+    /// <summary>
+    /// The mysterious shop: its root view controller with the shop view, the goods grid and the
+    /// good template (name, amount, price, coin and buy button), and the close button.
+    /// </summary>
+    static void MysteriousShop(UIC_28_MysteriousShop panel)
+    {
+        Notify(panel.transform, "CloseXBtn", panel);
+        panel.mShopRootController = Scenes.Add(panel.transform, "ShopRoot").AddComponent<ShopRootViewController>();
+        MysteriousShopViewController view = Scenes.Add(panel.mShopRootController.transform, "ShopView", false).AddComponent<MysteriousShopViewController>();
+        panel.mShopRootController.mShopView = view;
+        view.mGrid = Scenes.Add(view.transform, "Grid").AddComponent<UIGrid>();
+        GameObject good = Scenes.Add(view.transform, "Good", false);
+        Scenes.Label(good.transform, "Name");
+        Scenes.Label(good.transform, "Num");
+        Scenes.Label(good.transform, "Price");
+        Sprite(good.transform, "Cost", "", true);
+        Scenes.Button(good.transform, "BuyBtn");
+        view.mItemPrefab = good;
     }
 }

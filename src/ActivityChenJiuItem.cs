@@ -27,6 +27,8 @@ public class ActivityChenJiuItem : MonoBehaviour
     public void setInfo(ActivityAchievementInfoRe re)
     {
         Re = re;
+        // Named after its activity, as the grid sorts its rows by name.
+        name = re.getActivityNo().ToString();
         mIcon.spriteName = re.getIconNo();
         mQuest.text = ActivityManager.Instance.ShowFormat(re.getQuestInfo(), re.getQuestList());
         mRate.text = ActivityManager.Instance.ShowFormat(re.getRateInfo(), re.getRateList());

@@ -29,6 +29,8 @@ public class ActivityEveryDayItem : MonoBehaviour
     public void setInfo(ActivityEverydayInfoRe re)
     {
         Re = re;
+        // Named after its activity, as the grid sorts its rows by name.
+        name = re.getActivityNo().ToString();
         activityType = re.getActivityType();
         mIcon.spriteName = re.getIconNo();
         mTitle.text = LocalizationManager.Instance.GetLocText(re.getTitleInfo());

@@ -115,6 +115,8 @@ public class Client
 			{ 42322, typeof(RankListResp) },
 			{ 42324, typeof(QueryInfiniteItemResp) },
 			{ 42326, typeof(QueryInfiniteItemResp) },
+			{ 42338, typeof(QueryInfiniteItemResp) },
+			{ 42340, typeof(BuyItemResp) },
 			{ 42356, typeof(UsePropResp) },
 			{ 42360, typeof(SaleAnythingResp) },
 			{ 42372, typeof(DressEquipResp) },

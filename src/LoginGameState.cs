@@ -105,6 +105,9 @@ public class LoginGameState
         role.m_Gold = resp.getGold();
         role.m_Coin = resp.getCoin();
         role.m_CaptainId = resp.getCaptainId();
+        role.goldVipLeftDays = resp.getGoldVipLeftDays();
+        role.silverVipLeftDays = resp.getSilverVipLeftDays();
+        role.m_FirstChargeFlag = resp.getFirstChargeFlag();
         RoleDataService.Instance.M_RoleData = role;
 
         if (mAutoLogin)

@@ -29,6 +29,12 @@ public class LoginResp : MessageBody
 	private long coin;
 	/**  队长英雄id  */
 	private long captainId;
+	/**  黄金贵族剩余天数  */
+	private int goldVipLeftDays;
+	/**  白银贵族剩余天数  */
+	private int silverVipLeftDays;
+	/**  首充标记 0未充值 1可领取 2已领取  */
+	private byte firstChargeFlag;
 
 	public LoginResp ()
 	{
@@ -55,6 +61,9 @@ public class LoginResp : MessageBody
 				ps.add ("gold", 0);
 				ps.add ("coin", 0);
 				ps.add ("captainId", 0);
+				ps.add ("goldVipLeftDays", 0);
+				ps.add ("silverVipLeftDays", 0);
+				ps.add ("firstChargeFlag", 0);
 	}
 
 	public int getResult ()
@@ -175,5 +184,35 @@ public class LoginResp : MessageBody
 	public void setCaptainId (long captainId)
 	{
 		this.captainId = captainId;
+	}
+
+	public int getGoldVipLeftDays ()
+	{
+		return goldVipLeftDays;
+	}
+
+	public void setGoldVipLeftDays (int goldVipLeftDays)
+	{
+		this.goldVipLeftDays = goldVipLeftDays;
+	}
+
+	public int getSilverVipLeftDays ()
+	{
+		return silverVipLeftDays;
+	}
+
+	public void setSilverVipLeftDays (int silverVipLeftDays)
+	{
+		this.silverVipLeftDays = silverVipLeftDays;
+	}
+
+	public byte getFirstChargeFlag ()
+	{
+		return firstChargeFlag;
+	}
+
+	public void setFirstChargeFlag (byte firstChargeFlag)
+	{
+		this.firstChargeFlag = firstChargeFlag;
 	}
 }

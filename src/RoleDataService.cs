@@ -102,6 +102,9 @@ public class RoleDataService
 		roleData.m_Gold = resp.getGold ();
 		roleData.m_Coin = resp.getCoin ();
 		roleData.m_CaptainId = resp.getCaptainId ();
+		roleData.goldVipLeftDays = resp.getGoldVipLeftDays ();
+		roleData.silverVipLeftDays = resp.getSilverVipLeftDays ();
+		roleData.m_FirstChargeFlag = resp.getFirstChargeFlag ();
 	}
 
 	/// <summary>The level a hero can reach now: its own maximum, capped by the role's hero level limit.</summary>

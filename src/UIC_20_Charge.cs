@@ -193,7 +193,10 @@ public class UIC_20_Charge : UIC
 			+ GameConfig.Instance.serverId + "#" + itemName + "#" + itemPrice + "#" + PlayerPrefsManager.Instance.GetUserName() + "#" + isDebug;	
         PlatformFactory.Instance.GetPlatform().PlatformPay(GameConfig.Instance.strBackurl, GameConfig.Instance.strFonturl, 
             roleID, 0, signInfo);
-		
+		// The purchase panel under this screen then shows the balance the server holds.
+		ChargeInfo info = GetComponentsInChildren<ChargeInfo>(true)[0];
+		info.gameObject.SetActive(true);
+		info.SetInfo(ctl.re);
 	}
 	
 	/// <summary>

@@ -275,8 +275,6 @@ public class UIC_31_FirstCharge : UIC
     private void FirstChargeRewardResp(int messageId, object args)
     {
         PromptManager.Instance.HideConnectToServer();
-        // The state is set to claimed before the result is read, whatever the result is.
-        UpDataRoleData((byte)FIRSTCHARGEFLAG_GET);
         FirstChargeRewardResp result = (FirstChargeRewardResp)args;
         int res = result.getResult();
         if (res != 1)
@@ -291,5 +289,6 @@ public class UIC_31_FirstCharge : UIC
             }
             return;
         }
+        UpDataRoleData((byte)FIRSTCHARGEFLAG_GET);
     }
 }

@@ -8,6 +8,13 @@
 // Claiming adds the day's gold coins (itemType 11) or diamonds (12) to the role (other types are
 // not handed out here), pushes the role, and answers with the reward's text (rewardInfo, a text
 // key with {0} the amount) and the days signed in; a second claim on the same date is refused.
+// The everyday activities are <everyday> and the achievements <achievements>: <activity> rows
+// named as ActivityEverydayInfoRe's (ActivityAchievementInfoRe's) fields, each with <quest>,
+// <rate> and <reward> rows (ActivityCommonItemInfoRe's fields), the text key of its claim's
+// prompt (awardInfo, {0} the amount) and what the claim adds to the role (coin, gold). An
+// activity is finished while a <prompt> of its type (1 everyday, 2 achievement) names it; a
+// claim adds its reward, pushes the role, and drops the activity and its prompt; an unfinished
+// or unknown activity is refused.
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -16,12 +23,89 @@ public static class ActivityHandler
 {
 	/// <summary>"Today's login reward has been claimed already." in the ErrorCode table.</summary>
 	public const int ALREADY_CLAIMED = 70401;
+	/// <summary>"This task is not finished yet." in the ErrorCode table.</summary>
+	public const int NOT_FINISHED = 70402;
 
 	public static void Register (GameServer server)
 	{
 		server.Handlers [ServerMessage.SERVER_QUERYACTIVITYPROMPTINFO_REQ] = QueryPrompts;
 		server.Handlers [ServerMessage.SERVER_LOGINREWARD_REQ] = QueryLoginReward;
 		server.Handlers [ServerMessage.SERVER_GETLOGINREWARD_REQ] = ClaimLoginReward;
+		server.Handlers [ServerMessage.SERVER_QUERYACTIVITYEVERYDAYINFO_REQ] = (session, body) => {
+			QueryActivityEverydayInfoResp response = new QueryActivityEverydayInfoResp ();
+			response.setResult (1);
+			response.setAwardInfo (Activities<ActivityEverydayInfoRe> (session.Account.Part ("everyday")));
+			response.setAwardInfoCount (response.getAwardInfo ().Count);
+			session.Send (ServerMessage.SERVER_QUERYACTIVITYEVERYDAYINFO_RESP, response);
+		};
+		server.Handlers [ServerMessage.SERVER_QUERYACTIVITYACHIEVEMENT_REQ] = (session, body) => {
+			QueryActivityAchievementInfoResp response = new QueryActivityAchievementInfoResp ();
+			response.setResult (1);
+			response.setAchievementInfoList (Activities<ActivityAchievementInfoRe> (session.Account.Part ("achievements")));
+			response.setAchievementInfoListSize (response.getAchievementInfoList ().Count);
+			session.Send (ServerMessage.SERVER_QUERYACTIVITYACHIEVEMENT_RESP, response);
+		};
+		server.Handlers [ServerMessage.SERVER_QUERYACTIVITYAWARD_REQ] = (session, body) =>
+			Claim (session, body, "everyday", 1, ServerMessage.SERVER_QUERYACTIVITYAWARD_RESP);
+		server.Handlers [ServerMessage.SERVER_QUERYACTIVITYAWARDREQ_REQ] = (session, body) =>
+			Claim (session, body, "achievements", 2, ServerMessage.SERVER_QUERYACTIVITYAWARDREQ_RESP);
+	}
+
+	/// <summary>The activity rows, each with its quest, rate and reward lists.</summary>
+	private static List<object> Activities<T> (XElement part) where T : MessageBody, new()
+	{
+		List<object> list = new List<object> ();
+		foreach (XElement row in part.Elements ("activity")) {
+			T activity = World.Message<T> (row);
+			foreach (string name in new[] { "quest", "rate", "reward" }) {
+				List<object> items = World.Messages<ActivityCommonItemInfoRe> (row, name);
+				typeof(T).GetField (name + "List", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue (activity, items);
+				typeof(T).GetField (name + "ListSize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue (activity, items.Count);
+			}
+			list.Add (activity);
+		}
+		return list;
+	}
+
+	/// <summary>Claims a finished activity of that part and prompt type: its reward, then it and its prompt go.</summary>
+	private static void Claim (Session session, byte[] body, string partName, int promptType, int reply)
+	{
+		int no = GameServer.Decode<ActivityAwardReq> (body).getValue ();
+		XElement activities = session.Account.Part ("activities");
+		XElement prompt = null, activity = null;
+		foreach (XElement row in activities.Elements ("prompt")) {
+			if ((int)row.Attribute ("promptType") == promptType && (int)row.Attribute ("missionNo") == no) {
+				prompt = row;
+			}
+		}
+		foreach (XElement row in session.Account.Part (partName).Elements ("activity")) {
+			if ((int)row.Attribute ("activityNo") == no) {
+				activity = row;
+			}
+		}
+		ActivityAwardResp response = new ActivityAwardResp ();
+		response.setValue (no);
+		response.setRewardInfo (string.Empty);
+		response.setRewardList (new List<object> ());
+		if (prompt == null || activity == null) {
+			response.setResult (NOT_FINISHED);
+			session.Send (reply, response);
+			return;
+		}
+		int coin = (int?)activity.Attribute ("coin") ?? 0;
+		int gold = (int?)activity.Attribute ("gold") ?? 0;
+		session.Account.AddToRole ("coin", coin);
+		session.Account.AddToRole ("gold", gold);
+		prompt.Remove ();
+		activity.Remove ();
+		ActivityAwardInfoRe amount = new ActivityAwardInfoRe ();
+		amount.setValue ((coin + gold).ToString ());
+		response.getRewardList ().Add (amount);
+		response.setRewardListSize (1);
+		response.setRewardInfo ((string)activity.Attribute ("awardInfo") ?? string.Empty);
+		response.setResult (1);
+		LoginHandler.PushRole (session);
+		session.Send (reply, response);
 	}
 
 	/// <summary>Today as the server keeps dates.</summary>

@@ -10,6 +10,15 @@
 // costs n times buyCost diamonds and gives buyForce stamina, past the cap too, maxBuyTimes a day
 // (attributes of <force> too; by default 50, 60 and 3). Whatever changes the role pushes it before
 // the reply.
+// A draw (LotteryReq) picks its prizes by the server's own random choice among the box's <prize>
+// rows (isResolving, value: 11 gold coins, 12 diamonds, 5 equipment of the Equip table; num): each
+// is added to the account (equipment to <equips>), and the cost is spent: the button's cost in
+// gold coins (costType 2) or diamonds (3), or, for a single free draw, one of its leftFreeTimes,
+// after which the next free draw waits freeCD seconds (freeAt, UTC; leftFreeCDTime counts to it).
+// Too few coins or diamonds, or no free draw due, is refused. The mysterious shop is <mystery
+// mysteryNo>: <goods> rows named as InfiniteItemInfoRe's fields (a prop of the Props table, its
+// amount, price and costType: 1 gold coins, else diamonds); buying one spends its price and adds
+// the amount to the account's <props> (<prop propNo count>).
 using System;
 using System.Globalization;
 using System.Xml.Linq;
@@ -28,6 +37,14 @@ public static class ShopHandler
 	public const int BuyCost = 50;
 	public const int BuyForce = 60;
 	public const int MaxBuyTimes = 3;
+	/// <summary>"Not enough gold coins." in the ErrorCode table.</summary>
+	public const int NOT_ENOUGH_COIN = 70501;
+	/// <summary>"No free draw now." in the ErrorCode table.</summary>
+	public const int NO_FREE_DRAW = 70502;
+	/// <summary>"This is not on sale." in the ErrorCode table.</summary>
+	public const int NOT_ON_SALE = 70503;
+	/// <summary>The server's own random choice of prizes.</summary>
+	public static readonly Random Chance = new Random ();
 
 	public static void Register (GameServer server)
 	{
@@ -37,6 +54,125 @@ public static class ShopHandler
 		server.Handlers [ServerMessage.SERVER_QUERYSPIRIT_REQ] = QuerySpirit;
 		server.Handlers [ServerMessage.SERVER_QUERYBUYSPIRIT_REQ] = QuerySpiritCost;
 		server.Handlers [ServerMessage.SERVER_BUYSPIRIT_REQ] = BuySpirit;
+		server.Handlers [ServerMessage.SERVER_LOTTERYPLAY_REQ] = Draw;
+		server.Handlers [ServerMessage.SERVER_QUERYMYSTERY_REQ] = QueryMystery;
+		server.Handlers [ServerMessage.SERVER_BUYMYSTERY_REQ] = BuyMystery;
+	}
+
+	/// <summary>Milliseconds to the button's next free draw (its freeAt), else as the world says.</summary>
+	private static long FreeCountdown (XElement button)
+	{
+		string at = (string)button.Attribute ("freeAt");
+		if (at == null) {
+			return (long?)button.Attribute ("leftFreeCDTime") ?? 0;
+		}
+		double left = (DateTime.Parse (at, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind).ToUniversalTime () - DateTime.UtcNow).TotalMilliseconds;
+		return Math.Max (0, (long)left);
+	}
+
+	private static void Draw (Session session, byte[] body)
+	{
+		LotteryReq request = GameServer.Decode<LotteryReq> (body);
+		LotteryResp response = new LotteryResp ();
+		response.setLotteryList (new System.Collections.Generic.List<object> ());
+		XElement box = null, button = null;
+		foreach (XElement row in session.Account.Part ("lottery").Elements ("box")) {
+			if ((int)row.Attribute ("lotteryNo") == request.getLotteryType ()) {
+				box = row;
+			}
+		}
+		if (box != null) {
+			foreach (XElement row in box.Elements ("button")) {
+				if ((int)row.Attribute ("times") == request.getTimes ()) {
+					button = row;
+				}
+			}
+		}
+		bool free = request.getIsFree () == 1 && request.getTimes () == 1;
+		int cost = button == null ? 0 : (int)button.Attribute ("cost");
+		string money = button != null && (int)button.Attribute ("costType") == 2 ? "coin" : "gold";
+		if (button == null) {
+			response.setResult (NO_FREE_DRAW);
+		} else if (free && (Int (button, "leftFreeTimes", 0) <= 0 || FreeCountdown (button) > 0)) {
+			response.setResult (NO_FREE_DRAW);
+		} else if (!free && (long)session.Account.Role.Attribute (money) < cost) {
+			response.setResult (money == "coin" ? NOT_ENOUGH_COIN : NOT_ENOUGH_GOLD);
+		} else {
+			if (free) {
+				button.SetAttributeValue ("leftFreeTimes", Int (button, "leftFreeTimes", 0) - 1);
+				button.SetAttributeValue ("freeAt", DateTime.UtcNow.AddSeconds (Int (button, "freeCD", 0)).ToString ("o", CultureInfo.InvariantCulture));
+			} else {
+				session.Account.AddToRole (money, -cost);
+			}
+			System.Collections.Generic.List<XElement> prizes = new System.Collections.Generic.List<XElement> (box.Elements ("prize"));
+			for (int i = 0; i < request.getTimes (); i++) {
+				XElement prize = prizes [Chance.Next (prizes.Count)];
+				Give (session.Account, (int)prize.Attribute ("isResolving"), (string)prize.Attribute ("value"), (int)prize.Attribute ("num"));
+				ActivityCommonItemInfoRe item = World.Message<ActivityCommonItemInfoRe> (prize);
+				item.setIsExist ((byte)(int)prize.Attribute ("num"));
+				response.getLotteryList ().Add (item);
+			}
+			LoginHandler.PushRole (session);
+			response.setResult (1);
+		}
+		response.setLotteryListSize (response.getLotteryList ().Count);
+		session.Send (ServerMessage.SERVER_LOTTERYPLAY_RESP, response);
+	}
+
+	/// <summary>Adds a prize to the account: 11 gold coins, 12 diamonds, 5 equipment, 6 a prop.</summary>
+	public static void Give (Account account, int type, string value, int num)
+	{
+		if (type == 11) {
+			account.AddToRole ("coin", num);
+		} else if (type == 12) {
+			account.AddToRole ("gold", num);
+		} else if (type == 5 || type == 6) {
+			string part = type == 5 ? "equips" : "props", row = type == 5 ? "equip" : "prop", key = type == 5 ? "equipNo" : "propNo";
+			XElement owned = null;
+			foreach (XElement element in account.Part (part).Elements (row)) {
+				if ((string)element.Attribute (key) == value) {
+					owned = element;
+				}
+			}
+			if (owned == null) {
+				owned = new XElement (row, new XAttribute (key, value), new XAttribute ("count", 0));
+				account.Part (part).Add (owned);
+			}
+			owned.SetAttributeValue ("count", (int)owned.Attribute ("count") + num);
+		}
+	}
+
+	private static void QueryMystery (Session session, byte[] body)
+	{
+		XElement mystery = session.Account.Part ("mystery");
+		QueryInfiniteItemResp response = World.Message<QueryInfiniteItemResp> (mystery);
+		response.setResult (1);
+		response.setInfiniteItemList (World.Messages<InfiniteItemInfoRe> (mystery, "goods"));
+		response.setInfiniteItemListCount (response.getInfiniteItemList ().Count);
+		session.Send (ServerMessage.SERVER_QUERYMYSTERY_RESP, response);
+	}
+
+	private static void BuyMystery (Session session, byte[] body)
+	{
+		int no = GameServer.Decode<BuyMysteryReq> (body).getNo ();
+		BuyItemResp response = new BuyItemResp ();
+		response.setResult (NOT_ON_SALE);
+		foreach (XElement goods in session.Account.Part ("mystery").Elements ("goods")) {
+			if ((int)goods.Attribute ("no") != no) {
+				continue;
+			}
+			string money = (int)goods.Attribute ("costType") == 1 ? "coin" : "gold";
+			int price = (int)goods.Attribute ("price");
+			if ((long)session.Account.Role.Attribute (money) < price) {
+				response.setResult (money == "coin" ? NOT_ENOUGH_COIN : NOT_ENOUGH_GOLD);
+			} else {
+				session.Account.AddToRole (money, -price);
+				Give (session.Account, 6, no.ToString (), (int)goods.Attribute ("num"));
+				LoginHandler.PushRole (session);
+				response.setResult (1);
+			}
+		}
+		session.Send (ServerMessage.SERVER_BUYMYSTERY_RESP, response);
 	}
 
 	private static void QueryLottery (Session session, byte[] body)
@@ -46,7 +182,12 @@ public static class ShopHandler
 		response.setLotteryInfoList (new System.Collections.Generic.List<object> ());
 		foreach (XElement box in session.Account.Part ("lottery").Elements ("box")) {
 			QueryLotteryInfoRe info = World.Message<QueryLotteryInfoRe> (box);
-			info.setButtonList (World.Messages<QueryLotteryButtonInfoRe> (box, "button"));
+			info.setButtonList (new System.Collections.Generic.List<object> ());
+			foreach (XElement row in box.Elements ("button")) {
+				QueryLotteryButtonInfoRe button = World.Message<QueryLotteryButtonInfoRe> (row);
+				button.setLeftFreeCDTime (FreeCountdown (row));
+				info.getButtonList ().Add (button);
+			}
 			info.setButtonListSize (info.getButtonList ().Count);
 			response.getLotteryInfoList ().Add (info);
 		}

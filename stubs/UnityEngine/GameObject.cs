@@ -25,6 +25,13 @@ namespace UnityEngine
             if (!asset) Player.objects.Add(this);
         }
 
+        /// <summary>
+        /// Not Unity's: whether GetComponent may add a missing component here. A builder clears
+        /// it on an object whose code walks up looking for a component that is not there (clones
+        /// keep the value), so that it answers null as in Unity.
+        /// </summary>
+        public bool placeholderBacked { get { return placeholder; } set { placeholder = value; } }
+
         public Transform transform { get { return tr; } }
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
