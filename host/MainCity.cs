@@ -508,6 +508,7 @@ public static class MainCity
         Transform t = panel.transform;
         panel.mBtnClose = Scenes.Button(t, "BtnClose").AddComponent<UIImageButton>();
         panel.mBtnOk = Scenes.Button(t, "BtnOk").AddComponent<UIImageButton>();
+        Sprite(panel.mBtnOk.transform, "Background", "chongzhi", true);
         panel.mLeftTime = Scenes.Add(t, "LeftTime", false);
         panel.mLabelLeftTime = Scenes.Label(panel.mLeftTime.transform, "Days");
     }
@@ -544,7 +545,8 @@ public static class MainCity
         panel.treasureResultController = result;
         result.treasure = panel;
         result.TreasureIconParent = Scenes.Add(r, "Icons");
-        GameObject icon = Scenes.Add(r, "IconPrefab", false);
+        // The icon prefab: active, kept under an inactive holder, as the controller shows its clones as they are.
+        GameObject icon = Scenes.Add(Scenes.Add(r, "Prefabs", false).transform, "IconPrefab");
         TreasureIcon treasureIcon = icon.AddComponent<TreasureIcon>();
         treasureIcon.Bg = Sprite(icon.transform, "Bg", "", true);
         treasureIcon.Icon = Sprite(icon.transform, "Icon", "", true);
