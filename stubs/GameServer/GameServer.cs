@@ -53,6 +53,7 @@ public class GameServer
 		MailHandler.Register (this);
 		FriendHandler.Register (this);
 		ChatHandler.Register (this);
+		ChargeHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>
