@@ -97,10 +97,18 @@ public static class MainCity
         Settings(settings);
         LevelUpPopup();
 
+        HeroPatchWay ways = PatchWays(rootObject.transform);
+        Heroes((UIC_5_Heros)root.GetUICByType(typeof(UIC_5_Heros)), ways);
+        HeroInfo((UIC_6_HeroInfo)root.GetUICByType(typeof(UIC_6_HeroInfo)), ways);
+        HeroLevelUp((UIC_7_LevelUp)root.GetUICByType(typeof(UIC_7_LevelUp)));
+        TroopLevelUp((UIC_37_TroopLevelUp)root.GetUICByType(typeof(UIC_37_TroopLevelUp)));
+        Props((UIC_30_Props)root.GetUICByType(typeof(UIC_30_Props)));
+        GetHero((UIC_35_GetHero)root.GetUICByType(typeof(UIC_35_GetHero)));
+
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
         new GameObject("HeroFormation").AddComponent<HeroFormation>();
-        new GameObject("UI_Equipments").AddComponent<UIEquipments>();
+        Equipments(new GameObject("UI_Equipments").AddComponent<UIEquipments>());
         rootObject.SetActive(true);
     }
 
@@ -395,6 +403,303 @@ public static class MainCity
             bar.mNoticeObjects[i] = Scenes.Add(bar.mButtonObjects[i].transform, "Notice").AddComponent<UISprite>();
             bar.mNoticeObjects[i].spriteName = "hongdian";
             bar.mNoticeObjects[i].enabled = false;
+        }
+    }
+
+    /// <summary>
+    /// The hero list: one shelf (bookShelf0, its books in HeroList) under the centering panel, the
+    /// page marks, and the templates it clones: a book (a clickable item with its fragment slider,
+    /// three equipment slots, level, name, troop and name-plate sprites), a wooden shelf and the
+    /// hero portrait prefab named after HeroResConfig's HFIP.
+    /// </summary>
+    static void Heroes(UIC_5_Heros heroes, HeroPatchWay ways)
+    {
+        Transform t = heroes.transform;
+        heroes.getHeroPatchWay = ways.gameObject;
+        Notify(t, "TroopsBtn", heroes);
+        heroes.mCenterOnChild = Scenes.Add(t, "Shelves").AddComponent<UICenterOnChild>();
+        heroes.mCoc = heroes.mCenterOnChild.gameObject.AddComponent<UICOC>();
+        heroes.mPageControl = Scenes.Add(t, "Pages").AddComponent<PageControl>();
+        heroes.mPageControl.mGrid = Scenes.Add(heroes.mPageControl.transform, "Grid").AddComponent<UIGrid>();
+        heroes.mBookShelfPrefab = Scenes.Add(heroes.mCenterOnChild.transform, "bookShelf0", false);
+        BookShelfController shelf = heroes.mBookShelfPrefab.AddComponent<BookShelfController>();
+        shelf.mChildRoot = Scenes.Add(shelf.transform, "HeroList");
+        shelf.mGrid = shelf.mChildRoot.AddComponent<UIGrid>();
+        Scenes.Add(t, "HeroCounts").AddComponent<HeroCounts>();
+
+        GameObject book = Scenes.Button(t, "Book");
+        book.SetActive(false);
+        heroes.mBookShelfItemPrefab = book;
+        BookShelfItem item = book.AddComponent<BookShelfItem>();
+        item.Slider = Scenes.Add(book.transform, "Slider", false);
+        item.Slider.AddComponent<UISlider>();
+        Scenes.Label(item.Slider.transform, "Label");
+        Scenes.Add(item.Slider.transform, "TeXiao", false);
+        GameObject[] equips = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            equips[i] = Scenes.Add(book.transform, "Equip" + i);
+            EquipItem equip = equips[i].AddComponent<EquipItem>();
+            equip.Sprite = Sprite(equips[i].transform, "Sprite", string.Empty, false);
+            equip.Kuang = Sprite(equips[i].transform, "Kuang", "NormalFrame", true);
+            equip.Can = Scenes.Add(equips[i].transform, "Can", false);
+            equip.Wei = Scenes.Add(equips[i].transform, "Wei", false);
+            equip.Mix = Scenes.Add(equips[i].transform, "Mix", false);
+            equip.Wu = Scenes.Add(equips[i].transform, "Wu", false);
+        }
+        item.Equip0 = equips[0];
+        item.Equip1 = equips[1];
+        item.Equip2 = equips[2];
+        item.Level = Scenes.Label(book.transform, "Level");
+        item.HeroName = Scenes.Label(book.transform, "HeroName");
+        item.Troops = Sprite(book.transform, "Troops", string.Empty, true);
+        item.Color_Label = Sprite(book.transform, "Color_Label", string.Empty, true);
+        heroes.mBookShelfWoodPrefab = Scenes.Add(t, "Wood", false);
+        GameObject portrait = Scenes.Add(t, "HeroHugeIcon", false);
+        HeroHughFullIcon icon = portrait.AddComponent<HeroHughFullIcon>();
+        icon.HeroIcon = Sprite(portrait.transform, "HeroIcon", string.Empty, true);
+        heroes.mHeroHugeFullIconPrefabs = new[] { portrait };
+    }
+
+    /// <summary>
+    /// The fragment sources popup that the hero list and hero info open: the hero's icon, the
+    /// fragment's name and count, three stage rows Way1..Way3 (sprite, chapter, stage, attempts
+    /// left), the text shown when nothing drops it, and its back button.
+    /// </summary>
+    static HeroPatchWay PatchWays(Transform parent)
+    {
+        HeroPatchWay ways = Scenes.Add(parent, "HeroPatchWay", false).AddComponent<HeroPatchWay>();
+        Transform t = ways.transform;
+        ways.mBackBtn = Notify(t, "BackBtn", ways);
+        ways.mIcon = Sprite(t, "Icon", string.Empty, true);
+        ways.mName = Scenes.Label(t, "Name");
+        ways.mPatch = Scenes.Label(t, "Patch");
+        ways.mWayLabel = Scenes.Label(t, "NoDrop").gameObject;
+        ways.mWayLabel.GetComponent<UILabel>().text = "-";
+        ways.mWay = Scenes.Add(t, "Ways");
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject way = Notify(ways.mWay.transform, "Way" + i, ways);
+            way.SetActive(false);
+            Sprite(way.transform, "Sprite", string.Empty, true);
+            Scenes.Label(way.transform, "Zhang");
+            Scenes.Label(way.transform, "Guan");
+            Scenes.Label(way.transform, "Count");
+        }
+        return ways;
+    }
+
+    /// <summary>
+    /// The hero info screen: name, name plate, troop (its icon the troop object's first child),
+    /// level, HP and fighting labels, the three equipment slots Equip0..Equip2 (icon, quality frame
+    /// and the Can/Wei/Wu/Mix marks), the fragment bar, three skill items (each in its own group),
+    /// the model, the buttons with their glow (TeXiao), the promotion confirm box Tishi and the two
+    /// result panels.
+    /// </summary>
+    static void HeroInfo(UIC_6_HeroInfo info, HeroPatchWay ways)
+    {
+        Transform t = info.transform;
+        info.getHeroPatchWay = ways.gameObject;
+        info.mNameLbl = Scenes.Label(t, "Name");
+        info.mLabelColor = Sprite(t, "NamePlate", string.Empty, true);
+        info.mTroop = Scenes.Add(t, "Troop");
+        Sprite(info.mTroop.transform, "TroopIcon", string.Empty, true);
+        info.mTroopNameLbl = Scenes.Label(info.mTroop.transform, "TroopName");
+        info.mPropertyLabels = new[] { Scenes.Label(t, "Level"), Scenes.Label(t, "HP"), Scenes.Label(t, "Fighting") };
+        info.mEquips = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject slot = info.mEquips[i] = Notify(t, "Equip" + i, info);
+            Sprite(slot.transform, "Sprite", string.Empty, true);
+            Sprite(slot.transform, "Kuang", "NormalFrame", true);
+            foreach (string mark in new[] { "Can", "Wei", "Wu", "Mix" })
+            {
+                Scenes.Add(slot.transform, mark, false);
+            }
+        }
+        info.mSlider = Scenes.Add(t, "Fragments");
+        info.mSlider.AddComponent<UISlider>();
+        Scenes.Label(info.mSlider.transform, "Label");
+        info.Label = Scenes.Add(t, "NoPromotion", false);
+        info.mSkillItems = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            Transform skill = Scenes.Add(Scenes.Add(t, "Skill" + i).transform, "Item").transform;
+            info.mSkillItems[i] = skill;
+            Sprite(skill, "icon", string.Empty, true);
+            Scenes.Label(skill, "title");
+            Scenes.Label(skill, "info");
+            Scenes.Add(skill, "Sprite (jinyong)", false);
+            Scenes.Add(skill, "Sprite (suo)", false);
+        }
+        info.HMC = Scenes.Add(t, "Model").AddComponent<HeroModelController>();
+        info.HMC.mAkaLabel = Scenes.Label(info.HMC.transform, "Aka");
+        info.HMC.mStarSprite = Sprite(info.HMC.transform, "Stars", string.Empty, true);
+        info.HMC.mFrameSprite = Sprite(info.HMC.transform, "Frame", string.Empty, true);
+        info.LevelUpBtn = Notify(t, "LevelUpBtn", info);
+        info.QiangHuaBtn = Notify(t, "QiangHuaBtn", info);
+        info.EvolutionBtn = Notify(t, "EvolutionBtn", info);
+        info.PatchBtn = Notify(t, "PatchBtn", info);
+        info.ZhuanZhiBtn = Notify(t, "ZhuanZhiBtn", info);
+        foreach (GameObject button in new[] { info.LevelUpBtn, info.EvolutionBtn, info.ZhuanZhiBtn })
+        {
+            Scenes.Add(button.transform, "TeXiao", false);
+        }
+        info.Tishi = Scenes.Add(t, "Tishi", false);
+        info.tishiLabel = Scenes.Label(info.Tishi.transform, "TishiLabel");
+        Notify(info.Tishi.transform, "QueDing", info);
+        Notify(info.Tishi.transform, "Cancle", info);
+        info.resultInfo = Result(t, "FragmentResult").gameObject;
+        info.zhuanzhiInfo = Result(t, "EquipResult").gameObject;
+    }
+
+    /// <summary>A promotion result panel (inactive): the hero before and after, and its close button.</summary>
+    static UpgradeHeroByFragmentResult Result(Transform parent, string name)
+    {
+        GameObject go = Scenes.Add(parent, name, false);
+        UpgradeHeroByFragmentResult result = name == "EquipResult" ? go.AddComponent<UpgradeHeroByEquipmentResult>() : go.AddComponent<UpgradeHeroByFragmentResult>();
+        result.mBeforeHero = Scenes.Add(go.transform, "Before").AddComponent<HeroDataShow>();
+        result.mAfterHero = Scenes.Add(go.transform, "After").AddComponent<HeroDataShow>();
+        result.mBeforeHero.NO = Scenes.Label(result.mBeforeHero.transform, "Name");
+        result.mAfterHero.NO = Scenes.Label(result.mAfterHero.transform, "Name");
+        Scenes.Button(go.transform, "CloseBtn");
+        return result;
+    }
+
+    /// <summary>
+    /// The equipment panel (UI_Equipments, always active; its Panel shows): icon, frame, name,
+    /// description, the level it needs and its bonuses, and the wear and close buttons.
+    /// </summary>
+    static void Equipments(UIEquipments equipments)
+    {
+        equipments.mPanel = Scenes.Add(equipments.transform, "Panel", false);
+        Transform t = equipments.mPanel.transform;
+        equipments.mIconSprite = Sprite(t, "Icon", string.Empty, true);
+        equipments.mFrameSprite = Sprite(t, "Frame", string.Empty, true);
+        equipments.mNameLabel = Scenes.Label(t, "EquipName");
+        equipments.mDescLabel = Scenes.Label(t, "Desc");
+        equipments.mLevelLabel = Scenes.Label(t, "NeedLevel");
+        equipments.mAttackLabel = Scenes.Label(t, "Attack");
+        equipments.mGuideLabel = Scenes.Label(t, "Guide");
+        equipments.mHealthLabel = Scenes.Label(t, "Health");
+        equipments.mConfirmWearBtn = Scenes.Button(t, "ConfirmWearBtn");
+        Scenes.Button(t, "CloseBtn");
+    }
+
+    /// <summary>
+    /// The hero level-up screen: its control center with the hero's icon (level, portrait, frame,
+    /// stars, troop), the level/HP/attack columns before and after with the level bar, the cost and
+    /// the level-up button.
+    /// </summary>
+    static void HeroLevelUp(UIC_7_LevelUp levelUp)
+    {
+        HLU_ControlCenter center = levelUp.mControlCenter = Scenes.Add(levelUp.transform, "ControlCenter").AddComponent<HLU_ControlCenter>();
+        Transform t = center.transform;
+        center.mHeroIcon = Scenes.Add(t, "HeroIcon").AddComponent<HIHeroIconShow>();
+        center.mHeroIcon.mHeroLevelLabel = Scenes.Label(center.mHeroIcon.transform, "HeroLevel");
+        center.mLevelChanges = Scenes.Add(t, "Changes").AddComponent<HeroLevelChangesAni>();
+        HeroLevelChanges columns = center.mLevelChanges.HLC = center.mLevelChanges.gameObject.AddComponent<HeroLevelChanges>();
+        string[] names = { "OldLevel", "NewLevel", "OldHP", "NewHP", "OldAttack", "NewAttack" };
+        columns.m_Labels = Array.ConvertAll(names, name => Scenes.Label(center.mLevelChanges.transform, name));
+        columns.m_ExpSlider = Scenes.Add(t, "ExpBar").AddComponent<UISlider>();
+        center.mCostLabel = Scenes.Label(t, "Cost");
+        center.mLevelUpBtn = Scenes.Button(t, "LevelUpBtn");
+    }
+
+    /// <summary>
+    /// The troop level-up screen: the hero (name, icon, frame, level, stars), the troop (type,
+    /// name, attack, combo, icon), the exp bar with its label, the gold label, the hint box and the
+    /// popup, the item grid (Equip) with its template cell Col_00 (a PropItem with its minus
+    /// button), the button that shows the items (ItemsSprite) and the train button.
+    /// </summary>
+    static void TroopLevelUp(UIC_37_TroopLevelUp troop)
+    {
+        Transform t = troop.transform;
+        troop.heroName = Scenes.Label(t, "HeroName");
+        troop.heroIcon = Sprite(t, "HeroIcon", string.Empty, true);
+        troop.kuang = Sprite(t, "Frame", string.Empty, true);
+        troop.level = Scenes.Label(t, "HeroLevel");
+        troop.star = Sprite(t, "Stars", "xing", true);
+        troop.troopType = Sprite(t, "TroopType", string.Empty, true);
+        troop.troopName = Scenes.Label(t, "TroopName");
+        troop.troopAtk = Scenes.Label(t, "TroopAttack");
+        troop.troopCambo = Scenes.Label(t, "TroopCombo");
+        troop.troopIcon = Sprite(t, "TroopIcon", string.Empty, true);
+        troop.slider = Scenes.Add(t, "ExpBar").AddComponent<UISlider>();
+        troop.foreground = Sprite(troop.slider.transform, "Foreground", "jindutiaolan", true);
+        troop.sliderLabel = Scenes.Label(troop.slider.transform, "Exp");
+        troop.Coin = Scenes.Add(t, "Coin", false);
+        troop.levelUpTip = Scenes.Label(t, "Gold");
+        troop.TiShi = Scenes.Add(t, "TiShi", false);
+        troop.tishiLabel = Scenes.Label(troop.TiShi.transform, "Hint");
+        troop.Pop = Scenes.Add(t, "Pop", false);
+        troop.popLabel = Scenes.Label(troop.Pop.transform, "PopLabel");
+        troop.Equip = Scenes.Add(t, "Items", false);
+        troop.grid = Scenes.Add(troop.Equip.transform, "Grid").transform;
+        troop.Col_00 = Scenes.Add(troop.grid, "Col_00", false);
+        PropItem cell = troop.Col_00.AddComponent<PropItem>();
+        cell.troopLevelUp = troop;
+        cell.propIcon = Sprite(cell.transform, "PropIcon", string.Empty, false);
+        cell.equipIcon = Sprite(cell.transform, "EquipIcon", string.Empty, false);
+        cell.equipPatchIcon = Sprite(cell.transform, "PatchIcon", string.Empty, false);
+        cell.num = Scenes.Label(cell.transform, "Num");
+        cell.JianBtn = Scenes.Button(cell.transform, "JianBtn").AddComponent<UIImageButton>();
+        cell.JianBtn.gameObject.SetActive(false);
+        Notify(t, "ItemsSprite", troop);
+        Notify(t, "QiangHuaBtn", troop);
+    }
+
+    /// <summary>
+    /// The props bag: the grid (PropDataSet, rows cloned from the Row template, five cells each whose
+    /// PropData a click hands to the grid's OnClickShowInfo, as the prefab's button message does),
+    /// the detail panel (icons, name, description, price, the use and sell buttons) and the sell
+    /// dialog (amount slider, minus, plus, total, sell and close).
+    /// </summary>
+    static void Props(UIC_30_Props props)
+    {
+        Transform t = props.transform;
+        PropDataSet grid = props.PDS = Scenes.Add(t, "Grid").AddComponent<PropDataSet>();
+        grid.mAudioSource = grid.gameObject.AddComponent<AudioSource>();
+        grid.Row = Scenes.Add(t, "Row", false);
+        for (int i = 0; i < 5; i++)
+        {
+            PropCell cell = Scenes.Add(grid.Row.transform, "Cell_" + i).AddComponent<PropCell>();
+            cell.SelectedSprite = Sprite(cell.transform, "Selected", "xuanzhong", false);
+            cell.QualitySprite = Sprite(cell.transform, "Quality", string.Empty, true);
+            cell.PropItem = Scenes.Button(cell.transform, "PropData");
+            PropDataShow show = cell.PropItem.AddComponent<PropDataShow>();
+            show.PropCount = Scenes.Label(cell.PropItem.transform, "Count");
+            show.PropIcon = Sprite(cell.PropItem.transform, "Icon", string.Empty, true);
+            UIEventListener.Get(cell.PropItem).onClick += delegate(GameObject sender) { grid.SendMessage("OnClickShowInfo", sender); };
+        }
+        PropInfo info = grid.PropInfo = Scenes.Add(t, "PropInfo").AddComponent<PropInfo>();
+        Transform i2 = info.transform;
+        info.UILabelName = Scenes.Label(i2, "PropName");
+        info.UILabelDes = Scenes.Label(i2, "PropDes");
+        info.UILabelMoney = Scenes.Label(i2, "Price");
+        info.UIImageButtonUse = Scenes.Button(i2, "UseBtn").AddComponent<UIImageButton>();
+        info.UIImageButtonSale = Scenes.Button(i2, "SaleBtn").AddComponent<UIImageButton>();
+        PropSellInfo sell = Scenes.Add(i2, "SellInfo", false).AddComponent<PropSellInfo>();
+        info.mPropSellInfo = sell.gameObject;
+        sell.UILabelTotalNum = Scenes.Label(sell.transform, "SellCount");
+        sell.UILabelTotalMoney = Scenes.Label(sell.transform, "SellMoney");
+        sell.UISliderCount = Scenes.Add(sell.transform, "SellSlider").AddComponent<UISlider>();
+        sell.UIImageButtonSale = Scenes.Button(sell.transform, "SellOkBtn").AddComponent<UIImageButton>();
+        sell.UIImageButtonDel = Scenes.Button(sell.transform, "SellDelBtn").AddComponent<UIImageButton>();
+        sell.UIImageButtonAdd = Scenes.Button(sell.transform, "SellAddBtn").AddComponent<UIImageButton>();
+        sell.UIImageButtonClose = Scenes.Button(sell.transform, "SellCloseBtn").AddComponent<UIImageButton>();
+    }
+
+    /// <summary>The fragments-to-hero screen: its cost text, the hero shown once made (dongHua with its Desc), and its buttons.</summary>
+    static void GetHero(UIC_35_GetHero getHero)
+    {
+        Transform t = getHero.transform;
+        getHero.label = Scenes.Label(t, "Cost");
+        getHero.dongHua = Scenes.Add(t, "DongHua", false).transform;
+        Scenes.Label(getHero.dongHua, "Desc");
+        foreach (string button in new[] { "QueRenBtn", "BackBtn", "Box" })
+        {
+            Notify(t, button, getHero);
         }
     }
 }

@@ -38,6 +38,30 @@ public class DataServiceUpdate : MonoBehaviour
 		
 		Client.NetMessageDispather.addEventListener(42296, QueryLotteryInfo);
 		NetUtils.Send (42295, true);
+
+		// The bag: the server sends each list again whenever it changes.
+		Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_PROP_RESP, OnItemsResp);
+		Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_EQUIP_RESP, OnItemsResp);
+		Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_QUERYFRAGMENTINFO_RESP, OnItemsResp);
+		NetUtils.Send(ServerMessage.SERVER_PROP_REQ, true);
+		NetUtils.Send(ServerMessage.SERVER_EQUIP_REQ, true);
+		NetUtils.Send(ServerMessage.SERVER_QUERYFRAGMENTINFO_REQ, true);
+	}
+
+	/// <summary>Props, equipment or fragments into ClientData; the troop screen waits for the first two after an upgrade.</summary>
+	void OnItemsResp(int messageId, object args)
+	{
+		ClientData data = Client.Instance().Data;
+		UIC_37_TroopLevelUp troop = UIC_37_TroopLevelUp.Instance;
+		if (args is QueryPropResp) {
+			data.PropInfoList = ((QueryPropResp)args).getPropList().ConvertAll(o => (PropInfoRe)o);
+			if (troop != null) troop.isProp = true;
+		} else if (args is QueryEquipResp) {
+			data.EquipInfoList = ((QueryEquipResp)args).getEquipList().ConvertAll(o => (EquipInfoRe)o);
+			if (troop != null) troop.isEquip = true;
+		} else {
+			data.FragmentInfoList = ((QueryFragmentInfoResp)args).getFragmentInfoList().ConvertAll(o => (QueryFragmentInfoRe)o);
+		}
 	}
 	
 	void ServerActivityEverydayResp (int messageId, object args)
@@ -277,6 +301,9 @@ public class DataServiceUpdate : MonoBehaviour
 		// Callbacks are unsubscribed so that later replies do not reach a destroyed component.
 		Client.NetMessageDispather.removeEventListener(41995);
 		Client.NetMessageDispather.removeEventListener(42296);
+		Client.NetMessageDispather.removeEventListener(ServerMessage.SERVER_PROP_RESP);
+		Client.NetMessageDispather.removeEventListener(ServerMessage.SERVER_EQUIP_RESP);
+		Client.NetMessageDispather.removeEventListener(ServerMessage.SERVER_QUERYFRAGMENTINFO_RESP);
 		UnRegisterEventHandler();
 		HeroInfoState.Instance.RemoveHeroInfoRespEnventHandler(GetHeroInfos);
 		AcivityLogin = null;
