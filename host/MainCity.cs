@@ -651,7 +651,7 @@ public static class MainCity
 
     /// <summary>
     /// The props bag: the grid (PropDataSet, rows cloned from the Row template, five cells each whose
-    /// PropData a click hands to the grid's OnClickShowInfo, as the prefab's button message does),
+    /// PropData hands a click to the grid's OnClickShowInfo through a button message),
     /// the detail panel (icons, name, description, price, the use and sell buttons) and the sell
     /// dialog (amount slider, minus, plus, total, sell and close).
     /// </summary>
@@ -660,7 +660,8 @@ public static class MainCity
         Transform t = props.transform;
         PropDataSet grid = props.PDS = Scenes.Add(t, "Grid").AddComponent<PropDataSet>();
         grid.mAudioSource = grid.gameObject.AddComponent<AudioSource>();
-        grid.Row = Scenes.Add(t, "Row", false);
+        // The row prefab: active itself (its clones show), kept in an inactive holder.
+        grid.Row = Scenes.Add(Scenes.Add(t, "Templates", false).transform, "Row");
         for (int i = 0; i < 5; i++)
         {
             PropCell cell = Scenes.Add(grid.Row.transform, "Cell_" + i).AddComponent<PropCell>();
@@ -670,7 +671,9 @@ public static class MainCity
             PropDataShow show = cell.PropItem.AddComponent<PropDataShow>();
             show.PropCount = Scenes.Label(cell.PropItem.transform, "Count");
             show.PropIcon = Sprite(cell.PropItem.transform, "Icon", string.Empty, true);
-            UIEventListener.Get(cell.PropItem).onClick += delegate(GameObject sender) { grid.SendMessage("OnClickShowInfo", sender); };
+            UIButtonMessage message = cell.PropItem.AddComponent<UIButtonMessage>();
+            message.target = grid.gameObject;
+            message.functionName = "OnClickShowInfo";
         }
         PropInfo info = grid.PropInfo = Scenes.Add(t, "PropInfo").AddComponent<PropInfo>();
         Transform i2 = info.transform;

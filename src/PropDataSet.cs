@@ -140,7 +140,7 @@ public class PropDataSet : MonoBehaviour
         // Unity's Destroy takes effect at the end of the frame, so destroyed rows still count as
         // children until the next frame. The yield at the bottom lets them go before the count is
         // checked again.
-        while (this.transform.childCount != mRows.Count)
+        while (this.transform.childCount != 0)
         {
             float aa = Time.realtimeSinceStartup;
             foreach (Transform row in this.transform)

@@ -180,7 +180,6 @@ public static class HeroHandler
 		XElement hero = Hero (account, request.getHeroId ());
 		SoldierUpgradeResp response = new SoldierUpgradeResp ();
 		long exp = 0;
-		List<byte> types = new List<byte> ();
 		foreach (ItemInfoForSoldierUpgradeRe item in request.getItemList ()) {
 			bool prop = item.getItemType () == ItemHandler.PROP;
 			if (hero == null || item.getCount () < 1 || ItemHandler.Count (account, item.getItemType (), item.getItemNo ()) < item.getCount ()) {
@@ -189,7 +188,6 @@ public static class HeroHandler
 				return;
 			}
 			exp += (long)Tables.Int (prop ? "Props" : "Equip", item.getItemNo (), "SoldierExp") * item.getCount ();
-			types.Add (item.getItemType ());
 		}
 		string troop = (string)hero.Attribute ("soldierNo");
 		long have = Int (hero, "soldierExp"), paid = 0;
@@ -219,7 +217,8 @@ public static class HeroHandler
 			account.AddToRole ("coin", -cost);
 			hero.SetAttributeValue ("soldierNo", troop);
 			hero.SetAttributeValue ("soldierExp", have);
-			ItemHandler.Push (session, types);
+			// Both lists, as the troop screen rebuilds once it has the props, equipment and heroes again.
+			ItemHandler.Push (session, new[] { ItemHandler.PROP, ItemHandler.EQUIP });
 			LoginHandler.PushRole (session);
 			PushHeroes (session);
 			response.setResult (1);
