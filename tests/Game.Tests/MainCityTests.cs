@@ -68,7 +68,7 @@ namespace Game.Tests
                 string bar = game.Do("show GlobalBar");
                 Assert.Contains("1_MissionEntrance/Notice", bar);
                 Assert.Contains("2_ActivityEntrance/Notice", bar);
-                Assert.DoesNotContain("3_HeroEntrance/Notice", bar);
+                Assert.Contains("3_HeroEntrance/Notice", bar);
                 Assert.False(Object.FindObjectOfType<GBInOutComponent>().mButtonObjects[0].activeSelf);
                 Assert.True(ClientData.bIsGlobarOn);
                 game.Do("click 1_MissionEntrance");
