@@ -77,7 +77,7 @@ public class MysteriousShopViewController : UIController
             PromptManager.Instance.Error(result);
             return;
         }
-        PromptManager.Instance.ShowText(LocalizationManager.Instance.GetLocText("4-90-1"), false, null);
+        PromptManager.Instance.ShowText(LocalizationManager.Instance.GetLocText("4-96-9"), false, null);
         NetUtils.Send(ServerMessage.SERVER_QUERYMYSTERY_REQ, true);
     }
 }

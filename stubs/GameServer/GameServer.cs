@@ -54,6 +54,7 @@ public class GameServer
 		FriendHandler.Register (this);
 		ChatHandler.Register (this);
 		ChargeHandler.Register (this);
+		ItemHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>
