@@ -19,6 +19,12 @@ public static class Scenes
         Player.AddScene("Boot", Boot);
         Player.AddScene("Login", Login);
         Player.AddScene("MainCity", MainCity.Build);
+        Player.AddScene("CarbonMain", CarbonMain.Build);
+        for (int chapter = 1; chapter <= 12; chapter++)
+        {
+            int n = chapter;
+            Player.AddScene("CarbonSub_" + n, () => CarbonSub.Build(n));
+        }
     }
 
     internal static GameObject Add(Transform parent, string name, bool active = true)

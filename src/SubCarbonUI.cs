@@ -23,6 +23,8 @@ public class SubCarbonUI : MonoBehaviour {
     public GameObject ReturnMainBtn;
 
     public GameObject StarExchangeHeroBtn; 
+
+    public UIC_ExchangeHero ExchangeHero;
 	
 	List<string> urlRes =new List<string>();
 
@@ -294,6 +296,7 @@ public class SubCarbonUI : MonoBehaviour {
 		if(!canBack){
 			return;
 		}
+		ExchangeHero.gameObject.SetActive(true);
 	}
 	
 	void MainCityResReady(){

@@ -50,6 +50,7 @@ public class GameServer
 		ActivityHandler.Register (this);
 		ShopHandler.Register (this);
 		RoleHandler.Register (this);
+		FightHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>

@@ -1,7 +1,8 @@
 // Stand-in of the game's server: the console start. Usage: GameServer [port [world file]]; the port
 // defaults to the client's 8080, the world to World.xml beside the program. Runs until killed or
 // until its standard input closes. A line "levelup ACCOUNT LEVEL" on its standard input raises that
-// account's role to the level, as a won fight's experience would, and pushes the level-up.
+// account's role to the level, as a won fight's experience would, and pushes the level-up; a line
+// "win ACCOUNT CHAPTER STAGE STARS" records a won campaign fight (stars and progress).
 using System;
 using System.IO;
 
@@ -20,6 +21,12 @@ internal static class Program
 			Account account = words.Length == 3 && words [0] == "levelup" ? server.World.Find (words [1]) : null;
 			if (account != null) {
 				RoleHandler.LevelUp (server, account, int.Parse (words [2]));
+			}
+			account = words.Length == 5 && words [0] == "win" ? server.World.Find (words [1]) : null;
+			if (account != null) {
+				lock (server.World) {
+					CampaignHandler.Win (account, int.Parse (words [2]), int.Parse (words [3]), int.Parse (words [4]));
+				}
 			}
 		}
 		server.Stop ();

@@ -108,7 +108,7 @@ public static class ShopHandler
 	/// last kept, so the countdown goes on), and at or above the cap the clock held at now.
 	/// Also clears the purchases of an earlier day.
 	/// </summary>
-	private static XElement Stamina (Account account, DateTime now)
+	internal static XElement Stamina (Account account, DateTime now)
 	{
 		XElement stamina = OfToday (account.Part ("force"), "buyDate", "buyTimes");
 		int force = Int (stamina, "force", 0);
