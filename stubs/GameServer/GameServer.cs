@@ -51,6 +51,7 @@ public class GameServer
 		ShopHandler.Register (this);
 		RoleHandler.Register (this);
 		FightHandler.Register (this);
+		ItemHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>
