@@ -2,7 +2,8 @@
 // each chapter (<stars> rows named as CarbonStarsItemRe's fields, a digit a stage) are the account's
 // <carbon> element; the trial tower's progress (QueryDragonProgressResp's fields) is <dragon>.
 // The stages are the client's Carbon table (beside the program): a stage's stamina cost and its
-// drops, DropItemNo "type,no,num;..." (type 11 gold coins, 12 diamonds, else an item). Each stage
+// drops, DropItemNo "type,no,num;..." (type 11 gold coins, 12 diamonds, 5 equipment, 6 props, 2
+// fragments). Each stage
 // has challengeTimes attempts a day (an attribute of the account's <stages>, by default 10); a
 // <stage duplicateNo stepNo used date npcHero> row under <stages> keeps the attempts used on date
 // and the NPC helper that the stage offers ("heroNo_level"). Stamina is ShopHandler's <force>.
@@ -215,13 +216,17 @@ public static class CampaignHandler
 				response.getRewardList ().Add (reward);
 			}
 			LoginHandler.PushRole (session);
+			ItemHandler.Push (session, Drops (row).ConvertAll (drop => (byte)drop [0]));
 			response.setResult (1);
 		}
 		response.setRewardListCount (response.getRewardList ().Count);
 		session.Send (ServerMessage.SERVER_SWEEP_RESP, response);
 	}
 
-	/// <summary>Adds a drop to the account: gold coins (11) and diamonds (12) to the role, else a &lt;drop itemType no num&gt; row of &lt;drops&gt;.</summary>
+	/// <summary>
+	/// Adds a drop to the account: gold coins (11) and diamonds (12) to the role, equipment (5),
+	/// props (6) and fragments (2) to ItemHandler's lists.
+	/// </summary>
 	public static void AddDrop (Account account, int[] drop)
 	{
 		if (drop [0] == 11) {
@@ -229,13 +234,15 @@ public static class CampaignHandler
 		} else if (drop [0] == 12) {
 			account.AddToRole ("gold", drop [2]);
 		} else {
-			XElement drops = account.Part ("drops");
-			XElement row = drops.Elements ("drop").FirstOrDefault (e => (int)e.Attribute ("itemType") == drop [0] && (int)e.Attribute ("no") == drop [1]);
+			string[] kind = drop [0] == ItemHandler.PROP ? new[] { "props", "prop", "propNo", "count" }
+				: drop [0] == ItemHandler.EQUIP ? new[] { "equips", "equip", "equipNo", "count" }
+				: new[] { "fragments", "fragment", "fragmentNo", "fragmentNum" };
+			XElement part = account.Part (kind [0]);
+			XElement row = part.Elements (kind [1]).FirstOrDefault (e => (int)e.Attribute (kind [2]) == drop [1]);
 			if (row == null) {
-				drops.Add (new XElement ("drop", new XAttribute ("itemType", drop [0]), new XAttribute ("no", drop [1]), new XAttribute ("num", drop [2])));
-			} else {
-				row.SetAttributeValue ("num", (int)row.Attribute ("num") + drop [2]);
+				part.Add (row = new XElement (kind [1], new XAttribute (kind [2], drop [1]), new XAttribute (kind [3], 0)));
 			}
+			row.SetAttributeValue (kind [3], (int)row.Attribute (kind [3]) + drop [2]);
 		}
 	}
 

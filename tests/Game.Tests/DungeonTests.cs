@@ -23,7 +23,8 @@ namespace Game.Tests
         static void EnterGlobe(GameFixture game)
         {
             game.EnterMainCity();
-            game.Until(() => CarbonStarManager.Instance.QuerySubCarbon(1).Count > 0); // the city's burst brings the stars
+            game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
+            game.Do("wait 0.3"); // the city's burst brings the stars
             game.Do("click zhandoufuben");
             game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
         }
