@@ -283,7 +283,8 @@ public static class CarbonSub
         show.mHpMpBarsRoot = Scenes.Add(t, "Bars", false);
         show.mHpBarSprite = Scenes.Add(show.mHpMpBarsRoot.transform, "Hp").AddComponent<UISprite>();
         show.mMpBarSprite = Scenes.Add(show.mHpMpBarsRoot.transform, "Mp").AddComponent<UISprite>();
-        show.mMarskSprite = Scenes.Add(t, "Mask", false).AddComponent<UISprite>();
+        // The code shows and hides the mask's parent: a group of its own.
+        show.mMarskSprite = Scenes.Add(Scenes.Add(t, "MaskGroup", false).transform, "Mask").AddComponent<UISprite>();
         show.mJuqingSprite = Scenes.Add(t, "Helper", false).AddComponent<UISprite>();
         return show;
     }

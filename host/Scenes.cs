@@ -58,6 +58,8 @@ public static class Scenes
         config.AddComponent<Bootstrap>();
         new GameObject("DownloadManager").AddComponent<DownloadManager>();
         new GameObject("SocketMgr").AddComponent<SocketMgr>();
+        // The fight's preloader, kept across scenes (its Awake): the stage screens hand it the fight's assets.
+        new GameObject("FightPreloadManager").AddComponent<FightPreloadManager>();
 
         AlertViewManager alerts = new GameObject("AlertViewManager").AddComponent<AlertViewManager>();
         alerts.mViewRoot = Add(alerts.transform, "ViewRoot");

@@ -133,6 +133,7 @@ public class SubCarbonUI : MonoBehaviour {
 			FightProxy.Instance.SetCISSCU(CIS,this);
 			FightProxy.Instance.Send(RoleDataService.Instance.clickCarbonIndex,RoleDataService.Instance.clickSubIndex+1,1);
 		}
+		RoleDataService.Instance.FightEndOption = 0;
 		// The scene name must hold an integer after its first '_', or parsing throws.
 		currentLevel = int.Parse(SwitchLevel.Instance.CurrentLevel.Split('_')[1]);
 		

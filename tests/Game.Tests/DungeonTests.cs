@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
@@ -205,6 +206,134 @@ namespace Game.Tests
                 game.Do("click Button_one");
                 game.Until(() => Prompt(game).Contains("Not enough stamina."));
                 game.Until(() => game.Do("show BuySpirit").Contains("Spend 50 diamonds on 60 stamina?"));
+            }
+        }
+
+        [Fact]
+        public void TheChapterStarsBuyItsHeroAndTooFewAreRefused()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterChapter(game);
+                game.Do("click StarExchangeHeroBtn");
+                string exchange = game.Do("show UIC_ExchangeHero");
+                Assert.Contains("Stars: \"3/3\"", exchange);
+                Assert.Contains("Grid/1003/Name: \"Frost Witch\"", exchange);
+                Assert.Contains("BtnEnter/Label: \"立即领取\"", exchange);
+                game.Do("click BtnEnter");
+                game.Until(() => game.Do("show UIC_ExchangeHero").Contains("BtnEnter/Label: \"已领取\""));
+                XElement hero = Account(game, "heroes").Elements("hero").First(h => (string)h.Attribute("heroNo") == "1003");
+                Assert.Equal("1", (string)hero.Attribute("status"));
+            }
+            using (GameFixture game = new GameFixture())
+            {
+                Account(game, "carbon").Element("stars").SetAttributeValue("currentStarsInfo", "321");
+                EnterChapter(game);
+                game.Do("click StarExchangeHeroBtn");
+                Assert.Contains("Stars: \"1/3\"", game.Do("show UIC_ExchangeHero"));
+                game.Do("click BtnEnter"); // too few: nothing is sent
+                game.Do("wait 0.5");
+                Assert.DoesNotContain(game.Server.Received, f => f.MessageId == ServerMessage.SERVER_CARBONSTAREXCHANGE_REQ);
+            }
+        }
+
+        /// <summary>Opens stage 4's formation from its stage panel.</summary>
+        static HeroFormation OpenFormation(GameFixture game)
+        {
+            OpenStage(game, "Current_4");
+            game.Do("click EnterCarbon");
+            HeroFormation formation = Object.FindObjectOfType<HeroFormation>();
+            Assert.True(formation.UIROOT.activeSelf);
+            return formation;
+        }
+
+        [Fact]
+        public void TheFormationTakesOneHeroOfEachTypeKeepsItAndStartsTheFight()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                // A second hero of soldier type 101 (as 1001's): only one of them may go.
+                Account(game, "heroes").Add(new XElement("hero", new XAttribute("heroId", 5009), new XAttribute("heroNo", 1011),
+                    new XAttribute("heroLevel", 5), new XAttribute("soldierNo", 101), new XAttribute("status", 1), new XAttribute("seriesNo", 4),
+                    new XAttribute("equips", ""), new XAttribute("hp", 100)));
+                EnterChapter(game);
+                HeroFormation formation = OpenFormation(game);
+                Assert.Contains("Grid/001_5002/Icon: sprite \"Airennvhuoqiangshou\"", game.Do("show Selections"));
+
+                game.Do("click EnterBtn"); // nobody chosen
+                Assert.Contains("Choose at least one hero.", Prompt(game));
+                game.Do("click 000_5001");
+                game.Do("click 002_5009");
+                Assert.Contains("Only one hero of each soldier type can go into battle.", Prompt(game));
+                game.Do("click 001_5002");
+                Assert.Contains("Slot_1/5002/Level: \"8\"", game.Do("show Formation"));
+                game.Do("press Slot_0 1"); // drag 5001 onto the next slot: the two swap
+                game.Do("drag Slot_0 100 0");
+                game.Do("press Slot_0 0");
+                string slots = game.Do("show Formation");
+                Assert.Contains("Slot_0/5002", slots);
+                Assert.Contains("Slot_1/5001", slots);
+                Assert.Equal(new long[] { 5002, 5001, 0, 0 }, HeroFormationRW.ReadFormation("R10001", 1).ToArray());
+
+                game.Do("click CloseBtn");
+                Assert.False(formation.UIROOT.activeSelf);
+                game.Do("click NewShowCarbonInfo/ReturnBtn");
+                game.Do("wait 1.3");
+                OpenFormation(game); // the formation is kept
+                Assert.Contains("Slot_0/5002", game.Do("show Formation"));
+
+                game.Do("wait 6"); // Enter is locked for 6 s after a press
+                game.Do("click EnterBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes"); // the fight scene has no builder yet
+                StartFightReq sent = game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_STARTFIGHT_REQ).Decode<StartFightReq>();
+                Assert.Equal("5002,5001,", sent.getFightHeroIds());
+                Assert.Equal(4, sent.getStepNo());
+                Assert.Equal("24", (string)Account(game, "force").Attribute("force"));
+            }
+        }
+
+        [Fact]
+        public void WithoutStaminaTheFightOffersToBuyIt()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Account(game, "force").SetAttributeValue("force", 2);
+                EnterChapter(game);
+                HeroFormationRW.WriteFormation("R10001", 1, new System.Collections.Generic.List<long> { 5001, 0, 0, 0 });
+                OpenFormation(game);
+                game.Do("click EnterBtn");
+                game.Until(() => game.Do("show BuySpirit").Contains("Spend 50 diamonds on 60 stamina?"));
+                Assert.NotEqual("FightScenes", SwitchLevel.Instance.CurrentLevel);
+            }
+        }
+
+        [Fact]
+        public void AfterAFightReplayOpensTheFormationAgainOnce()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterChapter(game);
+                HeroFormationRW.WriteFormation("R10001", 1, new System.Collections.Generic.List<long> { 5001, 5002, 0, 0 });
+                OpenFormation(game);
+                game.Do("click EnterBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes");
+
+                // As the fight's end does: the option, then back to the chapter.
+                RoleDataService.Instance.FightEndOption = 1;
+                SwitchLevel.Instance.Switch("CarbonSub_1");
+                game.Until(() => Object.FindObjectOfType<HeroFormation>() != null && Object.FindObjectOfType<HeroFormation>().UIROOT.activeSelf);
+                HeroFormation formation = Object.FindObjectOfType<HeroFormation>();
+                Assert.Equal(4, formation.mCurrentSubIndex);
+                Assert.Contains("Slot_1/5002", game.Do("show Formation"));
+
+                // The option is used once: leaving and coming back only shows the map.
+                game.Do("click CloseBtn");
+                game.Do("click ReturnBtn");
+                game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
+                game.Do("click Carbon_1");
+                game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
+                game.Do("wait 0.5");
+                Assert.False(Object.FindObjectOfType<HeroFormation>().UIROOT.activeSelf);
             }
         }
     }

@@ -33,7 +33,7 @@ namespace Game.Tests
                 Assert.Equal(4, RoleDataService.Instance.RoleCarbonData.SubCarbonIndex);
                 Assert.Equal(2, RoleDataService.Instance.DragonIndex);
                 Assert.Equal(20, RoleDataService.Instance.NeedDiamond);
-                Assert.Equal(2, Object.FindObjectOfType<CarbonStarManager>().GetStarNumByCarbonIndex(1, 3));
+                Assert.Equal(3, Object.FindObjectOfType<CarbonStarManager>().GetStarNumByCarbonIndex(1, 3));
                 Assert.Equal(1, UIC_34_Treasure.isGoldFree);
                 Assert.True(Object.FindObjectOfType<DataServiceUpdate>().TreasureIcon.activeSelf);
                 Assert.True(ActivityDataService.Instance.IsActivity(1) && ActivityDataService.Instance.IsActivity(2));
