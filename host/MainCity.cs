@@ -1003,6 +1003,8 @@ public static class MainCity
         equipments.mGuideLabel = Scenes.Label(t, "Guide");
         equipments.mHealthLabel = Scenes.Label(t, "Health");
         equipments.mConfirmWearBtn = Scenes.Button(t, "ConfirmWearBtn");
+        equipments.mMixLabel = Scenes.Label(t, "Formula");
+        equipments.mMixBtn = Scenes.Button(t, "MixBtn");
         Scenes.Button(t, "CloseBtn");
     }
 

@@ -123,6 +123,7 @@ public class Client
 			{ 42360, typeof(SaleAnythingResp) },
 			{ 42370, typeof(QueryEquipResp) },
 			{ 42372, typeof(DressEquipResp) },
+			{ 42374, typeof(EquipFormulaResp) },
 			{ 42498, typeof(QueryDragonProgressResp) },
 			{ 42500, typeof(ReceiveDragonResp) },
 			{ 42502, typeof(ResetDragonResp) },

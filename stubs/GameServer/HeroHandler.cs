@@ -28,6 +28,7 @@ public static class HeroHandler
 		server.Handlers [ServerMessage.SERVER_UPGRADEHEROBYEQUIPMENT_REQ] = PromoteByEquipment;
 		server.Handlers [ServerMessage.SERVER_UPGRADEHEROBYFRAGMENT_REQ] = PromoteByFragments;
 		server.Handlers [ServerMessage.SERVER_DRESSEQUIP_REQ] = Wear;
+		server.Handlers [ServerMessage.SERVER_EQUIPFORMULA_REQ] = Mix;
 		server.Handlers [ServerMessage.SERVER_SOLDIERUPGRADE_REQ] = TrainTroop;
 	}
 
@@ -165,6 +166,53 @@ public static class HeroHandler
 			response.setResult (1);
 		}
 		session.Send (ServerMessage.SERVER_DRESSEQUIP_RESP, response);
+	}
+
+	/// <summary>
+	/// Makes the equipment of a slot marked "mix" by its EquipMixFormula row: the materials (Type 1
+	/// "equipNo,count") and the coins (Type 2) are spent, and the slot holds it ("have").
+	/// </summary>
+	private static void Mix (Session session, byte[] body)
+	{
+		Account account = session.Account;
+		EquipFormulaReq request = GameServer.Decode<EquipFormulaReq> (body);
+		XElement hero = Hero (account, request.getHeroId ());
+		EquipFormulaResp response = new EquipFormulaResp ();
+		XElement formula = Tables.Row ("EquipMixFormula", request.getEquipNo ());
+		int slot = hero == null ? -1 : System.Array.IndexOf (((string)Tables.Row ("Hero", (string)hero.Attribute ("heroNo")).Attribute ("Equipments")).Split (','), request.getEquipNo ().ToString ());
+		string[] slots = slot < 0 ? null : ((string)hero.Attribute ("equips")).Split (',');
+		int cost = 0;
+		bool held = formula != null;
+		foreach (XElement item in formula == null ? new XElement[0] : formula.Elements ("Item")) {
+			string[] value = ((string)item.Attribute ("Value")).Split (',');
+			if ((int)item.Attribute ("Type") == 2) {
+				cost = int.Parse (value [0]);
+			} else {
+				held &= ItemHandler.Count (account, ItemHandler.EQUIP, int.Parse (value [0])) >= int.Parse (value [1]);
+			}
+		}
+		if (slots == null || slots [slot] != "mix" || !held) {
+			response.setResult (NO_EQUIPMENT);
+		} else if (account.RoleValue ("coin") < cost) {
+			response.setResult (NOT_ENOUGH_COIN);
+		} else {
+			foreach (XElement item in formula.Elements ("Item")) {
+				string[] value = ((string)item.Attribute ("Value")).Split (',');
+				if ((int)item.Attribute ("Type") == 1) {
+					ItemHandler.Take (account, ItemHandler.EQUIP, int.Parse (value [0]), int.Parse (value [1]));
+				}
+			}
+			account.AddToRole ("coin", -cost);
+			ShopHandler.Give (account, ItemHandler.EQUIP, request.getEquipNo ().ToString (), 1);
+			slots [slot] = "have";
+			hero.SetAttributeValue ("equips", string.Join (",", slots));
+			ItemHandler.SendEquips (session);
+			LoginHandler.PushRole (session);
+			response.setHeroId (request.getHeroId ());
+			response.setEquips (string.Join (",", slots));
+			response.setResult (1);
+		}
+		session.Send (ServerMessage.SERVER_EQUIPFORMULA_RESP, response);
 	}
 
 	/// <summary>

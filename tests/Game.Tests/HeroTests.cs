@@ -111,6 +111,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMixSlotIsMadeFromItsFormula()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Heroes(game);
+                Open(game, Hunter);
+                game.Do("click Equip2");
+                Assert.Contains("Formula: \"Ring Shard 2/2\\n500\"", game.Do("show UI_Equipments"));
+                int coin = Coin(game);
+                game.Do("click MixBtn");
+                game.Until(() => !Object.FindObjectOfType<UIEquipments>().mPanel.activeSelf);
+                Assert.Equal("2001,have,have", (string)Hero(game, "5001").Attribute("equips"));
+                Assert.Equal(coin - 500, Coin(game));
+                Assert.Contains(Client.Instance().Data.EquipInfoList, e => e.getEquipNo() == 2003);
+                Assert.DoesNotContain(Client.Instance().Data.EquipInfoList, e => e.getEquipNo() == 2101);
+            }
+        }
+
+        [Fact]
         public void WearingTheHeldEquipmentAndFullEquipmentPromotion()
         {
             using (GameFixture game = new GameFixture())
