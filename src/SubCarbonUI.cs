@@ -23,6 +23,8 @@ public class SubCarbonUI : MonoBehaviour {
     public GameObject ReturnMainBtn;
 
     public GameObject StarExchangeHeroBtn; 
+
+    public UIC_ExchangeHero ExchangeHero;
 	
 	List<string> urlRes =new List<string>();
 
@@ -131,6 +133,7 @@ public class SubCarbonUI : MonoBehaviour {
 			FightProxy.Instance.SetCISSCU(CIS,this);
 			FightProxy.Instance.Send(RoleDataService.Instance.clickCarbonIndex,RoleDataService.Instance.clickSubIndex+1,1);
 		}
+		RoleDataService.Instance.FightEndOption = 0;
 		// The scene name must hold an integer after its first '_', or parsing throws.
 		currentLevel = int.Parse(SwitchLevel.Instance.CurrentLevel.Split('_')[1]);
 		
@@ -294,6 +297,7 @@ public class SubCarbonUI : MonoBehaviour {
 		if(!canBack){
 			return;
 		}
+		ExchangeHero.gameObject.SetActive(true);
 	}
 	
 	void MainCityResReady(){
