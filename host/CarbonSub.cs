@@ -115,7 +115,7 @@ public static class CarbonSub
     /// The stage panel: NewShowCarbonInfo (title, text, stamina cost, attempts, monsters, drops,
     /// sweep buttons, enter and return), the sweep results and the stamina notice.
     /// </summary>
-    static CarbonInfoShow StagePanel(Transform parent)
+    internal static CarbonInfoShow StagePanel(Transform parent)
     {
         GameObject root = Node(parent, "CarbonInfoShow", false);
         CarbonInfoShow cis = root.AddComponent<CarbonInfoShow>();

@@ -119,7 +119,7 @@ public static class MainCity
 
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
-        new GameObject("HeroFormation").AddComponent<HeroFormation>();
+        CarbonSub.Formation();
         Equipments(new GameObject("UI_Equipments").AddComponent<UIEquipments>());
         rootObject.SetActive(true);
     }

@@ -20,6 +20,7 @@ public static class Scenes
         Player.AddScene("Login", Login);
         Player.AddScene("MainCity", MainCity.Build);
         Player.AddScene("CarbonMain", CarbonMain.Build);
+        Player.AddScene("DragonFight", DragonFight.Build);
         for (int chapter = 1; chapter <= 12; chapter++)
         {
             int n = chapter;

@@ -1,7 +1,8 @@
 // Stand-in of the game's server: the start of a campaign fight (45057 StartFightReq, fight type 1).
 // The stage must be reached (CampaignHandler's progress), have an attempt left today and the
 // account the stage's stamina; the fight spends both and is answered with its id, the waves being
-// the stage's EnemyXml that the client reads itself. Other fight types are refused for now.
+// the stage's EnemyXml that the client reads itself. A tower fight (type 3) is TowerHandler's;
+// other fight types are refused for now.
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -22,6 +23,10 @@ public static class FightHandler
 	private static void StartFight (Session session, byte[] body)
 	{
 		StartFightReq request = GameServer.Decode<StartFightReq> (body);
+		if (request.getFightType () == 3) {
+			TowerHandler.StartFight (session, request);
+			return;
+		}
 		int chapter = request.getDuplicateNo (), stage = request.getStepNo ();
 		Account account = session.Account;
 		XElement row = CampaignHandler.Stage (chapter, stage);

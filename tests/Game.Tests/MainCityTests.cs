@@ -31,7 +31,7 @@ namespace Game.Tests
                 Assert.Equal(2, data.SoldierReList.Count);
                 Assert.Equal(20, data.MonsterMaxSize);
                 Assert.Equal(4, RoleDataService.Instance.RoleCarbonData.SubCarbonIndex);
-                Assert.Equal(2, RoleDataService.Instance.DragonIndex);
+                Assert.Equal(3, RoleDataService.Instance.DragonIndex);
                 Assert.Equal(20, RoleDataService.Instance.NeedDiamond);
                 Assert.Equal(3, Object.FindObjectOfType<CarbonStarManager>().GetStarNumByCarbonIndex(1, 3));
                 Assert.Equal(1, UIC_34_Treasure.isGoldFree);
