@@ -117,6 +117,8 @@ public static class MainCity
         Props((UIC_30_Props)root.GetUICByType(typeof(UIC_30_Props)));
         GetHero((UIC_35_GetHero)root.GetUICByType(typeof(UIC_35_GetHero)));
 
+        Arena(arenaPanel);
+
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
         CarbonSub.Formation();
@@ -1124,5 +1126,112 @@ public static class MainCity
         {
             Notify(t, button, getHero);
         }
+    }
+
+    /// <summary>
+    /// The arena panel: its title (stage sprite, score band, own rank and score, stage name,
+    /// attempts), the my-stage list and the top list (grids of clones of an inactive row), the
+    /// tabs, the stage table with the eight stage buttons, the opponent's heroes, the stage reward
+    /// table, the matching overlay and the fight, shop, top list and back buttons.
+    /// </summary>
+    static void Arena(AreanViewController arena)
+    {
+        Transform t = arena.transform;
+        arena.UIROOT = Scenes.Add(t, "UIROOT");
+        Transform ui = arena.UIROOT.transform;
+        arena.mBlockingObj = Scenes.Add(t, "Blocking", false);
+        arena.mTitle = Scenes.Add(ui, "Title");
+        foreach (string label in new[] { "LabelTime", "LabelSoc", "LabelMySoc", "LabelStage" })
+        {
+            Scenes.Label(arena.mTitle.transform, label);
+        }
+        Scenes.Add(arena.mTitle.transform, "stage").AddComponent<UISprite>();
+        arena.MyForceCost = Scenes.Label(ui, "ForceCost");
+        arena.TabsBg = new[] { Notify(ui, "M-RankBtn", arena).AddComponent<UISprite>(), Notify(ui, "R-Top4Btn", arena).AddComponent<UISprite>() };
+        arena.EnterBtn = Notify(ui, "ArenaEnterBtn", arena);
+        arena.RMBBtn = Notify(ui, "ToRMBBtn", arena);
+        arena.RTop3Btn = Notify(ui, "R-Top3Btn", arena);
+        Notify(ui, "ArenaBackBtn", arena);
+
+        arena.SELFROOT = Scenes.Add(ui, "SelfRank");
+        arena.selfRankGrid = RankList(arena.SELFROOT.transform);
+        arena.selfRankPrefab = RankRow(arena.SELFROOT.transform, "SelfRow", "Sprite");
+        Scenes.Label(arena.selfRankPrefab.transform, "LabelNum");
+        arena.selfRankPrefab.AddComponent<UIEventListener>();
+        arena.RANKROOT = Scenes.Add(ui, "TopRank", false);
+        arena.topGrid = RankList(arena.RANKROOT.transform);
+        arena.topRankPrefab = RankRow(arena.RANKROOT.transform, "TopRow", "Background");
+        Scenes.Add(arena.topRankPrefab.transform, "SpriteRank").AddComponent<UISprite>();
+        Scenes.Label(Scenes.Add(arena.topRankPrefab.transform, "RoleRank").transform, "Label");
+        arena.topRankPrefab.transform.Find("Role/BG1").gameObject.AddComponent<UISprite>();
+        arena.topRankPrefab.transform.Find("Role/BG2").gameObject.AddComponent<UISprite>();
+        arena.RMBROOT = Scenes.Add(ui, "RMB", false);
+        arena.KingcraftROOT = Scenes.Add(ui, "Stages", false);
+        foreach (string stage in new[] { "Novice", "Bronze", "Silver", "Gold", "Platina", "Diamond", "Master", "First" })
+        {
+            Notify(arena.KingcraftROOT.transform, stage, arena);
+        }
+        for (int i = 1; i <= 8; i++)
+        {
+            Scenes.Label(arena.KingcraftROOT.transform, "Label" + i);
+        }
+
+        arena.mbattlePrompt = Scenes.Add(t, "BattlePrompt", false);
+        arena.battlePrompt = arena.mbattlePrompt.AddComponent<BattlePromptFormation>();
+        arena.battlePrompt.UIROOT = Scenes.Add(arena.mbattlePrompt.transform, "UIROOT");
+        Transform prompt = arena.battlePrompt.UIROOT.transform;
+        arena.battlePrompt.mLabelRoleName = Scenes.Label(prompt, "RoleName");
+        arena.battlePrompt.itemGrid = Scenes.Add(prompt, "Grid").AddComponent<UIGrid>();
+        GameObject hero = Scenes.Add(prompt, "Hero", false);
+        Scenes.Label(hero.transform, "Lv");
+        Scenes.Label(hero.transform, "LabelName");
+        foreach (string sprite in new[] { "hero", "bg", "star", "Troop/troop" })
+        {
+            hero.transform.Find(sprite).gameObject.AddComponent<UISprite>();
+        }
+        arena.battlePrompt.heroPrefab = hero;
+        Notify(prompt, "PromptCloseBtn", arena.battlePrompt);
+
+        arena.mArenaReward = Scenes.Add(t, "ArenaReward", false);
+        arena.arenaReward = arena.mArenaReward.AddComponent<ArenaReward>();
+        arena.arenaReward.UIROOT = Scenes.Add(arena.mArenaReward.transform, "UIROOT");
+        Transform reward = arena.arenaReward.UIROOT.transform;
+        arena.arenaReward.title = Scenes.Label(reward, "Title");
+        arena.arenaReward.itemGrid = RankList(reward);
+        GameObject band = Scenes.Add(reward, "Band", false);
+        foreach (string label in new[] { "LabelPrize1", "LabelPrize2", "LabelPrize3", "LabelRankNo" })
+        {
+            Scenes.Label(band.transform, label);
+        }
+        band.transform.Find("GameObject/bg").gameObject.AddComponent<UISprite>();
+        arena.arenaReward.heroPrefab = band;
+        Notify(reward, "RewardCloseBtn", arena.arenaReward);
+
+        arena.mMatching = Scenes.Add(t, "Matching", false);
+        arena.mMatching.transform.Find("Magnifier/CaptionIcon").gameObject.AddComponent<UISprite>();
+        Notify(arena.mMatching.transform, "MaBack", arena);
+    }
+
+    /// <summary>A scrolling grid of rank rows.</summary>
+    static UIGrid RankList(Transform parent)
+    {
+        GameObject panel = Scenes.Add(parent, "Panel");
+        panel.AddComponent<UIPanel>();
+        panel.AddComponent<UIDraggablePanel>();
+        return Scenes.Add(panel.transform, "Grid").AddComponent<UIGrid>();
+    }
+
+    /// <summary>An inactive rank row: win rate, score, name, portrait and the background sprite named.</summary>
+    static GameObject RankRow(Transform parent, string name, string background)
+    {
+        GameObject row = Scenes.Button(parent, name);
+        row.SetActive(false);
+        foreach (string label in new[] { "LabelOdds", "LabelJifen", "LabelName" })
+        {
+            Scenes.Label(row.transform, label);
+        }
+        Scenes.Add(row.transform, background).AddComponent<UISprite>();
+        row.transform.Find("Role/CaptionIcon").gameObject.AddComponent<UISprite>();
+        return row;
     }
 }
