@@ -1,0 +1,244 @@
+using System.Linq;
+using System.Xml.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The trial tower and the arena from the start against the game-server stand-in. player01 has
+    // passed floor 3 of the tower with 2 resets left; in the arena it has 1200 points (Bronze,
+    // behind Rival's 1350) and 3 attempts.
+    public class TowerArenaTests
+    {
+        static XElement Account(GameFixture game, string part)
+        {
+            return game.Server.World.Find("player01").Element.Element(part);
+        }
+
+        static string Prompt(GameFixture game)
+        {
+            return game.Do("show PromptManager/Text");
+        }
+
+        static void EnterTower(GameFixture game)
+        {
+            game.EnterMainCity();
+            game.Until(() => RoleDataService.Instance.DragonIndex == (int)Account(game, "dragon").Attribute("dragonIndex"));
+            game.Do("click shaota");
+            game.Until(() => Object.FindObjectOfType<DragonFightUI>() != null);
+            game.Do("wait 0.5");
+        }
+
+        static void EnterArena(GameFixture game)
+        {
+            Account(game, "role").SetAttributeValue("level", 20); // the arena opens at level 20
+            game.EnterMainCity();
+            game.Do("click diaoxiang");
+            game.Until(() => game.Do("show Arena/UIROOT/Title").Contains("ttempts"));
+        }
+
+        [Fact]
+        public void TheTowerClaimsADropPreviewsOneFurtherAndFightsTheNextFloorWithTheLivingHeroes()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Account(game, "heroes").Elements("hero").First().SetAttributeValue("hp", 0); // 5001 fell on an earlier floor
+                EnterTower(game);
+                string floors = game.Do("show LevelContainer");
+                Assert.Contains("Floor_3/Lock_3", floors);
+                Assert.Contains("Floor_4/Level_4: sprite \"nomal_2_open\"", floors);
+                Assert.Contains("Floor_6/Lock_6: sprite \"nomal_2\"", floors);
+
+                game.Do("click Lock_6");
+                Assert.Contains("Money: \"1500\"", game.Do("show DragonDropUnknow"));
+                game.Do("click PreviewClose");
+                game.Do("click Level_4");
+                game.Until(() => game.Do("show DragonDrop").Contains("Num: \"1000\""));
+                Assert.Equal("49000", (string)Account(game, "role").Attribute("coin"));
+                game.Do("click DropClose");
+                game.Do("wait 0.5");
+                Assert.Contains("Floor_5/Level_5", game.Do("show LevelContainer"));
+
+                game.Do("click Level_5");
+                Assert.Contains("Title: \"Floor 5: The Guards\"", game.Do("show NewShowCarbonInfo"));
+                game.Do("click EnterCarbon");
+                game.Do("click 000_5001");
+                Assert.DoesNotContain("Slot_0/5001", game.Do("show Formation")); // the fallen hero stays out
+                game.Do("click HeroFormation/UIROOT/EnterBtn");
+                Assert.Contains("Choose at least one hero.", Prompt(game));
+                game.Do("click 001_5002");
+                game.Do("wait 6"); // Enter is locked for 6 s after a press
+                game.Do("click HeroFormation/UIROOT/EnterBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes");
+                Assert.Equal(3, Object.FindObjectOfType<FightProxy>().FightType);
+                StartFightReq sent = game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_STARTFIGHT_REQ).Decode<StartFightReq>();
+                Assert.Equal("5002,", sent.getFightHeroIds());
+                Assert.Equal(5, sent.getStepNo());
+            }
+        }
+
+        [Fact]
+        public void TheTowerResetsToTheFirstFloorWhileResetsAreLeft()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Account(game, "dragon").SetAttributeValue("leftTimes", 1);
+                EnterTower(game);
+                game.Do("click Reset");
+                game.Do("click ResetOk");
+                game.Until(() => game.Do("show DragonFightUI/LabelTime").Contains("\"0\""));
+                game.Do("wait 0.5");
+                Assert.Contains("Floor_1/Level_1", game.Do("show LevelContainer"));
+                Assert.Equal("0", (string)Account(game, "dragon").Attribute("dragonIndex"));
+
+                game.Do("click Reset");
+                game.Do("click ResetOk");
+                Assert.Contains("No tower resets left today.", Prompt(game));
+                Assert.True(Object.FindObjectOfType<DragonFightUI>().mResetInfo.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void TheTowerRefusesADropOnAFightFloorAndAFightOnAnotherFloor()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Account(game, "dragon").SetAttributeValue("dragonIndex", 4);
+                EnterTower(game);
+                NetUtils.Send(ServerMessage.SERVER_DRAGONDROP_REQ, true); // floor 5 is a fight floor
+                game.Until(() => Prompt(game).Contains("This floor is not open yet."));
+                StartFightReq fight = new StartFightReq();
+                fight.setFightType(3);
+                fight.setDuplicateNo(1);
+                fight.setStepNo(7);
+                fight.setFightHeroIds("5001,");
+                NetUtils.Send(ServerMessage.SERVER_STARTFIGHT_REQ, fight, true);
+                game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_STARTFIGHT_REQ));
+                game.Do("wait 0.5");
+                Assert.NotEqual("FightScenes", SwitchLevel.Instance.CurrentLevel);
+                Assert.Equal("4", (string)Account(game, "dragon").Attribute("dragonIndex"));
+                Assert.Equal("48000", (string)Account(game, "role").Attribute("coin"));
+            }
+        }
+
+        [Fact]
+        public void TheArenaShowsMyStageTheTopListAnOpponentsHeroesAndTheStageRewards()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterArena(game);
+                string title = game.Do("show Arena/UIROOT/Title");
+                Assert.Contains("LabelTime: \"Attempts left: 3\"", title);
+                Assert.Contains("LabelStage: \"Bronze\"", title);
+                Assert.Contains("LabelSoc: \"1000-1499\"", title);
+                Assert.Contains("LabelMySoc: \"Rank 2, score 1200\"", title);
+                string mine = game.Do("show SelfRank");
+                Assert.Contains("Grid/0/LabelName: \"Rival\"", mine);
+                Assert.Contains("Grid/1/Sprite: sprite \"myrankdi\"", mine);
+                Assert.Contains("Grid/2/LabelName: \"Knight\"", mine);
+                Assert.DoesNotContain("Archer", mine); // another stage
+
+                game.Do("click SelfRank/Panel/Grid/0");
+                string prompt = game.Do("show BattlePrompt");
+                Assert.Contains("RoleName: \"Rival\"", prompt);
+                Assert.Contains("Grid/0/LabelName: \"Dwarf Gunner\"", prompt);
+                Assert.Contains("Grid/1/Lv: \"7\"", prompt);
+                game.Do("click PromptCloseBtn");
+
+                game.Do("click R-Top3Btn");
+                game.Until(() => game.Do("show TopRank").Contains("Mage"));
+                string top = game.Do("show TopRank");
+                Assert.Contains("Grid/0/LabelName: \"Mage\"", top);
+                Assert.Contains("Grid/0/SpriteRank: sprite \"jingjichang_73\"", top);
+                Assert.Contains("Grid/3/RoleRank/Label: \"4\"", top);
+                game.Do("wait 1.1");
+                game.Do("click R-Top4Btn");
+                Assert.Contains("Label3: \"1500+\"", game.Do("show Stages"));
+                game.Do("wait 1.1");
+                game.Do("click Bronze");
+                string rewards = game.Do("show ArenaReward");
+                Assert.Contains("Title: \"Bronze\"", rewards);
+                Assert.Contains("Grid/0/LabelPrize2: \"100\"", rewards);
+                Assert.Contains("Grid/4/LabelRankNo: \"11+\"", rewards);
+            }
+        }
+
+        [Fact]
+        public void ArenaAttemptsAreBoughtWithDiamondsOrTheChargeShopOpens()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                game.Server.World.Find("player01").Element.Element("arena").SetAttributeValue("leftTimes", 0);
+                EnterArena(game);
+                Assert.Contains("No attempts left", game.Do("show Arena/UIROOT/Title"));
+                game.Do("click ArenaEnterBtn");
+                Assert.Contains("Spend 20 diamonds on 5 more attempts?", game.Do("show AlertViewManager"));
+                game.Do("click ButtonOk");
+                game.Until(() => game.Do("show Arena/UIROOT/Title").Contains("Attempts left: 5"));
+                Assert.Equal("230", (string)Account(game, "role").Attribute("gold"));
+
+                RoleDataService.Instance.M_RoleData.m_Gold = 10;
+                AreanViewController.leftFightTimes = 0;
+                game.Do("wait 1.1");
+                game.Do("click ArenaEnterBtn");
+                game.Do("click ButtonOk");
+                Assert.Contains("Not enough diamonds. Top up?", game.Do("show AlertViewManager"));
+                game.Do("click ButtonOk");
+                game.Until(() => Object.FindObjectOfType<UIC_Root>().CurrUIC is UIC_20_Charge);
+                Assert.Equal(string.Empty, game.Do("show Arena")); // the arena hides
+            }
+        }
+
+        [Fact]
+        public void AnArenaMatchCanBeCancelledAndElseMeetsARobot()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterArena(game);
+                game.Do("click ArenaEnterBtn");
+                game.Do("click 000_5001");
+                game.Do("click HeroFormation/UIROOT/EnterBtn");
+                game.Until(() => Object.FindObjectOfType<AreanViewController>().mMatching.activeSelf);
+                SpanMatchReq sent = game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ArenaChallenge_REQ).Decode<SpanMatchReq>();
+                Assert.Equal(1, sent.getMatchFlag());
+                Assert.Equal("5001,", sent.getHeroIds());
+                game.Do("click MaBack");
+                game.Until(() => !Object.FindObjectOfType<AreanViewController>().mMatching.activeSelf);
+                game.Do("wait 4");
+                Assert.Equal("MainCity", SwitchLevel.Instance.CurrentLevel);
+
+                game.Do("wait 2.5");
+                game.Do("click ArenaEnterBtn");
+                game.Do("click HeroFormation/UIROOT/EnterBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes", 15);
+                Assert.Equal(4, Object.FindObjectOfType<FightProxy>().FightType);
+                Assert.Equal(1, Object.FindObjectOfType<FightProxy>().IsRobot);
+                Assert.Equal("2", (string)game.Server.World.Find("player01").Element.Element("arena").Attribute("leftTimes"));
+            }
+        }
+        [Fact]
+        public void AWonDuelRaisesTheScoreAndAStageReachedPaysDiamonds()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                XElement arena = game.Server.World.Find("player01").Element.Element("arena");
+                arena.SetAttributeValue("gymScore", 1490);
+                EnterArena(game);
+                HeroFormationRW.WriteFormation("R10001", 4, new System.Collections.Generic.List<long> { 5001, 0, 0, 0 });
+                game.Do("click ArenaEnterBtn");
+                game.Do("click HeroFormation/UIROOT/EnterBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes", 15);
+                SendFightEndReq end = new SendFightEndReq();
+                end.setFightResult(1);
+                end.setBekillMonsterList(string.Empty);
+                end.setFightHeroInfo(string.Empty);
+                NetUtils.Send(ServerMessage.SERVER_ENDFIGHT_REQ, end, true);
+                game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ));
+                Assert.Equal("1520", (string)arena.Attribute("gymScore")); // Silver
+                Assert.Equal("7", (string)arena.Attribute("winNum"));
+                Assert.Equal("11", (string)arena.Attribute("allChallengeNum"));
+                Assert.Equal("280", (string)Account(game, "role").Attribute("gold")); // 10 a stage
+            }
+        }
+    }
+}
