@@ -116,10 +116,11 @@ public static class MainCity
         TroopLevelUp((UIC_37_TroopLevelUp)root.GetUICByType(typeof(UIC_37_TroopLevelUp)));
         Props((UIC_30_Props)root.GetUICByType(typeof(UIC_30_Props)));
         GetHero((UIC_35_GetHero)root.GetUICByType(typeof(UIC_35_GetHero)));
+        Records(recordsPanel);
 
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
-        new GameObject("HeroFormation").AddComponent<HeroFormation>();
+        CarbonSub.Formation();
         Equipments(new GameObject("UI_Equipments").AddComponent<UIEquipments>());
         rootObject.SetActive(true);
     }
@@ -1124,5 +1125,100 @@ public static class MainCity
         {
             Notify(t, button, getHero);
         }
+    }
+
+    /// <summary>
+    /// The endless records screen: UIROOT (shown by the rank reply) with the tabs (their sprites in
+    /// TabsBg), back and mask buttons, the season time, stamina cost, mystery blessing and attempts
+    /// labels, the start buttons; the rank root with the own rank and its six reward rows
+    /// (SelfRankShow) and the top list (RankListController, rows cloned from a template); the bar with
+    /// the endless items (RMBListController, rows with their buy button ButtonHaoyou); the shop tab's
+    /// root with the mysterious shop view; and the input blocker.
+    /// </summary>
+    static void Records(RecordsUIController records)
+    {
+        Transform t = records.transform;
+        records.UIROOT = Scenes.Add(t, "UIROOT", false);
+        records.mBlockingObj = Scenes.Add(t, "Blocking", false);
+        Transform ui = records.UIROOT.transform;
+        Notify(ui, "BgMarsk", records);
+        Notify(ui, "BackBtn", records);
+        string[] tabs = { "L-RMBBtn", "M-RankBtn", "R-Top3Btn" };
+        records.TabsBg = new UISprite[tabs.Length];
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            records.TabsBg[i] = Notify(ui, tabs[i], records).AddComponent<UISprite>();
+        }
+        records.EnterBtn = Notify(ui, "EnterBtn", records);
+        records.RMBBtn = Notify(ui, "ToRMBBtn", records);
+        records.EndDaysLabel = Scenes.Label(ui, "EndDays");
+        records.MyForceCost = Scenes.Label(ui, "ForceCost");
+        records.MysterBlessRoot = Scenes.Add(ui, "Bless", false);
+        records.MysteryBlessIcon = Sprite(records.MysterBlessRoot.transform, "Icon", "", true);
+        records.MysteryBlessDesc = Scenes.Label(records.MysterBlessRoot.transform, "Desc");
+        records.FreeTimesRoot = Scenes.Add(ui, "FreeTimes", false);
+        records.LeftTimes_Free = Scenes.Label(records.FreeTimesRoot.transform, "Left");
+        records.BuyTimesRoot = Scenes.Add(ui, "BuyTimes", false);
+        records.LeftTimes_Buy = Scenes.Label(records.BuyTimesRoot.transform, "Left");
+        records.Cost_Buy = Scenes.Label(records.BuyTimesRoot.transform, "Cost");
+        records.mBg = Scenes.Add(ui, "TimesBg").transform;
+
+        records.RANKROOT = Scenes.Add(ui, "RankRoot");
+        records.RMBROOT = Scenes.Add(ui, "RMBRoot", false);
+        SelfRankShow self = Scenes.Add(records.RANKROOT.transform, "SelfRank").AddComponent<SelfRankShow>();
+        self.mRankLabel = Scenes.Label(self.transform, "Rank");
+        self.mValuesShow = new RewardValuesShow[6];
+        for (int i = 0; i < self.mValuesShow.Length; i++)
+        {
+            RewardValuesShow row = self.mValuesShow[i] = Scenes.Add(self.transform, "Reward_" + i).AddComponent<RewardValuesShow>();
+            row.mValues = new RewardNameAndValue[3];
+            string[] kinds = { "Coin", "Gold", "Long" };
+            for (int k = 0; k < kinds.Length; k++)
+            {
+                row.mValues[k] = Scenes.Add(row.transform, kinds[k]).AddComponent<RewardNameAndValue>();
+                row.mValues[k].mPropertyValueLabel = Scenes.Label(row.mValues[k].transform, "Value");
+                row.mValues[k].mPropertyIconSpirte = Sprite(row.mValues[k].transform, "Icon", new[] { "jinbi", "baoshi", "longlin" }[k], true);
+            }
+        }
+        records.RLC = Scenes.Add(records.RANKROOT.transform, "TopList", false).AddComponent<RankListController>();
+        records.RLC.mSelfRankShow = self;
+        records.RLC.mTopPanel = Scenes.Add(records.RLC.transform, "Panel").AddComponent<UIPanel>();
+        records.RLC.mTopPanel.gameObject.AddComponent<UIDraggablePanel>();
+        records.RLC.mTopGrid = Scenes.Add(records.RLC.mTopPanel.transform, "Grid").AddComponent<UIGrid>();
+        GameObject rank = Scenes.Add(records.RLC.transform, "Row", false);
+        rank.AddComponent<UIDragPanelContents>();
+        SingleRankItem rankRow = rank.AddComponent<SingleRankItem>();
+        rankRow.mRankLabel = Scenes.Label(rank.transform, "Rank");
+        rankRow.mNameLabel = Scenes.Label(rank.transform, "Name");
+        rankRow.mScoreLabel = Scenes.Label(rank.transform, "Score");
+        records.RLC.mChallengeItemPrefab = rank;
+
+        records.mBar = Scenes.Add(ui, "Bar");
+        records.RMBLC = Scenes.Add(records.mBar.transform, "Items").AddComponent<RMBListController>();
+        records.RMBLC.mSelfPanel = Scenes.Add(records.RMBLC.transform, "Panel").AddComponent<UIPanel>();
+        records.RMBLC.mSelfGrid = Scenes.Add(records.RMBLC.mSelfPanel.transform, "Grid").AddComponent<UIGrid>();
+        GameObject item = Scenes.Add(records.RMBLC.transform, "Item");
+        RMBItem itemRow = item.AddComponent<RMBItem>();
+        itemRow.mIcon = Sprite(item.transform, "Icon", "", true);
+        itemRow.mDesc = Scenes.Label(item.transform, "Desc");
+        itemRow.mPrice = Scenes.Label(item.transform, "Price");
+        itemRow.mCostType = Sprite(item.transform, "Cost", "", true);
+        itemRow.NDot = Scenes.Add(item.transform, "Dot", false).AddComponent<NoticeDot>();
+        itemRow.NDot.SP = itemRow.NDot.gameObject.AddComponent<UISprite>();
+        itemRow.mActivity9 = Scenes.Add(item.transform, "Activity9", false);
+        Scenes.Button(item.transform, "ButtonHaoyou");
+        records.RMBLC.mChallengeItemPrefab = item;
+
+        records.mShopRootController = Scenes.Add(ui, "ShopRoot", false).AddComponent<ShopRootViewController>();
+        MysteriousShopViewController view = Scenes.Add(records.mShopRootController.transform, "ShopView", false).AddComponent<MysteriousShopViewController>();
+        records.mShopRootController.mShopView = records.mShopViewController = view;
+        view.mGrid = Scenes.Add(view.transform, "Grid").AddComponent<UIGrid>();
+        GameObject good = Scenes.Add(view.transform, "Good", false);
+        Scenes.Label(good.transform, "Name");
+        Scenes.Label(good.transform, "Num");
+        Scenes.Label(good.transform, "Price");
+        Sprite(good.transform, "Cost", "", true);
+        Scenes.Button(good.transform, "BuyBtn");
+        view.mItemPrefab = good;
     }
 }

@@ -108,6 +108,9 @@ public class LoginGameState
         role.goldVipLeftDays = resp.getGoldVipLeftDays();
         role.silverVipLeftDays = resp.getSilverVipLeftDays();
         role.m_FirstChargeFlag = resp.getFirstChargeFlag();
+        role.m_InfinitBattleCoin = resp.getInfinitBattleCoin();
+        role.m_InfiniteBattleLeftTimes = resp.getInfiniteBattleLeftTimes();
+        role.m_InfiniteBattleCostGolds = resp.getInfiniteBattleCostGolds();
         RoleDataService.Instance.M_RoleData = role;
 
         if (mAutoLogin)

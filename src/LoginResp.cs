@@ -35,6 +35,12 @@ public class LoginResp : MessageBody
 	private int silverVipLeftDays;
 	/**  首充标记 0未充值 1可领取 2已领取  */
 	private byte firstChargeFlag;
+	/**  无尽币  */
+	private int infinitBattleCoin;
+	/**  无尽剩余次数  */
+	private int infiniteBattleLeftTimes;
+	/**  无尽下次花费钻石  */
+	private int infiniteBattleCostGolds;
 
 	public LoginResp ()
 	{
@@ -64,6 +70,9 @@ public class LoginResp : MessageBody
 				ps.add ("goldVipLeftDays", 0);
 				ps.add ("silverVipLeftDays", 0);
 				ps.add ("firstChargeFlag", 0);
+				ps.add ("infinitBattleCoin", 0);
+				ps.add ("infiniteBattleLeftTimes", 0);
+				ps.add ("infiniteBattleCostGolds", 0);
 	}
 
 	public int getResult ()
@@ -214,5 +223,35 @@ public class LoginResp : MessageBody
 	public void setFirstChargeFlag (byte firstChargeFlag)
 	{
 		this.firstChargeFlag = firstChargeFlag;
+	}
+
+	public int getInfinitBattleCoin ()
+	{
+		return infinitBattleCoin;
+	}
+
+	public void setInfinitBattleCoin (int infinitBattleCoin)
+	{
+		this.infinitBattleCoin = infinitBattleCoin;
+	}
+
+	public int getInfiniteBattleLeftTimes ()
+	{
+		return infiniteBattleLeftTimes;
+	}
+
+	public void setInfiniteBattleLeftTimes (int infiniteBattleLeftTimes)
+	{
+		this.infiniteBattleLeftTimes = infiniteBattleLeftTimes;
+	}
+
+	public int getInfiniteBattleCostGolds ()
+	{
+		return infiniteBattleCostGolds;
+	}
+
+	public void setInfiniteBattleCostGolds (int infiniteBattleCostGolds)
+	{
+		this.infiniteBattleCostGolds = infiniteBattleCostGolds;
 	}
 }

@@ -13,7 +13,8 @@ public class RankListController : MonoBehaviour
     public GameObject mChallengeItemPrefab;
     public UIGrid mTopGrid;
     ArrayList mSelfRankList;
-    ArrayList mTopRankList;
+    // Made here too: the screen hides this list before its first activation, so Awake may not have run yet.
+    ArrayList mTopRankList = new ArrayList();
 
     RecordsUIController HOST;
 

@@ -105,6 +105,9 @@ public class RoleDataService
 		roleData.goldVipLeftDays = resp.getGoldVipLeftDays ();
 		roleData.silverVipLeftDays = resp.getSilverVipLeftDays ();
 		roleData.m_FirstChargeFlag = resp.getFirstChargeFlag ();
+		roleData.m_InfinitBattleCoin = resp.getInfinitBattleCoin ();
+		roleData.m_InfiniteBattleLeftTimes = resp.getInfiniteBattleLeftTimes ();
+		roleData.m_InfiniteBattleCostGolds = resp.getInfiniteBattleCostGolds ();
 	}
 
 	/// <summary>The level a hero can reach now: its own maximum, capped by the role's hero level limit.</summary>

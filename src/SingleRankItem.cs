@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One row of the endless-battle top list: place, role name and score.
+/// One row of the endless-battle top list: place, role name and score; filled, it shows.
 /// </summary>
 public class SingleRankItem : MonoBehaviour
 {
@@ -14,6 +14,8 @@ public class SingleRankItem : MonoBehaviour
 		mRankLabel.text = re.getRank ().ToString ();
 		mNameLabel.text = re.getRoleName ();
 		mScoreLabel.text = re.getScore ().ToString ();
+		// The template is inactive, and so is its clone.
+		gameObject.SetActive (true);
 	}
 
 	/// <summary>The list is rebuilt: the row goes.</summary>

@@ -1,7 +1,9 @@
 // Stand-in of the game's server: the start of a campaign fight (45057 StartFightReq, fight type 1).
 // The stage must be reached (CampaignHandler's progress), have an attempt left today and the
 // account the stage's stamina; the fight spends both and is answered with its id, the waves being
-// the stage's EnemyXml that the client reads itself. Other fight types are refused for now.
+// the stage's EnemyXml that the client reads itself. An endless fight (type 2) is InfiniteHandler's.
+// The running fight is the account's <fight fightId fightType duplicateNo stepNo revives>, until its
+// end or quit (FightEndHandler). Other fight types are refused for now.
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -31,7 +33,9 @@ public static class FightHandler
 		response.setSideRoleName (string.Empty);
 		response.setRolePic (string.Empty);
 		response.setEnemyInfoList (new List<object> ());
-		if (request.getFightType () != 1 || row == null || !CampaignHandler.Reached (account, chapter, stage)) {
+		if (request.getFightType () == 2) {
+			response.setResult (InfiniteHandler.Start (session, response));
+		} else if (request.getFightType () != 1 || row == null || !CampaignHandler.Reached (account, chapter, stage)) {
 			response.setResult (CampaignHandler.STAGE_LOCKED);
 		} else if (CampaignHandler.Left (account, chapter, stage) <= 0) {
 			response.setResult (NO_FIGHTS_LEFT);
@@ -39,9 +43,22 @@ public static class FightHandler
 			response.setResult (NOT_ENOUGH_FORCE);
 		} else {
 			CampaignHandler.Spend (account, chapter, stage, 1);
-			response.setFightId ("F" + (++lastFightId));
 			response.setResult (1);
 		}
+		if (response.getResult () == 1) {
+			response.setFightId ("F" + (++lastFightId));
+			account.Element.SetElementValue ("fight", null);
+			account.Part ("fight").Add (new XAttribute ("fightId", response.getFightId ()), new XAttribute ("fightType", request.getFightType ()),
+				new XAttribute ("duplicateNo", chapter), new XAttribute ("stepNo", stage), new XAttribute ("revives", 0));
+		}
+		response.setEnemyInfoListCount (response.getEnemyInfoList ().Count);
 		session.Send (45058, response);
+	}
+
+	/// <summary>The account's running fight (of that type, unless 0), or null.</summary>
+	public static XElement Running (Account account, int type)
+	{
+		XElement fight = account.Element.Element ("fight");
+		return fight != null && (type == 0 || (int)fight.Attribute ("fightType") == type) ? fight : null;
 	}
 }

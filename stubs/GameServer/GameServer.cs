@@ -56,6 +56,8 @@ public class GameServer
 		ChargeHandler.Register (this);
 		FightHandler.Register (this);
 		ItemHandler.Register (this);
+		InfiniteHandler.Register (this);
+		FightEndHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>

@@ -2,7 +2,8 @@
 // (SERVER_LOGIN_RESP); an unknown one is created and gets its new role (SERVER_LOGINFIRST_RESP); a
 // wrong password is refused. The role's basic info (SERVER_QUERYROLEINFO_RESP, the same fields)
 // answers its query and is pushed by every handler that changes the role's values, before its own
-// reply, as the client's replies carry no totals.
+// reply, as the client's replies carry no totals. The endless battle's coins, attempts and cost
+// come from InfiniteHandler.
 public static class LoginHandler
 {
 	/// <summary>"Wrong account or password." in the ErrorCode table.</summary>
@@ -18,6 +19,7 @@ public static class LoginHandler
 	public static void PushRole (Session session)
 	{
 		LoginResp response = World.Message<LoginResp> (session.Account.Role);
+		InfiniteHandler.Fill (session.Account, response);
 		response.setResult (1);
 		session.Send (ServerMessage.SERVER_QUERYROLEINFO_RESP, response);
 	}
@@ -39,6 +41,7 @@ public static class LoginHandler
 		}
 		session.Account = account;
 		LoginResp response = World.Message<LoginResp> (account.Role);
+		InfiniteHandler.Fill (account, response);
 		response.setResult (1);
 		session.Send (reply, response);
 	}
