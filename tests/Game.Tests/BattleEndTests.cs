@@ -74,5 +74,104 @@ namespace Game.Tests
                 Assert.Equal(2, formation.mCurrentFightType);
             }
         }
+    
+        /// <summary>Sends a request as the fight would and waits until the server has handled it.</summary>
+        static void Request(GameFixture game, int id, MessageBody body)
+        {
+            int handled = game.Server.Received.Count(f => f.MessageId == id);
+            if (body == null) NetUtils.Send(id, true); else NetUtils.Send(id, body, true);
+            game.Until(() => game.Server.Received.Count(f => f.MessageId == id) > handled);
+            game.Do("wait 0.2");
+        }
+
+        /// <summary>Starts a fight on the server only: the client leaves the start's reply alone.</summary>
+        static void StartFight(GameFixture game, int type, int chapter, int stage)
+        {
+            Client.NetMessageDispather.removeEventListener(ServerMessage.SERVER_STARTFIGHT_RESP);
+            StartFightReq start = new StartFightReq();
+            start.setFightType(type);
+            start.setDuplicateNo(chapter);
+            start.setStepNo(stage);
+            start.setFightHeroIds("5001,5002,");
+            Request(game, ServerMessage.SERVER_STARTFIGHT_REQ, start);
+        }
+
+        static SendFightEndReq End(byte result, int kills, string heroes)
+        {
+            SendFightEndReq end = new SendFightEndReq();
+            end.setFightResult(result);
+            end.setKillMonsterNum(kills);
+            end.setBekillMonsterList(string.Empty);
+            end.setFightHeroInfo(heroes);
+            return end;
+        }
+
+        [Fact]
+        public void AWonStageKeepsItsStarsDropsAndExperienceAndALevelIsPushed()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                game.EnterMainCity();
+                Part(game, "role").SetAttributeValue("currentExp", 1198);
+                StartFight(game, 1, 1, 4);
+                Request(game, ServerMessage.SERVER_ENDFIGHT_REQ, End(1, 3, "5001_0_0,5002_300_0,"));
+                Assert.Equal("3232", (string)Part(game, "carbon").Element("stars").Attribute("currentStarsInfo"));
+                Assert.Equal(5, (int)Part(game, "carbon").Attribute("subCarbonIndex"));
+                Assert.Null(Part(game, "fight"));
+                game.Until(() => RoleDataService.Instance.M_RoleData.m_Level == 13);
+                Assert.Equal(4, RoleDataService.Instance.M_RoleData.m_CurrentExp);
+                Assert.Equal(1300, RoleDataService.Instance.M_RoleData.m_MaxExp);
+                Assert.Equal(48100, RoleDataService.Instance.M_RoleData.m_Coin);
+                Assert.Contains("Level2: \"13\"", game.Do("show RoleUpgrade"));
+            }
+        }
+
+        [Fact]
+        public void ARevivePaysRisingDiamondsAndIsRefusedWithoutThem()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                game.EnterMainCity();
+                int reply = 0;
+                Client.NetMessageDispather.addEventListener(45076, (id, args) => reply = ((RoleReviveResp)args).getResult());
+                Client.NetMessageDispather.addEventListener(45074, (id, args) => reply = ((QueryReviveResp)args).getReviveCoin());
+                RoleReviveReq coin = new RoleReviveReq();
+                coin.setNo(1);
+                Request(game, 45075, coin);
+                Assert.Equal(InfiniteHandler.NO_FIGHT, reply);
+                StartFight(game, 1, 1, 4);
+                Request(game, 45075, coin);
+                Assert.Equal(1, reply);
+                Assert.Equal(230, (int)Part(game, "role").Attribute("gold"));
+                Request(game, ServerMessage.SERVER_RBORNQUERY_REQ, null);
+                Assert.Equal(40, reply);
+                Part(game, "role").SetAttributeValue("gold", 39);
+                Request(game, 45075, coin);
+                Assert.Equal(ShopHandler.NOT_ENOUGH_GOLD, reply);
+                Assert.Equal(39, (int)Part(game, "role").Attribute("gold"));
+            }
+        }
+
+        [Fact]
+        public void AnEndlessRunSpendsAnAttemptAndABestScoreDoublesItsRewards()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                game.EnterMainCity();
+                StartFight(game, 2, 0, 0);
+                game.Until(() => RoleDataService.Instance.M_RoleData.m_InfiniteBattleCostGolds == 20);
+                Assert.Equal(2, RoleDataService.Instance.M_RoleData.m_InfiniteBattleLeftTimes);
+                Request(game, ServerMessage.SERVER_ENDFIGHT_REQ, End(0, 40, string.Empty));
+                XElement infinite = Part(game, "infinite");
+                Assert.Equal(400, (int)infinite.Attribute("maxScore"));
+                Assert.Equal(120 + 80, (int)infinite.Attribute("coin"));
+                Assert.Equal(48000 + 800, (int)Part(game, "role").Attribute("coin"));
+                Assert.Equal(2, InfiniteHandler.Rank(game.Server.World, game.Server.World.Find("player01"), "weekScore"));
+                StartFight(game, 2, 0, 0);
+                Request(game, ServerMessage.SERVER_ENDFIGHT_REQ, End(0, 30, string.Empty));
+                Assert.Equal(120 + 80 + 30, (int)infinite.Attribute("coin"));
+                Assert.Equal(2, (int)infinite.Attribute("used"));
+            }
+        }
     }
 }
