@@ -25,6 +25,7 @@ public static class Scenes
             int n = chapter;
             Player.AddScene("CarbonSub_" + n, () => CarbonSub.Build(n));
         }
+        Player.AddScene("FightScenes", FightScenes.Build);
     }
 
     internal static GameObject Add(Transform parent, string name, bool active = true)

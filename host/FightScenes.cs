@@ -1,0 +1,295 @@
+using UnityEngine;
+
+/// <summary>
+/// The "FightScenes" scene as a builder: the board (DDPLogic with its shake, red flash, wheel
+/// check and line-clear logic; the tile grids SoldierTile_r_c / EnemyTile_r_c of
+/// SoldierGridManager), the enemy side (EnemyItemManager, the initiative skills), the hero icons
+/// and HP bars (FightUIController under HeroInCenter, the path BubbleSkillManger finds), the top
+/// HUD (TopHpInfoManager with the wave banner, the kill counter and the boss bar), the combo
+/// counter, the skill showcase, the effect and skill managers, the pause button, the tutorial
+/// layer, the revive window and the win/lose panel (FightWinOrLoseGroup, inactive until the end).
+/// The engine stand-in fills the remaining single-instance fields (the camera, the managers).
+/// </summary>
+public static class FightScenes
+{
+    public static void Build()
+    {
+        Transform ui = new GameObject("UI Root").transform;
+        Camera camera = Scenes.Add(ui, "Camera").AddComponent<Camera>();
+
+        Board(ui);
+        Enemies(ui);
+        Heroes();
+        Hud(ui);
+        Effects(ui);
+        End(ui);
+    }
+
+    /// <summary>A sprite child; tiles and widgets that `show` prints.</summary>
+    static UISprite Sprite(Transform parent, string name, string spriteName = "")
+    {
+        UISprite sprite = Scenes.Add(parent, name).AddComponent<UISprite>();
+        sprite.spriteName = spriteName;
+        return sprite;
+    }
+
+    static UISlider Slider(Transform parent, string name)
+    {
+        UISlider slider = Scenes.Add(parent, name).AddComponent<UISlider>();
+        slider.sliderValue = 0;
+        return slider;
+    }
+
+    /// <summary>The 4 x 7 board with its tiles, the reference points and the match logic.</summary>
+    static void Board(Transform ui)
+    {
+        GameObject points = Scenes.Add(ui, "StaticPoint");
+        StaticPoint sp = points.AddComponent<StaticPoint>();
+        sp.Top = Scenes.Add(points.transform, "Top");
+        sp.Top.transform.position = new Vector3(0, 600, 0);
+        sp.leftCenter = Scenes.Add(points.transform, "leftCenter");
+        sp.Bottom = Scenes.Add(points.transform, "Bottom");
+        sp.cube1 = Scenes.Add(points.transform, "cube1");
+        sp.cube1.transform.position = new Vector3(-270, 0, 0);
+        sp.cube2 = Scenes.Add(points.transform, "cube2");
+
+        GameObject grid = Scenes.Add(ui, "SoldierGridManager");
+        SoldierGridManager tiles = grid.AddComponent<SoldierGridManager>();
+        tiles.SoldierTile = Scenes.Add(grid.transform, "SoldierTile");
+        tiles.EnemyTile = Scenes.Add(grid.transform, "EnemyTile");
+        for (int r = 0; r < 4; r++)
+        {
+            for (int c = 0; c < 7; c++)
+            {
+                // Soldier rows go down from the enemy line, enemy rows up from it; 90 units a cell.
+                Sprite(tiles.SoldierTile.transform, "SoldierTile_" + r + "_" + c).transform.position = new Vector3(-270 + c * 90, -60 - r * 90, 0);
+                Sprite(tiles.EnemyTile.transform, "EnemyTile_" + r + "_" + c).transform.position = new Vector3(-270 + c * 90, 60 + r * 90, 0);
+            }
+        }
+
+        GameObject board = Scenes.Add(ui, "DDPLogic");
+        board.AddComponent<UIAnchor>();
+        DDPLogic logic = board.AddComponent<DDPLogic>();
+        // Set in the Inspector: the board checks run.
+        logic.isOnMove = true;
+        logic.BackScene = Scenes.Add(ui, "BackScene");
+        logic.BackScene.AddComponent<Shake>();
+        logic.RedScene = Scenes.Add(ui, "RedScene");
+        logic.RedScene.AddComponent<UISprite>();
+        logic.RedScene.AddComponent<InjureEffect>();
+        logic.WheelCheck = Scenes.Button(ui, "WheelCheck");
+        logic.WheelCheck.SetActive(false);
+        logic.cancelBlockLogic = board.AddComponent<CancelBlockLogic>();
+
+        GameObject wheel = Scenes.Add(ui, "WheelLogic");
+        WheelLogic lines = wheel.AddComponent<WheelLogic>();
+        lines.Back = Scenes.Add(wheel.transform, "Back");
+        lines.WheelLine = Scenes.Add(wheel.transform, "WheelCancelLine", false);
+        lines.WheelLine.AddComponent<UISprite>();
+        Scenes.Add(ui, "CursorEffect").AddComponent<CursorEffect>();
+    }
+
+    /// <summary>The enemy side: waves, attacks and the enemies' own skills.</summary>
+    static void Enemies(Transform ui)
+    {
+        GameObject enemies = Scenes.Add(ui, "EnemyItemManager");
+        enemies.AddComponent<UIAnchor>();
+        enemies.AddComponent<EnemyItemManager>();
+        Scenes.Add(ui, "InitiativeEnemySkill").AddComponent<InitiativeEnemySkill>();
+    }
+
+    /// <summary>
+    /// The hero icons (with energy bars and skill bubbles) and their HP bars, at the path that
+    /// BubbleSkillManger looks up.
+    /// </summary>
+    static void Heroes()
+    {
+        GameObject center = new GameObject("HeroInCenter");
+        Transform root = center.transform.Find("Anchor/Panel/ControlClass/AnchorCenter/ROOT");
+        FightUIController fight = root.parent.gameObject.AddComponent<FightUIController>();
+        GameObject bg = Scenes.Add(root, "FightBG");
+        fight.mFightBG = Sprite(bg.transform, "bg");
+        fight.mSoliderCenter = Scenes.Add(root, "SoliderCenter").transform;
+        fight.mEnemyCenter = Scenes.Add(root, "EnemyCenter").transform;
+        fight.mEnemyCenter.position = new Vector3(0, 200, 0);
+        Transform items = Scenes.Add(root, "FightBottomItem").transform;
+        FightBottomUIController bottom = Scenes.Add(root, "HpBars").AddComponent<FightBottomUIController>();
+        fight.mFightBottomUIController = bottom;
+        fight.mHeros = new GameObject[4];
+        bottom.m_HeroValueBars = new FightBottomUIController.HeroValueBar[4];
+
+        GameObject bubble = Scenes.Button(root, "Bubble");
+        bubble.AddComponent<Bubble>();
+        bubble.SetActive(false);
+        for (int i = 0; i < 4; i++)
+        {
+            GameObject hero = Scenes.Button(items, "Hero_" + i);
+            hero.transform.position = new Vector3(-240 + i * 160, -450, 0);
+            HeroIconController icon = hero.AddComponent<HeroIconController>();
+            icon.mIcon = Sprite(hero.transform, "Icon");
+            icon.mEnergyBar = Slider(hero.transform, "Energy");
+            icon.HeroAnchor = Scenes.Add(hero.transform, "HeroAnchor").transform;
+            icon.mBubblePool = Scenes.Add(hero.transform, "Bubbles").AddComponent<SimplePool>();
+            icon.mBubblePool.mPrefab = bubble.GetComponent<Bubble>();
+            fight.mHeros[i] = hero;
+
+            FightBottomUIController.HeroValueBar bar = new FightBottomUIController.HeroValueBar();
+            Transform hp = Scenes.Add(bottom.transform, "Hp_" + i).transform;
+            bar.m_HPBar = Slider(hp, "Bar");
+            bar.m_HPLabel = Scenes.Label(hp, "Label");
+            bar.m_HPBarCenter = hp;
+            bottom.m_HeroValueBars[i] = bar;
+        }
+
+        GameObject bubbles = Scenes.Add(center.transform, "BubbleSkillManger");
+        bubbles.AddComponent<BubbleSkillManger>().mBubbleRoot = items.gameObject;
+        BubblePathManager path = Scenes.Add(center.transform, "BubblePathManager").AddComponent<BubblePathManager>();
+        path.mtl = Scenes.Add(path.transform, "tl").transform;
+        path.mtl.position = new Vector3(-300, 400, 0);
+        path.mtr = Scenes.Add(path.transform, "tr").transform;
+        path.mtr.position = new Vector3(300, 400, 0);
+        path.mbl = Scenes.Add(path.transform, "bl").transform;
+        path.mbl.position = new Vector3(-300, -100, 0);
+        path.mbr = Scenes.Add(path.transform, "br").transform;
+        path.mbr.position = new Vector3(300, -100, 0);
+    }
+
+    /// <summary>
+    /// The top HUD: the normal info with the kill counter, the boss bar, the wave banner, the
+    /// pause button; and the combo counter.
+    /// </summary>
+    static void Hud(Transform ui)
+    {
+        GameObject top = Scenes.Add(ui, "TopHpInfoManager");
+        TopHpInfoManager hud = top.AddComponent<TopHpInfoManager>();
+        hud.NomalInfo = Scenes.Add(top.transform, "NomalInfo");
+        GameObject kills = Scenes.Add(hud.NomalInfo.transform, "Kills");
+        EnemyNumLogic count = kills.AddComponent<EnemyNumLogic>();
+        count.gamelabel = Scenes.Label(kills.transform, "Max").gameObject;
+        FightEnemyCountManager roller = kills.AddComponent<FightEnemyCountManager>();
+        roller.ThousandObject = Digit(kills.transform, "Digit_0");
+        roller.HundredObject = Digit(kills.transform, "Digit_1");
+        roller.TenObject = Digit(kills.transform, "Digit_2");
+        roller.AObject = Digit(kills.transform, "Digit_3");
+
+        hud.BossHp = Scenes.Add(top.transform, "BossHp");
+        BossHPControl boss = hud.BossHp.AddComponent<BossHPControl>();
+        boss.BossHp = Sprite(hud.BossHp.transform, "Bar", "boss_hp").gameObject;
+        GameObject wave = Scenes.Add(top.transform, "WavePanel");
+        hud.WavePanel = wave.AddComponent<UIPanel>();
+        hud.mWaveLabel = Scenes.Label(wave.transform, "Wave");
+        hud.mPuse = Scenes.Button(top.transform, "Button_Pause");
+        FightPauseBtn pause = hud.mPuse.AddComponent<FightPauseBtn>();
+        pause.PauseGroup = Scenes.Add(top.transform, "PauseGroup", false);
+        Scenes.Button(pause.PauseGroup.transform, "ResumeBtn").AddComponent<UIEventListener>();
+        Scenes.Button(pause.PauseGroup.transform, "QuitBtn").AddComponent<UIEventListener>();
+        hud.mArenaTop = Scenes.Add(top.transform, "ArenaTop");
+        hud.mArenaVS = Scenes.Add(top.transform, "ArenaVS", false);
+        hud.mArenaReadyShow = Scenes.Add(top.transform, "ArenaReadyShow", false);
+        hud.mArenaResult = Scenes.Add(top.transform, "ArenaResult", false);
+
+        GameObject combo = Scenes.Add(ui, "ComboManager");
+        ComboManager cm = combo.AddComponent<ComboManager>();
+        cm.mCombo = Scenes.Add(combo.transform, "Combo", false);
+        cm.mCombo1 = Sprite(cm.mCombo.transform, "Combo1");
+        cm.mCombo2 = Sprite(cm.mCombo.transform, "Combo2");
+        cm.mAttack = Scenes.Add(combo.transform, "Attack", false);
+        cm.mAttack1 = Sprite(cm.mAttack.transform, "Attack1");
+        cm.mAttack2 = Sprite(cm.mAttack.transform, "Attack2");
+        cm.mTime = Scenes.Add(combo.transform, "Time", false);
+        cm.mTime1 = Sprite(cm.mTime.transform, "Time1");
+        cm.mTime2 = Sprite(cm.mTime.transform, "Time2");
+        cm.mTime3 = Sprite(cm.mTime.transform, "Time3");
+        cm.mTime4 = Sprite(cm.mTime.transform, "Time4");
+        cm.mTime5 = Sprite(cm.mTime.transform, "Time5");
+
+        GameObject show = Scenes.Add(ui, "ShowBigSkill");
+        ShowBigSkill big = show.AddComponent<ShowBigSkill>();
+        big.Hero = Sprite(show.transform, "Hero");
+        big.BlackBG = Scenes.Add(show.transform, "BlackBG", false);
+        big.AniBG = Scenes.Add(show.transform, "AniBG", false);
+    }
+
+    static GameObject Digit(Transform parent, string name)
+    {
+        GameObject digit = Scenes.Add(parent, name);
+        digit.AddComponent<FightEnemyCount>().mLabel = Scenes.Label(digit.transform, "Label");
+        digit.GetComponent<FightEnemyCount>().mLabel.text = "0";
+        return digit;
+    }
+
+    /// <summary>The effect, number, pool and sound managers and the hero skill rules.</summary>
+    static void Effects(Transform ui)
+    {
+        GameObject go = Scenes.Add(ui, "FightManagers");
+        go.AddComponent<BattleValue>();
+        go.AddComponent<ObjectPool>();
+        go.AddComponent<FighterOnMove>();
+        go.AddComponent<FightClearObject>();
+        go.AddComponent<FightAttackSound>();
+        go.AddComponent<SoundLimitLogic>();
+        go.AddComponent<CreateEffect>();
+        go.AddComponent<AttackEffect>();
+        go.AddComponent<SoldierEffectHpManager>();
+        go.AddComponent<BuffManager>();
+
+        GameObject effects = Scenes.Add(ui, "FightEffectManager");
+        effects.AddComponent<FightEffectManager>().parent = effects;
+        effects.AddComponent<FightSkillManager>();
+        GameObject soldierEffects = Scenes.Add(ui, "SoldierEffectManager");
+        soldierEffects.AddComponent<SoldierEffectManager>()._soldierPar = soldierEffects;
+        GameObject lines = Scenes.Add(ui, "LineManager");
+        lines.AddComponent<LineManager>().mParticleLinePrefab = Scenes.Add(lines.transform, "ParticleLine");
+
+        GameObject numbers = Scenes.Add(ui, "HPManager");
+        HPManager hp = numbers.AddComponent<HPManager>();
+        hp.FlyingNumPrefab = Scenes.Add(numbers.transform, "FlyingNum", false);
+        hp.HPMPBarPrefab = Scenes.Add(numbers.transform, "HPMPBar", false);
+        hp.FKZD = Scenes.Add(numbers.transform, "FKZD", false);
+        hp.FS = Scenes.Add(numbers.transform, "FS", false);
+        hp.GD = Scenes.Add(numbers.transform, "GD", false);
+        hp.MISS = Scenes.Add(numbers.transform, "MISS", false);
+        hp.SX = Scenes.Add(numbers.transform, "SX", false);
+        hp.WD = Scenes.Add(numbers.transform, "WD", false);
+        hp.ZD = Scenes.Add(numbers.transform, "ZD", false);
+        hp.JS = Scenes.Add(numbers.transform, "JS", false);
+        hp.NQ1 = Scenes.Add(numbers.transform, "NQ1", false);
+        hp.NQ2 = Scenes.Add(numbers.transform, "NQ2", false);
+        hp.Yanyang = Scenes.Add(numbers.transform, "Yanyang", false);
+
+        GameObject fc = Scenes.Add(ui, "FightController");
+        FightController controller = fc.AddComponent<FightController>();
+        controller.mHugeCollider = Scenes.Button(fc.transform, "HugeCollider");
+        controller.mHugeCollider.SetActive(false);
+        GameObject guide = Scenes.Add(ui, "UG_Fight");
+        guide.AddComponent<UG_Fight>().FC = controller;
+    }
+
+    /// <summary>
+    /// The end: the revive window and the win/lose panel, shown by FightWinOrLoseGroup.IsWinner.
+    /// </summary>
+    static void End(Transform ui)
+    {
+        GameObject end = Scenes.Add(ui, "FightWinOrLoseGroup", false);
+        FightWinOrLoseGroup group = end.AddComponent<FightWinOrLoseGroup>();
+        group.Stage_1 = Scenes.Add(end.transform, "Stage_1", false);
+        group.WinInfo = Scenes.Add(end.transform, "WinInfo", false);
+        group.LoseInfo = Scenes.Add(end.transform, "LoseInfo", false);
+        group.Items = new GameObject[0];
+        group.MoveObjects = new GameObject[] { Scenes.Add(end.transform, "Panel", false) };
+        group.ButtonsGroup = new GameObject[0];
+        group.UserGuideHiglightBtns = new GameObject[0];
+        GameObject star = Scenes.Add(end.transform, "StarConditio", false);
+        group.StarConditio = star.AddComponent<AcquisitionStarConditio>();
+        Scenes.Button(star.transform, "ButContinue").AddComponent<UIEventListener>();
+
+        GameObject reborn = Scenes.Add(ui, "Reborn", false);
+        RebornWindowController window = reborn.AddComponent<RebornWindowController>();
+        window.mWinOrLoose = group;
+        window.mMainWindow = Scenes.Add(reborn.transform, "Window");
+        window.mCoinLabel = Scenes.Label(window.mMainWindow.transform, "Coin");
+        window.mNumberSprite = Sprite(window.mMainWindow.transform, "Number");
+        Scenes.Button(window.mMainWindow.transform, "OkBtn");
+        Scenes.Button(window.mMainWindow.transform, "CancelBtn");
+    }
+}
