@@ -23,6 +23,7 @@ public static class FightScenes
         Hud(ui);
         Effects(ui);
         End(ui);
+        BattleEnd(ui);
     }
 
     /// <summary>A sprite child; tiles and widgets that `show` prints.</summary>
@@ -291,5 +292,71 @@ public static class FightScenes
         window.mNumberSprite = Sprite(window.mMainWindow.transform, "Number");
         Scenes.Button(window.mMainWindow.transform, "OkBtn");
         Scenes.Button(window.mMainWindow.transform, "CancelBtn");
+    }
+
+    /// <summary>
+    /// What the end panels show: the win/lose panel's background, its moving panel with the role
+    /// (FRUIShow: icon, name, level, exp and gold labels, exp bar, three stars), the drops
+    /// (FRDropInfoShow, four TreasureIcon slots), the banners (WinnerShow, LoserShow) and the
+    /// buttons that NotifyOnClick hands to it; the revive window active from the start (its Start
+    /// listens for the price), its window hidden, with ButtonSure and ButtonCancel; the music.
+    /// </summary>
+    static void BattleEnd(Transform ui)
+    {
+        FightWinOrLoseGroup group = ui.Find("FightWinOrLoseGroup").GetComponent<FightWinOrLoseGroup>();
+        Transform end = group.transform;
+        group.mBGSprite = Sprite(end, "BG");
+        group.mBGSprite.enabled = false;
+        Transform panel = group.MoveObjects[0].transform;
+        FRUIShow show = group.mUIShow = Scenes.Add(panel, "Role").AddComponent<FRUIShow>();
+        show.mRoleIconSprite = Sprite(show.transform, "Icon");
+        show.mRoleNameLabel = Scenes.Label(show.transform, "Name");
+        show.mRoleLevelLabel = Scenes.Label(show.transform, "Level");
+        show.mRoleExpLabel = Scenes.Label(show.transform, "Exp");
+        show.mRoleCoinLabel = Scenes.Label(show.transform, "Gold");
+        show.mRoleExpBgSprite = Sprite(show.transform, "ExpBg");
+        show.mExpSliderSprite = Sprite(show.transform, "ExpBar");
+        show.mWinStarsRoot = Scenes.Add(panel, "Stars");
+        show.mStarsSprite = new UISprite[3];
+        for (int i = 0; i < 3; i++)
+        {
+            show.mStarsSprite[i] = Sprite(show.mWinStarsRoot.transform, "Star_" + i, "xing-di");
+        }
+        FRDropInfoShow drops = group.mDropInfoShow = Scenes.Add(panel, "Drops").AddComponent<FRDropInfoShow>();
+        drops.mNoDropNotice = Scenes.Add(drops.transform, "NoDrop", false);
+        drops.mDropItems = new TreasureIcon[4];
+        for (int i = 0; i < drops.mDropItems.Length; i++)
+        {
+            GameObject slot = Scenes.Add(drops.transform, "Drop_" + i, false);
+            TreasureIcon icon = drops.mDropItems[i] = slot.AddComponent<TreasureIcon>();
+            icon.Bg = Sprite(slot.transform, "Bg");
+            icon.Icon = Sprite(slot.transform, "Icon");
+            icon.NameLabel = Scenes.Label(slot.transform, "Name");
+            icon.NumLabel = Scenes.Label(slot.transform, "Num");
+        }
+        foreach (string button in new[] { "BtnAgain", "BtnContinue", "BtnBack", "B-BtnHeros" })
+        {
+            MainCity.Notify(panel, button, group);
+        }
+        WinnerShow winner = group.WinInfo.AddComponent<WinnerShow>();
+        winner.RootGroup = group;
+        for (int i = 0; i < winner.UISprites.Length; i++)
+        {
+            winner.UISprites[i] = Sprite(group.WinInfo.transform, "Win_" + i);
+        }
+        LoserShow loser = group.LoseInfo.AddComponent<LoserShow>();
+        loser.RootGroup = group;
+        for (int i = 0; i < loser.UISprites.Length; i++)
+        {
+            loser.UISprites[i] = Sprite(group.LoseInfo.transform, "Lose_" + i);
+        }
+
+        RebornWindowController reborn = ui.Find("Reborn").GetComponent<RebornWindowController>();
+        reborn.gameObject.SetActive(true);
+        reborn.mMainWindow.SetActive(false);
+        Scenes.Button(reborn.mMainWindow.transform, "ButtonSure");
+        Scenes.Button(reborn.mMainWindow.transform, "ButtonCancel");
+        // The fight's music, which the end stops.
+        Scenes.Add(ui, "Music").AddComponent<SceneAudioManager>();
     }
 }

@@ -173,5 +173,70 @@ namespace Game.Tests
                 Assert.Equal(2, (int)infinite.Attribute("used"));
             }
         }
+    
+        /// <summary>Logs in and enters the fight of chapter 1 stage 4 with 5001 and 5002, the tutorial done.</summary>
+        static void EnterFight(GameFixture game)
+        {
+            PlayerPrefs.SetString("UserGuideR10001", "1,2");
+            game.EnterMainCity();
+            game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
+            game.Do("wait 0.3");
+            game.Do("click zhandoufuben");
+            game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
+            game.Do("click Carbon_1");
+            game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
+            game.Do("wait 0.2");
+            game.Do("click Current_4");
+            game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
+            game.Do("click EnterCarbon");
+            game.Do("click 000_5001");
+            game.Do("click 001_5002");
+            game.Do("click EnterBtn");
+            game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
+            game.Do("wait 0.5");
+        }
+
+        /// <summary>Ends the fight as the enemy side does, and waits for the panel's buttons.</summary>
+        static string EndFight(GameFixture game, bool win)
+        {
+            EnemyItemManager.m_Instence.WINORLOSEGROUP.IsWinner(win);
+            game.Until(() => game.Do("show FightWinOrLoseGroup").Contains("Gold+"));
+            game.Do("wait 1"); // the stars light one by one
+            return game.Do("show FightWinOrLoseGroup");
+        }
+
+        [Fact]
+        public void AWonFightReportsItsEndAndTheServerKeepsTheStars()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterFight(game);
+                string panel = EndFight(game, true);
+                SendFightEndReq sent = game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ).Decode<SendFightEndReq>();
+                Assert.Equal(1, sent.getFightResult());
+                Assert.Equal("3233", (string)Part(game, "carbon").Element("stars").Attribute("currentStarsInfo"));
+                Assert.Contains("Role/Level: \"Lv.12\"", panel);
+                Assert.Contains("Role/Exp: \"Exp+6\"", panel);
+                Assert.Contains("Role/Gold: \"Gold+100\"", panel);
+                Assert.Contains("Stars/Star_2: sprite \"xing\"", panel);
+                Assert.Contains("Drops/Drop_0/Icon", panel);
+                Assert.Equal(48100, RoleDataService.Instance.M_RoleData.m_Coin);
+            }
+        }
+
+        [Fact]
+        public void TheLostPanelGoesBackToTheChapterMap()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterFight(game);
+                string panel = EndFight(game, false);
+                Assert.True(EnemyItemManager.m_Instence.WINORLOSEGROUP.LoseInfo.activeSelf);
+                Assert.Equal("323", (string)Part(game, "carbon").Element("stars").Attribute("currentStarsInfo"));
+                game.Do("click BtnBack");
+                game.Until(() => Application.loadedLevelName == "CarbonSub_1" && Object.FindObjectOfType<SubCarbonUI>() != null);
+                Assert.Equal(0, RoleDataService.Instance.FightEndOption);
+            }
+        }
     }
 }
