@@ -238,5 +238,46 @@ namespace Game.Tests
                 Assert.Equal(0, RoleDataService.Instance.FightEndOption);
             }
         }
+    
+        [Fact]
+        public void WhenTheHeroesFallARevivePaysItsDiamondsAndACancelLoses()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterFight(game);
+                RebornWindowController reborn = EnemyItemManager.m_Instence.mReborn;
+                reborn.BeginReborn();
+                game.Until(() => reborn.mMainWindow.activeSelf);
+                Assert.Contains("Window/Coin: \"20\"", game.Do("show Reborn"));
+                game.Do("click Reborn/Window/ButtonSure");
+                game.Until(() => !reborn.mMainWindow.activeSelf && RoleDataService.Instance.M_RoleData.m_Gold == 230);
+                Assert.Equal(1, Time.timeScale);
+                reborn.BeginReborn();
+                game.Until(() => reborn.mMainWindow.activeSelf);
+                Assert.Contains("Window/Coin: \"40\"", game.Do("show Reborn"));
+                game.Do("click Reborn/Window/ButtonCancel");
+                game.Until(() => game.Do("show FightWinOrLoseGroup").Contains("Gold+"));
+                Assert.Equal(0, game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ).Decode<SendFightEndReq>().getFightResult());
+                Assert.Equal(230, RoleDataService.Instance.M_RoleData.m_Gold);
+            }
+        }
+
+        [Fact]
+        public void PauseStopsPlayResumeRestoresItAndQuitLeadsToTheChapterMap()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterFight(game);
+                game.Do("click Button_Pause");
+                Assert.True(Time.timeScale < 0.001f);
+                Assert.True(Object.FindObjectOfType<FightPauseBtn>().PauseGroup.activeSelf);
+                game.Do("click ResumeBtn");
+                Assert.Equal(1, Time.timeScale);
+                game.Do("click Button_Pause");
+                game.Do("click QuitBtn");
+                game.Until(() => Application.loadedLevelName == "CarbonSub_1" && Object.FindObjectOfType<SubCarbonUI>() != null);
+                Assert.Null(Part(game, "fight"));
+            }
+        }
     }
 }
