@@ -260,6 +260,7 @@ public static class FightScenes
         GameObject fc = Scenes.Add(ui, "FightController");
         FightController controller = fc.AddComponent<FightController>();
         controller.mHugeCollider = Scenes.Button(fc.transform, "HugeCollider");
+        controller.mHugeCollider.AddComponent<UISprite>().spriteName = "mask";
         controller.mHugeCollider.SetActive(false);
         GameObject guide = Scenes.Add(ui, "UG_Fight");
         guide.AddComponent<UG_Fight>().FC = controller;

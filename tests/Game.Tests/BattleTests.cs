@@ -71,5 +71,29 @@ namespace Game.Tests
                 Assert.Equal("CarbonSub_1", Application.loadedLevelName);
             }
         }
+
+        [Fact]
+        public void TheOpeningLocksInputForTheStagePlotThenTheEnemiesAttack()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterFight(game);
+                game.Until(() => game.Do("show TopHpInfoManager/WavePanel").Contains("Wave: \"Wave 1\""));
+                Assert.Contains("PlotManager/Title: \"Scout\"", game.Do("show PlotManager"));
+                Assert.Contains("HugeCollider", game.Do("show FightController"));
+                string hud = game.Do("show HeroInCenter");
+                Assert.Contains("Hero_0/Icon: sprite \"wangpailieren\"", hud);
+                Assert.Contains("Hero_1/Energy: slider 0", hud);
+                Assert.Contains("Hp_0/Label: \"479/479\"", hud);
+                Assert.Contains("Kills/Max: \"/3\"", game.Do("show TopHpInfoManager/NomalInfo"));
+
+                game.Do("click PlotManager"); // the rest of the line
+                game.Do("click PlotManager"); // the plot ends
+                Assert.DoesNotContain("HugeCollider", game.Do("show FightController"));
+                Assert.True(RoleDataService.Instance.Fighting);
+                game.Do("wait 3");
+                Assert.DoesNotContain("Hp_0/Label: \"479/479\"", game.Do("show HeroInCenter"));
+            }
+        }
     }
 }
