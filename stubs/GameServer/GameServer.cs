@@ -56,7 +56,10 @@ public class GameServer
 		ChargeHandler.Register (this);
 		FightHandler.Register (this);
 		ItemHandler.Register (this);
+		InfiniteHandler.Register (this);
+		FightEndHandler.Register (this);
 		TowerHandler.Register (this);
+		// After FightEndHandler: the arena's fight end hands every fight but a duel on to it.
 		ArenaHandler.Register (this);
 	}
 

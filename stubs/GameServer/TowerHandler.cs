@@ -61,6 +61,10 @@ public static class TowerHandler
 		} else {
 			response.setFightId ("T" + (++lastFightId));
 			response.setResult (1);
+			// The running fight, as FightHandler keeps it, for its end (FightEndHandler) or quit.
+			account.Element.SetElementValue ("fight", null);
+			account.Part ("fight").Add (new XAttribute ("fightId", response.getFightId ()), new XAttribute ("fightType", 3),
+				new XAttribute ("duplicateNo", request.getDuplicateNo ()), new XAttribute ("stepNo", floor), new XAttribute ("revives", 0));
 		}
 		session.Send (ServerMessage.SERVER_STARTFIGHT_RESP, response);
 	}
