@@ -62,7 +62,9 @@ public static class FightScenes
             for (int c = 0; c < 7; c++)
             {
                 // Soldier rows go down from the enemy line, enemy rows up from it; 90 units a cell.
-                Sprite(tiles.SoldierTile.transform, "SoldierTile_" + r + "_" + c).transform.position = new Vector3(-270 + c * 90, -60 - r * 90, 0);
+                UISprite tile = Sprite(tiles.SoldierTile.transform, "SoldierTile_" + r + "_" + c);
+                tile.transform.position = new Vector3(-270 + c * 90, -60 - r * 90, 0);
+                tile.gameObject.AddComponent<TileTouch>();
                 Sprite(tiles.EnemyTile.transform, "EnemyTile_" + r + "_" + c).transform.position = new Vector3(-270 + c * 90, 60 + r * 90, 0);
             }
         }
@@ -118,9 +120,9 @@ public static class FightScenes
         fight.mHeros = new GameObject[4];
         bottom.m_HeroValueBars = new FightBottomUIController.HeroValueBar[4];
 
-        GameObject bubble = Scenes.Button(root, "Bubble");
+        GameObject bubble = Scenes.Button(Scenes.Add(root, "Prefabs", false).transform, "Bubble");
+        Sprite(bubble.transform, "Skill", "bubble");
         bubble.AddComponent<Bubble>();
-        bubble.SetActive(false);
         for (int i = 0; i < 4; i++)
         {
             GameObject hero = Scenes.Button(items, "Hero_" + i);
@@ -131,6 +133,7 @@ public static class FightScenes
             icon.HeroAnchor = Scenes.Add(hero.transform, "HeroAnchor").transform;
             icon.mBubblePool = Scenes.Add(hero.transform, "Bubbles").AddComponent<SimplePool>();
             icon.mBubblePool.mPrefab = bubble.GetComponent<Bubble>();
+            bubble.GetComponent<Bubble>().mHeroController = icon;
             fight.mHeros[i] = hero;
 
             FightBottomUIController.HeroValueBar bar = new FightBottomUIController.HeroValueBar();
@@ -210,6 +213,12 @@ public static class FightScenes
         big.AniBG = Scenes.Add(show.transform, "AniBG", false);
     }
 
+    /// <summary>A pop-up label prefab: a sprite named after it.</summary>
+    static GameObject Popup(Transform parent, string name)
+    {
+        return Sprite(parent, name, name).gameObject;
+    }
+
     static GameObject Digit(Transform parent, string name)
     {
         GameObject digit = Scenes.Add(parent, name);
@@ -243,19 +252,33 @@ public static class FightScenes
 
         GameObject numbers = Scenes.Add(ui, "HPManager");
         HPManager hp = numbers.AddComponent<HPManager>();
-        hp.FlyingNumPrefab = Scenes.Add(numbers.transform, "FlyingNum", false);
-        hp.HPMPBarPrefab = Scenes.Add(numbers.transform, "HPMPBar", false);
-        hp.FKZD = Scenes.Add(numbers.transform, "FKZD", false);
-        hp.FS = Scenes.Add(numbers.transform, "FS", false);
-        hp.GD = Scenes.Add(numbers.transform, "GD", false);
-        hp.MISS = Scenes.Add(numbers.transform, "MISS", false);
-        hp.SX = Scenes.Add(numbers.transform, "SX", false);
-        hp.WD = Scenes.Add(numbers.transform, "WD", false);
-        hp.ZD = Scenes.Add(numbers.transform, "ZD", false);
-        hp.JS = Scenes.Add(numbers.transform, "JS", false);
-        hp.NQ1 = Scenes.Add(numbers.transform, "NQ1", false);
-        hp.NQ2 = Scenes.Add(numbers.transform, "NQ2", false);
-        hp.Yanyang = Scenes.Add(numbers.transform, "Yanyang", false);
+        // The prefabs the manager clones, kept under an inactive holder.
+        Transform prefabs = Scenes.Add(numbers.transform, "Prefabs", false).transform;
+        hp.FlyingNumPrefab = Scenes.Add(prefabs, "FlyingNum");
+        HPControl digits = hp.FlyingNumPrefab.AddComponent<HPControl>();
+        digits.m_ChildNums = new Transform[6];
+        for (int i = 0; i < 6; i++)
+        {
+            digits.m_ChildNums[i] = Sprite(hp.FlyingNumPrefab.transform, "Num_" + i).transform;
+            digits.m_ChildNums[i].gameObject.SetActive(false);
+        }
+        hp.HPMPBarPrefab = Scenes.Add(prefabs, "HPMPBar");
+        HpMpBarControl bars = hp.HPMPBarPrefab.AddComponent<HpMpBarControl>();
+        bars.m_HpBar = Scenes.Add(hp.HPMPBarPrefab.transform, "Hp").AddComponent<HpBar>();
+        bars.m_HpBar.mSlider = bars.m_HpBar.gameObject.AddComponent<UISlider>();
+        bars.m_MpBar = Scenes.Add(hp.HPMPBarPrefab.transform, "Mp").AddComponent<HpBar>();
+        bars.m_MpBar.mSlider = bars.m_MpBar.gameObject.AddComponent<UISlider>();
+        hp.FKZD = Popup(prefabs, "FKZD");
+        hp.FS = Popup(prefabs, "FS");
+        hp.GD = Popup(prefabs, "GD");
+        hp.MISS = Popup(prefabs, "MISS");
+        hp.SX = Popup(prefabs, "SX");
+        hp.WD = Popup(prefabs, "WD");
+        hp.ZD = Popup(prefabs, "ZD");
+        hp.JS = Popup(prefabs, "JS");
+        hp.NQ1 = Popup(prefabs, "NQ1");
+        hp.NQ2 = Popup(prefabs, "NQ2");
+        hp.Yanyang = Popup(prefabs, "Yanyang");
 
         GameObject fc = Scenes.Add(ui, "FightController");
         FightController controller = fc.AddComponent<FightController>();
@@ -292,5 +315,43 @@ public static class FightScenes
         window.mNumberSprite = Sprite(window.mMainWindow.transform, "Number");
         Scenes.Button(window.mMainWindow.transform, "OkBtn");
         Scenes.Button(window.mMainWindow.transform, "CancelBtn");
+    }
+
+    /// <summary>
+    /// A touch on a soldier tile, as NGUI's raycast would hand it on: the press, drag or click
+    /// goes to the soldier standing on the tile (its "Soldier" child, which holds BallTouch).
+    /// </summary>
+    class TileTouch : MonoBehaviour
+    {
+        GameObject Soldier()
+        {
+            foreach (System.Collections.Generic.List<SoldierItemModel> row in DDPLogic.s_Instance.objArray)
+            {
+                foreach (SoldierItemModel soldier in row)
+                {
+                    if (soldier != null && soldier.m_Model != null && soldier.m_Model.activeSelf
+                        && Vector3.Distance(soldier.m_Model.transform.position, transform.position) < 45)
+                    {
+                        return soldier.m_Model.transform.Find("Soldier").gameObject;
+                    }
+                }
+            }
+            return null;
+        }
+
+        void Send(string message, object value)
+        {
+            GameObject soldier = Soldier();
+            if (soldier != null)
+            {
+                soldier.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        void OnPress(bool pressed) { Send("OnPress", pressed); }
+
+        void OnDrag(Vector2 delta) { Send("OnDrag", delta); }
+
+        void OnClick() { Send("OnClick", null); }
     }
 }

@@ -1680,7 +1680,7 @@ public class DDPLogic : ClientEventDispatcher
                 }
             }
         }
-        float tim = Time.smoothDeltaTime;
+        float tim = Time.time;
         // The window is looked up for the next combo count. At combo 2 it reads GetComboTime(3),
         // and a cancel within that window raises the combo to 3.
         float defTime = XMLManager.Instance.FightConfigXmlClass.GetComboTime(CancelCombo + 1);

@@ -44,6 +44,27 @@ namespace Game.Tests
             game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
         }
 
+        /// <summary>Starts the fight, ends the stage plot and waits for the first wave's two bandits.</summary>
+        static void Fight(GameFixture game)
+        {
+            EnterFight(game);
+            game.Until(() => game.Do("show PlotManager").Contains("Scout"));
+            game.Do("click PlotManager");
+            game.Do("click PlotManager");
+            game.Until(() => EnemyItemManager.m_Instence._enemyObj.Count == 2);
+        }
+
+        /// <summary>The board's objects that are not soldiers (the click effect, the hint markers).</summary>
+        static int Markers()
+        {
+            return DDPLogic.s_Instance.GetComponentsInChildren<Soldier2D>().Count(a => a.gameObject.name == "New Game Object");
+        }
+
+        static int Ball(int row, int col)
+        {
+            return DDPLogic.s_Instance.objArray[row][col]._ballColor;
+        }
+
         [Fact]
         public void TheStartReplyLoadsTheStageWavesAndBuildsTheBoard()
         {
@@ -93,6 +114,72 @@ namespace Game.Tests
                 Assert.True(RoleDataService.Instance.Fighting);
                 game.Do("wait 3");
                 Assert.DoesNotContain("Hp_0/Label: \"479/479\"", game.Do("show HeroInCenter"));
+            }
+        }
+
+        [Fact]
+        public void ASwapWithoutAMatchSwapsBackAndAnIdleBoardHints()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                GameObject model = DDPLogic.s_Instance.objArray[3][6].m_Model;
+                game.Do("drag SoldierTile_3_6 -10 0"); // 101 onto 201: no three in a line
+                game.Do("wait 0.3");
+                Assert.True(model.transform.position.x < 260); // on its way left
+                game.Do("wait 1");
+                Assert.Equal(270, model.transform.position.x, 0);
+                Assert.Equal(201, Ball(3, 5));
+                Assert.Equal(101, Ball(3, 6));
+                DDPLogic.s_Instance.objArray[1][2].MoveIs = false; // held by an enemy's skill
+                game.Do("drag SoldierTile_1_2 0 10");
+                game.Do("wait 1");
+                Assert.Equal(101, Ball(1, 2));
+                int markers = Markers();
+                game.Do("wait 5"); // idle: the two hint markers show a possible swap
+                Assert.Equal(markers + 2, Markers());
+            }
+        }
+
+        [Fact]
+        public void AMatchCountsTheComboFillsEnergyAndRefillsTheBoard()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                game.Do("drag SoldierTile_1_2 0 10"); // 101 up: three in row 0, three 201 in row 1
+                game.Do("wait 0.6");
+                Assert.Contains("Combo/Combo1: sprite", game.Do("show ComboManager"));
+                Assert.True(DDPLogic.s_Instance.MaxCancelCombo >= 1);
+                Assert.True(DDPLogic.s_Instance.CancelBallNum >= 6);
+                game.Do("wait 1");
+                string icons = game.Do("show FightBottomItem");
+                Assert.DoesNotContain("Hero_0/Energy: slider 0\n", icons);
+                Assert.DoesNotContain("Hero_1/Energy: slider 0\n", icons);
+                for (int r = 0; r < 4; r++)
+                {
+                    for (int c = 0; c < 7; c++)
+                    {
+                        Assert.True(Ball(r, c) == 101 || Ball(r, c) == 201);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void ClearedSoldiersStrikeTheEnemyOfTheirColumnAndTheNextWaveComes()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                EnemyItemModel bandit = EnemyItemManager.m_Instence._enemyObj["0_2"];
+                game.Do("drag SoldierTile_1_2 0 10");
+                game.Until(() => bandit.enemyItemvo.hp < 100);
+                Assert.Contains("FlyingNum/Num_0: sprite \"num", game.Do("show HPManager"));
+                game.Until(() => !bandit.statusMove);
+                Assert.False(EnemyItemManager.m_Instence._enemyObj.ContainsKey("0_2"));
+                Assert.Equal(1, EnemyItemManager.m_Instence.DieEnemy[11]);
+                game.Until(() => game.Do("show Kills").Contains("Digit_3/Label: \"1\""));
             }
         }
     }
