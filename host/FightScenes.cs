@@ -307,14 +307,17 @@ public static class FightScenes
         group.StarConditio = star.AddComponent<AcquisitionStarConditio>();
         Scenes.Button(star.transform, "ButContinue").AddComponent<UIEventListener>();
 
-        GameObject reborn = Scenes.Add(ui, "Reborn", false);
+        // The revive offer: the controller listens from the start, its window shows on the offer.
+        GameObject reborn = Scenes.Add(ui, "Reborn");
         RebornWindowController window = reborn.AddComponent<RebornWindowController>();
         window.mWinOrLoose = group;
-        window.mMainWindow = Scenes.Add(reborn.transform, "Window");
-        window.mCoinLabel = Scenes.Label(window.mMainWindow.transform, "Coin");
-        window.mNumberSprite = Sprite(window.mMainWindow.transform, "Number");
-        Scenes.Button(window.mMainWindow.transform, "OkBtn");
-        Scenes.Button(window.mMainWindow.transform, "CancelBtn");
+        window.mMainWindow = Scenes.Add(reborn.transform, "Window", false);
+        window.mCoinObj = Scenes.Add(window.mMainWindow.transform, "Coin");
+        window.mCoinLabel = Scenes.Label(window.mCoinObj.transform, "Cost");
+        window.mRebornCardObj = Scenes.Add(window.mMainWindow.transform, "Card");
+        window.mNumberSprite = Sprite(window.mMainWindow.transform, "Counter");
+        Scenes.Button(window.mMainWindow.transform, "ButtonSure");
+        Scenes.Button(window.mMainWindow.transform, "ButtonCancel");
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in of the game's server: the start of a campaign fight (45057 StartFightReq, fight type 1).
 // The stage must be reached (CampaignHandler's progress), have an attempt left today and the
 // account the stage's stamina; the fight spends both and is answered with its id, the waves being
-// the stage's EnemyXml that the client reads itself. Other fight types are refused for now.
+// the stage's EnemyXml that the client reads itself. Other fight types are refused for now. When
+// all heroes have fallen the client asks what a revive costs (45073), answered with its price.
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -12,11 +13,15 @@ public static class FightHandler
 	/// <summary>"Not enough stamina to fight." (the client offers to buy stamina).</summary>
 	public const int NOT_ENOUGH_FORCE = 71015;
 
+	/// <summary>The diamonds a revive costs (the client offers it when all heroes have fallen).</summary>
+	public const int REVIVE_COST = 50;
+
 	private static int lastFightId;
 
 	public static void Register (GameServer server)
 	{
 		server.Handlers [ServerMessage.SERVER_STARTFIGHT_REQ] = StartFight;
+		server.Handlers [ServerMessage.SERVER_RBORNQUERY_REQ] = QueryRevive;
 	}
 
 	private static void StartFight (Session session, byte[] body)
@@ -43,5 +48,15 @@ public static class FightHandler
 			response.setResult (1);
 		}
 		session.Send (45058, response);
+	}
+
+	/// <summary>The revive offer: its price in diamonds; the account holds no revive cards.</summary>
+	private static void QueryRevive (Session session, byte[] body)
+	{
+		QueryReviveResp response = new QueryReviveResp ();
+		response.setResult (1);
+		response.setReviveCoin (REVIVE_COST);
+		response.setReviveCardNum (0);
+		session.Send (ServerMessage.SERVER_RBORNQUERY_RESP, response);
 	}
 }

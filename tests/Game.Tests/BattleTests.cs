@@ -182,5 +182,45 @@ namespace Game.Tests
                 game.Until(() => game.Do("show Kills").Contains("Digit_3/Label: \"1\""));
             }
         }
+
+        [Fact]
+        public void ClearingEveryWaveWinsTheFight()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                FightWinOrLoseGroup end = EnemyItemManager.m_Instence.WINORLOSEGROUP;
+                // Swaps over the enemies' columns until the bandits and the boss have fallen.
+                string[] swaps = { "SoldierTile_1_2 0 10", "SoldierTile_1_3 0 10", "SoldierTile_1_4 0 10", "SoldierTile_2_3 0 10", "SoldierTile_1_3 10 0", "SoldierTile_1_4 -10 0" };
+                for (int i = 0; !end.gameObject.activeSelf && i < 60; i++)
+                {
+                    game.Do("drag " + swaps[i % swaps.Length]);
+                    game.Do("wait 1.5");
+                }
+                Assert.True(end.gameObject.activeSelf);
+                Assert.Equal(3, EnemyItemManager.m_Instence.DieEnemy.Values.Sum());
+                Assert.True(FightGameState.Instance.mIsClosed);
+                Assert.Contains(game.Server.Received, f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ);
+            }
+        }
+
+        [Fact]
+        public void WhenAllHeroesFallTheReviveIsOfferedAndDecliningLoses()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                FightDataService.Instance.ChangeHPByHeroNo(1001, -1000);
+                game.Do("wait 0.2");
+                Assert.Contains("sprite \"dienomal", game.Do("show DDPLogic"));
+                Assert.False(EnemyItemManager.m_Instence.fightOverIs());
+                FightDataService.Instance.ChangeHPByHeroNo(1002, -1000);
+                game.Until(() => game.Do("show Reborn").Contains("Cost: \"50\""));
+                Assert.True(EnemyItemManager.m_Instence.fightOverIs());
+                game.Do("click ButtonCancel");
+                Assert.True(Object.FindObjectOfType<FightWinOrLoseGroup>().gameObject.activeSelf);
+                game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ));
+            }
+        }
     }
 }
