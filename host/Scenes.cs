@@ -9,10 +9,13 @@ public static class Scenes
 {
     static string serverListUrl;
 
-    /// <summary>Sets what the Inspector would and registers the scenes and the device side.</summary>
-    public static void Setup(string dataPath, string serverList)
+    /// <summary>
+    /// Sets what the Inspector would and registers the scenes and the device side; bundles: the
+    /// game's bundle mode (COMMDEF.IS_ASSETBUNDLE_LOAD), else Resources mode.
+    /// </summary>
+    public static void Setup(string dataPath, string serverList, bool bundles = false)
     {
-        COMMDEF.IS_ASSETBUNDLE_LOAD = false;
+        COMMDEF.IS_ASSETBUNDLE_LOAD = bundles;
         Application.persistentDataPath = dataPath;
         serverListUrl = serverList;
         PandaUtilsAndroid.Register();

@@ -1,4 +1,4 @@
-// Stand-in of Unity's WWW: reads file:// URLs at once (text, bytes, a blank assetBundle); any
+// Stand-in of Unity's WWW: reads file:// URLs at once (text, bytes, an assetBundle: a zip archive); any
 // other scheme ends with an error, as without a network.
 using System;
 using System.IO;
@@ -34,7 +34,7 @@ namespace UnityEngine
 
         public AssetBundle assetBundle
         {
-            get { if (bundle == null && error == null) bundle = new AssetBundle { name = Path.GetFileNameWithoutExtension(url) }; return bundle; }
+            get { if (bundle == null && error == null) bundle = new AssetBundle(data) { name = Path.GetFileNameWithoutExtension(url) }; return bundle; }
         }
 
         public void Dispose() { }
