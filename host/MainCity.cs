@@ -119,9 +119,11 @@ public static class MainCity
 
         UG_Maincity guide = new GameObject("UG_Maincity").AddComponent<UG_Maincity>();
         guide.UICROOT = rootObject;
+        guide.m_CustomGameObjects = GuideTargets(rootObject.transform);
         new GameObject("HeroFormation").AddComponent<HeroFormation>();
         Equipments(new GameObject("UI_Equipments").AddComponent<UIEquipments>());
-        rootObject.SetActive(true);
+        // UG_Maincity's Awake shows the inactive UIC_Root, so that the guide is there when the home
+        // panel enters.
     }
 
     /// <summary>A clickable child whose clicks go to its panel through UICNotifyObject.</summary>
@@ -1124,5 +1126,34 @@ public static class MainCity
         {
             Notify(t, button, getHero);
         }
+    }
+
+    /// <summary>
+    /// The main-city tutorial's targets by their UserGuide.xml ids: 0 the role button, 1 the rename
+    /// button, 2 the rename panel's OK, 3 the role screen's close button, 4 the heroes entrance.
+    /// </summary>
+    static GameObject[] GuideTargets(Transform ui)
+    {
+        UIC_29_RoleDetail detail = ui.GetComponentsInChildren<UIC_29_RoleDetail>(true)[0];
+        return new[]
+        {
+            Named(ui.GetComponentsInChildren<MainUIController>(true)[0].transform, "RoleBtn"),
+            Named(detail.transform, "ChangeNameBtn"),
+            ui.GetComponentsInChildren<RoleChangeName>(true)[0].mBtnOk,
+            detail.transform.Find("CloseXBtn").gameObject,
+            Named(GameObject.Find("GlobalBar").transform, "3_HeroEntrance"),
+        };
+    }
+
+    static GameObject Named(Transform parent, string name)
+    {
+        foreach (Transform child in parent.GetComponentsInChildren<Transform>(true))
+        {
+            if (child.name == name)
+            {
+                return child.gameObject;
+            }
+        }
+        return null;
     }
 }

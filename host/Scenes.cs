@@ -22,6 +22,7 @@ public static class Scenes
         Player.AddScene("Boot", Boot);
         Player.AddScene("Login", Login);
         Player.AddScene("MainCity", MainCity.Build);
+        Player.AddScene("Movie", Movie.Build);
     }
 
     internal static GameObject Add(Transform parent, string name, bool active = true)

@@ -1,8 +1,8 @@
 /// <summary>
 /// The login to the game server: sends the account and password (SERVER_LOGIN_REQ) and handles the
-/// answer. SERVER_LOGIN_RESP with result 1 fills the role and goes to the main city; another result
+/// answer. SERVER_LOGIN_RESP with result 1 fills the role, reads the role's guide and plot records and goes to the main city; another result
 /// shows its error and raises mLoginFail; SERVER_LOGINFIRST_RESP (a new account) raises
-/// m_UserFirstLogin. The credentials of the last login are kept for the automatic re-login
+/// m_UserFirstLogin, once the role's guide and plot records are in. The credentials of the last login are kept for the automatic re-login
 /// (Client.SendAutoLoginMessage), whose success refreshes the role and leaves the scene as it is.
 /// </summary>
 public class LoginGameState
@@ -117,6 +117,15 @@ public class LoginGameState
         InfoCollectionManager.Instance.LoginEnd(firstLogin, true);
         // A new session starts with no heroes, items or team until the main city asks for them.
         Client.Instance().Data = new ClientData();
+        // The role's guide and plot records come first: the next scenes ask what to show.
+        UserGuide.Instance.QueryGuideInfo(delegate
+        {
+            PlotManager.Instance.QueryPlotInfo(delegate { EnterGame(firstLogin); });
+        });
+    }
+
+    private void EnterGame(bool firstLogin)
+    {
         if (firstLogin)
         {
             if (m_UserFirstLogin != null)

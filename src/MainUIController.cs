@@ -8,7 +8,7 @@ using UnityEngine;
 /// dungeon, shaota the trial tower, diaoxiang the arena, tushuguan the endless records, jiangying
 /// the heroes, yishiting the treasure house). The other entrances are always open. Other panels
 /// of the main city switch back here, and it shows the activity-8 notice on its activity entrance
-/// while that operating activity runs.
+/// while that operating activity runs. Entering it checks the main-city tutorial's home checkpoint.
 /// </summary>
 public class MainUIController : UIC
 {
@@ -38,6 +38,10 @@ public class MainUIController : UIC
         }
         ShowBuildings();
         RoleDataService.Instance.m_UpdateRoleData += ShowBuildings;
+        if (UserGuide.Instance.MAINCITY != null)
+        {
+            UserGuide.Instance.MAINCITY.CheckAndShowIfNeedInMainCity();
+        }
     }
 
     protected override void OnExit()

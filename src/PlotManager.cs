@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -6,7 +7,8 @@ using System.Collections.Generic;
 /// shows the rest of a line that is still typing in (TextAppearSpeed characters a second), else the
 /// next line, and after the last line the plot's EndPlot callback runs. A plot asked for while
 /// another one plays waits its turn. Trigger ids map to plots through PlotTrigger.xml, and each plot
-/// plays once per role (remembered in PlayerPrefs). Made on first use, on a persistent object
+/// plays once per role: the played plots are the role's plot record on the server, read at the login
+/// (QueryPlotInfo, 41011 → 41012) and sent as each plot starts (41013 → 41014). Made on first use, on a persistent object
 /// "PlotManager" (a full-screen click catcher with the labels "Title" and "Text"), shown only while
 /// a plot plays.
 /// </summary>
@@ -22,6 +24,7 @@ public class PlotManager : MonoBehaviour
     private float mLineStart;
     private bool mLineDone;
     private readonly List<KeyValuePair<PlotData, EndPlot>> mWaiting = new List<KeyValuePair<PlotData, EndPlot>>();
+    private string[] mPlayed = new string[0];
 
     public static PlotManager Instance
     {
@@ -48,9 +51,32 @@ public class PlotManager : MonoBehaviour
         return go.AddComponent<UILabel>();
     }
 
-    private static string PlayedKey(int plotNo)
+    /// <summary>
+    /// Asks the server for the role's plot record; done runs once it is in.
+    /// </summary>
+    public void QueryPlotInfo(Action done)
     {
-        return "Plot" + RoleDataService.Instance.M_RoleData.m_RoleUID + "_" + plotNo;
+        Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_UPDATEPLOTINFO_RESP, OnPlotInfo);
+        Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_QUERYPLOTINFO_RESP, delegate(int id, object args)
+        {
+            OnPlotInfo(id, args);
+            done();
+        });
+        NetUtils.Send(ServerMessage.SERVER_QUERYPLOTINFO_REQ);
+    }
+
+    private void OnPlotInfo(int messageId, object args)
+    {
+        QueryPlotInfoResp resp = (QueryPlotInfoResp)args;
+        if (resp.getResult() == 1)
+        {
+            mPlayed = (resp.getPlots() ?? string.Empty).Split(',');
+        }
+    }
+
+    private bool Played(int plotNo)
+    {
+        return Array.IndexOf(mPlayed, plotNo.ToString()) >= 0;
     }
 
     /// <summary>
@@ -69,7 +95,7 @@ public class PlotManager : MonoBehaviour
     public bool CanTriggerPlot(int triggerId)
     {
         int plotNo = PlotNoOf(triggerId);
-        return XMLManager.Instance.PlotXmlClass.GetPlotItemFromNo(plotNo) != null && PlayerPrefs.GetInt(PlayedKey(plotNo), 0) == 0;
+        return XMLManager.Instance.PlotXmlClass.GetPlotItemFromNo(plotNo) != null && !Played(plotNo);
     }
 
     /// <summary>
@@ -88,11 +114,18 @@ public class PlotManager : MonoBehaviour
     public bool RequirePlot(int plotNo, EndPlot endPlot, bool force)
     {
         PlotData plot = XMLManager.Instance.PlotXmlClass.GetPlotItemFromNo(plotNo);
-        if (plot == null || (!force && PlayerPrefs.GetInt(PlayedKey(plotNo), 0) != 0))
+        if (plot == null || (!force && Played(plotNo)))
         {
             return false;
         }
-        PlayerPrefs.SetInt(PlayedKey(plotNo), 1);
+        if (!Played(plotNo))
+        {
+            Array.Resize(ref mPlayed, mPlayed.Length + 1);
+            mPlayed[mPlayed.Length - 1] = plotNo.ToString();
+            UpdatePlotInfoReq req = new UpdatePlotInfoReq();
+            req.setPlotNo(plotNo);
+            NetUtils.Send(ServerMessage.SERVER_UPDATEPLOTINFO_REQ, req, false);
+        }
         mWaiting.Add(new KeyValuePair<PlotData, EndPlot>(plot, endPlot));
         if (mPlot == null)
         {

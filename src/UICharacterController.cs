@@ -4,7 +4,8 @@ using UnityEngine;
 /// The character choice of a first login, on the Login screen. When the server reports that the
 /// account logs in for the first time it shows its panel (mPanel) while the Login screen hides the
 /// account panel; "Button_ChooseCharacter" saves the choice through the Login screen's hooks
-/// (SaveGender, SaveName, SaveChooseCharacter) and closes the panel.
+/// (SaveGender, SaveName, SaveChooseCharacter), closes the panel and goes on to the opening movie
+/// (the scene "Movie").
 /// </summary>
 public class UICharacterController : UIController
 {
@@ -31,6 +32,7 @@ public class UICharacterController : UIController
             mLoginController.SaveName();
             mLoginController.SaveChooseCharacter();
             mPanel.SetActive(false);
+            SwitchLevel.Instance.Switch("Movie");
         }
     }
 

@@ -4,8 +4,9 @@ using UnityEngine;
 /// <summary>
 /// The tutorial's progress and the scene tutorials that run it. A step is a number (the STEP
 /// values, and the state numbers of UserGuide.xml and CityRequireLevel's UserGuideEndStep); a step
-/// is shown until it is marked done. Done steps are kept per role in PlayerPrefs as a
-/// comma-separated list, the same form as the server's guide record (QueryGuideInfoResp.rate).
+/// is shown until it is marked done. The done steps are the role's guide record on the server
+/// (QueryGuideInfoResp.rate, a comma-separated list): QueryGuideInfo reads it at the login, and each
+/// step marked is sent (SetGuideInfoReq), the reply bringing the record back.
 /// The scene tutorials register themselves here while their scene is loaded.
 /// </summary>
 public class UserGuide
@@ -43,9 +44,29 @@ public class UserGuide
     public bool needShowInSubCarbon;
     public bool needShowFirstHero;
 
-    private string Key
+    private string mRate = string.Empty;
+
+    /// <summary>
+    /// Asks the server for the role's guide record (41001 → 41008); done runs once it is in.
+    /// </summary>
+    public void QueryGuideInfo(Action done)
     {
-        get { return "UserGuide" + RoleDataService.Instance.M_RoleData.m_RoleUID; }
+        Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_SETUSERGUIDE_RESP, OnGuideInfo);
+        Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_GETUSERGUIDE_RESP, delegate(int id, object args)
+        {
+            OnGuideInfo(id, args);
+            done();
+        });
+        NetUtils.Send(ServerMessage.SERVER_GETUSERGUIDE_REQ);
+    }
+
+    private void OnGuideInfo(int messageId, object args)
+    {
+        QueryGuideInfoResp resp = (QueryGuideInfoResp)args;
+        if (resp.getResult() == 1)
+        {
+            mRate = resp.getRate() ?? string.Empty;
+        }
     }
 
     /// <summary>
@@ -53,18 +74,20 @@ public class UserGuide
     /// </summary>
     public bool NeedShowOut(STEP step)
     {
-        return Array.IndexOf(PlayerPrefs.GetString(Key).Split(','), ((int)step).ToString()) < 0;
+        return Array.IndexOf(mRate.Split(','), ((int)step).ToString()) < 0;
     }
 
     /// <summary>
-    /// Marks the step done and stores the progress.
+    /// Marks the step done and sends it to the server (41009 → 41010).
     /// </summary>
     public void MarkAndUpdateStep(STEP step)
     {
         if (NeedShowOut(step))
         {
-            string rate = PlayerPrefs.GetString(Key);
-            PlayerPrefs.SetString(Key, rate.Length == 0 ? ((int)step).ToString() : rate + "," + (int)step);
+            mRate = mRate.Length == 0 ? ((int)step).ToString() : mRate + "," + (int)step;
+            SetGuideInfoReq req = new SetGuideInfoReq();
+            req.setStep((int)step);
+            NetUtils.Send(ServerMessage.SERVER_SETUSERGUIDE_REQ, req, false);
         }
     }
 

@@ -55,6 +55,7 @@ public class GameServer
 		ChatHandler.Register (this);
 		ChargeHandler.Register (this);
 		ItemHandler.Register (this);
+		GuideHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>

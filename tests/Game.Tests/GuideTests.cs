@@ -17,6 +17,8 @@ namespace Game.Tests
         public GuideTests()
         {
             Player.Reset();
+            // The guide record is the server's, read at the login; none here.
+            typeof(UserGuide).GetField("s_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "GuideTests-" + Guid.NewGuid().ToString("N"));
             RoleDataService.Instance.M_RoleData = new RoleData { m_RoleUID = "r1", m_RoleName = "Ann" };
             XMLManager xml = new GameObject("XMLManager").AddComponent<XMLManager>();
@@ -68,21 +70,6 @@ namespace Game.Tests
             Command("click Reward/UIROOT/EnterBtn");
 
             Assert.False(reward.UIROOT.activeSelf);
-        }
-
-        [Fact]
-        public void MarkedStepsAreRememberedPerRole()
-        {
-            Assert.True(UserGuide.Instance.NeedShowOut(UserGuide.STEP.S02_FirstFight));
-            UserGuide.Instance.MarkAndUpdateStep(UserGuide.STEP.S01_MovieScene);
-            UserGuide.Instance.MarkAndUpdateStep(UserGuide.STEP.S02_FirstFight);
-
-            Player.Reset(); // the settings are read back from the file
-            Assert.False(UserGuide.Instance.NeedShowOut(UserGuide.STEP.S01_MovieScene));
-            Assert.False(UserGuide.Instance.NeedShowOut(UserGuide.STEP.S02_FirstFight));
-            Assert.True(UserGuide.Instance.NeedShowOut(UserGuide.STEP.SSS_GuideEnd));
-            RoleDataService.Instance.M_RoleData = new RoleData { m_RoleUID = "r2" };
-            Assert.True(UserGuide.Instance.NeedShowOut(UserGuide.STEP.S02_FirstFight));
         }
 
         [Fact]
