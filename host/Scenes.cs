@@ -22,6 +22,12 @@ public static class Scenes
         Player.AddScene("Boot", Boot);
         Player.AddScene("Login", Login);
         Player.AddScene("MainCity", MainCity.Build);
+        Player.AddScene("CarbonMain", CarbonMain.Build);
+        for (int chapter = 1; chapter <= 12; chapter++)
+        {
+            int n = chapter;
+            Player.AddScene("CarbonSub_" + n, () => CarbonSub.Build(n));
+        }
         Player.AddScene("Movie", Movie.Build);
     }
 
@@ -56,6 +62,8 @@ public static class Scenes
         config.AddComponent<Bootstrap>();
         new GameObject("DownloadManager").AddComponent<DownloadManager>();
         new GameObject("SocketMgr").AddComponent<SocketMgr>();
+        // The fight's preloader, kept across scenes (its Awake): the stage screens hand it the fight's assets.
+        new GameObject("FightPreloadManager").AddComponent<FightPreloadManager>();
 
         AlertViewManager alerts = new GameObject("AlertViewManager").AddComponent<AlertViewManager>();
         alerts.mViewRoot = Add(alerts.transform, "ViewRoot");

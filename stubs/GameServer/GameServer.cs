@@ -54,6 +54,7 @@ public class GameServer
 		FriendHandler.Register (this);
 		ChatHandler.Register (this);
 		ChargeHandler.Register (this);
+		FightHandler.Register (this);
 		ItemHandler.Register (this);
 		GuideHandler.Register (this);
 	}
