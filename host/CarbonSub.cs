@@ -19,8 +19,10 @@ public static class CarbonSub
         if (template.GetComponents<SubCarbonUI>().Length == 0)
         {
             Map(template, chapter);
+            Guide(template);
         }
-        Formation();
+        // The guide's last target is the formation's enter button, a scene object made anew each time.
+        template.GetComponentsInChildren<UG_SubCarbon>(true)[0].mRefObjects[2] = Formation().UIROOT.transform.Find("EnterBtn").gameObject;
         new GameObject("SubCarbonLoadManager").AddComponent<SubCarbonLoadManager>();
     }
 
@@ -287,5 +289,32 @@ public static class CarbonSub
         show.mMarskSprite = Scenes.Add(Scenes.Add(t, "MaskGroup", false).transform, "Mask").AddComponent<UISprite>();
         show.mJuqingSprite = Scenes.Add(t, "Helper", false).AddComponent<UISprite>();
         return show;
+    }
+
+    /// <summary>
+    /// The chapter map's tutorial (UG_SubCarbon): its arrow template and arrow root, and the targets
+    /// of its steps 2, 3 and 6: the second stage (the one after the first fight), the stage panel's
+    /// enter button and (set by Build) the formation's enter button.
+    /// </summary>
+    static void Guide(GameObject template)
+    {
+        UG_SubCarbon guide = Node(template.transform, "UG_SubCarbon").AddComponent<UG_SubCarbon>();
+        Node(guide.transform, "Mask", false);
+        guide.HighlightArrow = Node(guide.transform, "HighlightArrow", false);
+        guide.ArrowRoot = Node(guide.transform, "ArrowRoot");
+        Transform t = template.transform;
+        guide.mRefObjects = new[] { t.Find("Levels/SubContainer/LevelContainer/Level_2/Current_2").gameObject, FindIn(t, "EnterCarbon"), null };
+    }
+
+    static GameObject FindIn(Transform parent, string name)
+    {
+        foreach (Transform child in parent.GetComponentsInChildren<Transform>(true))
+        {
+            if (child.name == name)
+            {
+                return child.gameObject;
+            }
+        }
+        return null;
     }
 }

@@ -70,8 +70,23 @@ public class UG_SubCarbon : UGNotifyRoot
                 break;
         }
     }
+    /// <summary>
+    /// Runs while the first fight's win asks for it (needShowInSubCarbon): the map shows step 1, the
+    /// stage panel step 3, the formation step 4 and a valid team step 5.
+    /// </summary>
     public void CheckUserGuide()
     {
+        if (!UserGuide.Instance.needShowInSubCarbon)
+        {
+            return;
+        }
+        switch (curState)
+        {
+            case 0: S1_Show(); break;
+            case 2: S3_Show(); break;
+            case 3: S4_Show(); break;
+            case 4: S5_Show(); break;
+        }
     }
 
     private void Highlight(GameObject go, Transform parent)
@@ -184,5 +199,6 @@ public class UG_SubCarbon : UGNotifyRoot
     }
     private void S6_END(int id)
     {
+        UserGuide.Instance.needShowInSubCarbon = false;
     }
 }
