@@ -57,6 +57,8 @@ public class GameServer
 		FightHandler.Register (this);
 		ItemHandler.Register (this);
 		GuideHandler.Register (this);
+		TowerHandler.Register (this);
+		ArenaHandler.Register (this);
 	}
 
 	/// <summary>The port listened on (the one picked when 0 was asked, once started).</summary>
