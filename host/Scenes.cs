@@ -30,6 +30,7 @@ public static class Scenes
             Player.AddScene("CarbonSub_" + n, () => CarbonSub.Build(n));
         }
         Player.AddScene("Movie", Movie.Build);
+        Player.AddScene("FightScenes", FightScenes.Build);
     }
 
     internal static GameObject Add(Transform parent, string name, bool active = true)

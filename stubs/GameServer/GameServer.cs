@@ -57,7 +57,10 @@ public class GameServer
 		FightHandler.Register (this);
 		ItemHandler.Register (this);
 		GuideHandler.Register (this);
+		InfiniteHandler.Register (this);
+		FightEndHandler.Register (this);
 		TowerHandler.Register (this);
+		// After FightEndHandler: the arena's fight end hands every fight but a duel on to it.
 		ArenaHandler.Register (this);
 	}
 
