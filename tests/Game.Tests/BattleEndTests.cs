@@ -177,7 +177,7 @@ namespace Game.Tests
         /// <summary>Logs in and enters the fight of chapter 1 stage 4 with 5001 and 5002, the tutorial done.</summary>
         static void EnterFight(GameFixture game)
         {
-            PlayerPrefs.SetString("UserGuideR10001", "1,2");
+            game.Server.World.Find("player01").Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
             game.EnterMainCity();
             game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
             game.Do("wait 0.3");

@@ -19,7 +19,7 @@ namespace Game.Tests
         /// <summary>Logs in, opens stage 4's formation with 5001 and 5002 and presses Enter.</summary>
         static void StartFight(GameFixture game, System.Action beforeEnter = null)
         {
-            PlayerPrefs.SetString("UserGuideR10001", "1,2");
+            game.Server.World.Find("player01").Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
             game.EnterMainCity();
             game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
             game.Do("wait 0.3");
