@@ -56,7 +56,7 @@ namespace Game.Tests
                 game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_QUERYMONSTER_REQ));
 
                 game.Do("click SkipBtn");
-                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes"); // the fight scene has no builder yet
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes");
                 game.Do("wait 2");
                 StartFightReq sent = game.Server.Received.Single(f => f.MessageId == ServerMessage.SERVER_STARTFIGHT_REQ).Decode<StartFightReq>();
                 Assert.Equal(1, sent.getDuplicateNo());
