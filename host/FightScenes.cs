@@ -24,6 +24,7 @@ public static class FightScenes
         Effects(ui);
         End(ui);
         BattleEnd(ui);
+        Skills(ui);
     }
 
     /// <summary>A sprite child; tiles and widgets that `show` prints.</summary>
@@ -421,5 +422,18 @@ public static class FightScenes
         reborn.mMainWindow.SetActive(false);
         // The fight's music, which the end stops.
         Scenes.Add(ui, "Music").AddComponent<SceneAudioManager>();
+    }
+
+    /// <summary>
+    /// What the hero skills read beside the board: the endless part of the fight (every fight has
+    /// one; its attack bonus stays 0 outside endless fights, its HUD and item panel hidden).
+    /// </summary>
+    static void Skills(Transform ui)
+    {
+        GameObject endless = Scenes.Add(ui, "InfiniteBattleUI");
+        InfiniteBattleUI infinite = endless.AddComponent<InfiniteBattleUI>();
+        infinite.HUD = Scenes.Add(endless.transform, "HUD");
+        infinite.RMBPanel = Scenes.Add(endless.transform, "RMBPanel");
+        infinite.CloseBtn = Scenes.Button(infinite.RMBPanel.transform, "CloseBtn");
     }
 }

@@ -222,5 +222,53 @@ namespace Game.Tests
                 game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ));
             }
         }
+
+        [Fact]
+        public void AFullBarSendsABubbleWhoseTapCastsTheDamageSkill()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                FightDataService.Instance.HeroAddEnergy(5001, 100);
+                Assert.Contains("Hero_0/Energy: slider 1", game.Do("show FightBottomItem"));
+                game.Do("click Bubble(Clone)"); // 11001, type 0: damage to an enemy and its row neighbours
+                Assert.True(PauseManager.Instance.Paused); // the showcase
+                Assert.Contains("ShowBigSkill/Hero: sprite \"wangpailieren\"", game.Do("show ShowBigSkill"));
+                game.Do("wait 3");
+                Assert.False(PauseManager.Instance.Paused);
+                Assert.Single(EnemyItemManager.m_Instence._enemyObj);
+                Assert.Contains("Hero_0/Energy: slider 0", game.Do("show FightBottomItem"));
+            }
+        }
+
+        [Fact]
+        public void TheHealSkillHealsTheHeroesAndTheSheepSkillStopsAnEnemy()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                XElement third = Account(game, "heroes").Elements("hero").Single(e => (string)e.Attribute("heroNo") == "1003");
+                third.SetAttributeValue("heroId", 5003);
+                third.SetAttributeValue("status", 1);
+                StartFight(game, () => game.Do("click 002_5003"));
+                game.Until(() => game.Do("show PlotManager").Contains("Scout"));
+                game.Do("click PlotManager");
+                game.Do("click PlotManager");
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.Count == 2);
+                FightDataService.Instance.ChangeHPByHeroNo(1001, -200);
+                FightDataService.Instance.HeroAddEnergy(5002, 100);
+                game.Do("click Bubble(Clone)"); // 11002, type 2: 60 HP for each living hero
+                game.Do("wait 5");
+                Assert.InRange(FightDataService.Instance.MCurrentHp[0], 330, 339); // less the bandits' blows
+                FightDataService.Instance.HeroAddEnergy(5003, 100);
+                game.Do("click BubbleSkillManger/Bubble(Clone)"); // 11003, type 8: an enemy is a sheep for 5 s
+                game.Do("wait 4");
+                EnemyItemModel sheep = EnemyItemManager.m_Instence._enemyObj.Values.Single(e => e.GetBaseBuffState().Contains(2));
+                Assert.False(sheep.getEnemyItemModel().activeSelf);
+                Assert.Contains("Sheep/Sheep: sprite", game.Do("show EnemyItemManager"));
+                game.Do("wait 5");
+                Assert.True(sheep.getEnemyItemModel().activeSelf);
+                Assert.Empty(sheep.GetBaseBuffState());
+            }
+        }
     }
 }
