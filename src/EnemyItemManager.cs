@@ -193,11 +193,12 @@ public class EnemyItemManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The wave is over when no slot holds an enemy or has one to come.
+    /// The wave is over when no slot holds an enemy or has one to come; once only, though the
+    /// last enemies fall in the same frame.
     /// </summary>
     void CheckWaveOver()
     {
-        if (mSlots.Exists(s => s.enemy != null || s.next < s.info.IDS.Count))
+        if (IsInvoking("NextWave") || mSlots.Exists(s => s.enemy != null || s.next < s.info.IDS.Count))
         {
             return;
         }

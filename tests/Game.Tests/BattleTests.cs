@@ -270,5 +270,32 @@ namespace Game.Tests
                 Assert.Empty(sheep.GetBaseBuffState());
             }
         }
+
+        [Fact]
+        public void TheBossFreezesAHeroOnItsBirth()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                foreach (EnemyItemModel bandit in EnemyItemManager.m_Instence._enemyObj.Values.ToList())
+                {
+                    EnemyItemManager.m_Instence.NpcChange(bandit, 1000);
+                }
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.ContainsKey("0_3"));
+                // Boss 12's skill 1 (HeroFrozen, on birth, always): the hero of a soldier at random
+                // gains no energy and casts nothing for 5 s.
+                BossEffectHeroFrozen frozen = (BossEffectHeroFrozen)InitiativeEnemySkill._Instance.EnemySpecialSkill.Single();
+                long hero = Client.Instance().Data.OutHeroInfoList[frozen.Index].getHeroId();
+                Assert.False(FightDataService.Instance.CanTriggerSkill(hero));
+                Assert.Contains("Boss/HeroFrozen/son: sprite", game.Do("show FightEffectManager"));
+                FightDataService.Instance.HeroAddEnergy(hero, 100);
+                Assert.Contains("Hero_" + frozen.Index + "/Energy: slider 0\n", game.Do("show FightBottomItem"));
+                game.Do("wait 5");
+                Assert.True(FightDataService.Instance.CanTriggerSkill(hero));
+                Assert.Empty(InitiativeEnemySkill._Instance.EnemySpecialSkill);
+                // Both bandits fell in one frame, yet only the boss wave came: the fight goes on.
+                Assert.False(FightGameState.Instance.mIsClosed);
+            }
+        }
     }
 }
