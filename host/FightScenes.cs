@@ -87,7 +87,7 @@ public static class FightScenes
 
         GameObject wheel = Scenes.Add(ui, "WheelLogic");
         WheelLogic lines = wheel.AddComponent<WheelLogic>();
-        lines.Back = Scenes.Add(wheel.transform, "Back");
+        lines.Back = Scenes.Add(wheel.transform, "Back", false);
         lines.WheelLine = Scenes.Add(wheel.transform, "WheelCancelLine", false);
         lines.WheelLine.AddComponent<UISprite>();
         Scenes.Add(ui, "CursorEffect").AddComponent<CursorEffect>();
@@ -346,7 +346,9 @@ public static class FightScenes
 
         void Send(string message, object value)
         {
-            GameObject soldier = Soldier();
+            // On a link board the wheel check lies over the tiles and takes the touch.
+            GameObject wheel = DDPLogic.s_Instance.WheelCheck;
+            GameObject soldier = wheel.activeInHierarchy ? wheel : Soldier();
             if (soldier != null)
             {
                 soldier.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);

@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         /// <summary>Logs in, opens stage 4's formation with 5001 and 5002 and presses Enter.</summary>
-        static void StartFight(GameFixture game, System.Action beforeEnter = null)
+        static void StartFight(GameFixture game, System.Action beforeEnter = null, int stage = 4)
         {
             PlayerPrefs.SetString("UserGuideR10001", "1,2");
             game.EnterMainCity();
@@ -28,7 +28,7 @@ namespace Game.Tests
             game.Do("click Carbon_1");
             game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
             game.Do("wait 0.2");
-            game.Do("click Current_4");
+            game.Do("click Current_" + stage);
             game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
             game.Do("click EnterCarbon");
             game.Do("click 000_5001");
@@ -295,6 +295,38 @@ namespace Game.Tests
                 Assert.Empty(InitiativeEnemySkill._Instance.EnemySpecialSkill);
                 // Both bandits fell in one frame, yet only the boss wave came: the fight goes on.
                 Assert.False(FightGameState.Instance.mIsClosed);
+            }
+        }
+
+        [Fact]
+        public void OnALinkBoardAPressedChainOfOneColourClearsOnRelease()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                // Stage 5 (CancelType 2 in Carbon.xml) is the next one after stage 4 is passed.
+                Account(game, "carbon").SetAttributeValue("subCarbonIndex", 5);
+                Account(game, "carbon").Element("stars").SetAttributeValue("currentStarsInfo", "3230");
+                Account(game, "carbon").Element("stars").SetAttributeValue("maxStarsInfo", "3330");
+                StartFight(game, null, 5);
+                game.Until(() => EnemyItemManager.m_Instence != null && EnemyItemManager.m_Instence._enemyObj.Count == 2);
+                Assert.True(DDPLogic.s_Instance.WheelCheck.activeSelf);
+                // One soldier alone is no chain: the release clears nothing.
+                game.Do("press SoldierTile_3_6 1");
+                game.Do("press SoldierTile_3_6 0");
+                game.Do("wait 0.5");
+                Assert.Equal(0, DDPLogic.s_Instance.CancelBallNum);
+                GameObject first = DDPLogic.s_Instance.objArray[0][0].m_Model;
+                // 101 at 0_0, 0_1, then 1_2 (a diagonal neighbour) and 1_3; the pointer follows the drags.
+                game.Do("press SoldierTile_0_0 1");
+                game.Do("drag SoldierTile_0_0 90 0");
+                game.Do("drag SoldierTile_0_0 90 -90");
+                game.Do("drag SoldierTile_0_0 90 0");
+                Assert.Equal(new Vector3(0, -150, 0), CursorEffect.Instance.CursorPosition);
+                game.Do("press SoldierTile_1_3 0");
+                Assert.Equal(4, DDPLogic.s_Instance.CancelBallNum);
+                game.Do("wait 1.5");
+                Assert.False(first.activeSelf);
+                Assert.All(DDPLogic.s_Instance.objArray.SelectMany(row => row), s => Assert.Contains(s._ballColor, new[] { 101, 201 }));
             }
         }
     }
