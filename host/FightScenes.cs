@@ -24,6 +24,7 @@ public static class FightScenes
         Effects(ui);
         End(ui);
         BattleEnd(ui);
+        Skills(ui);
     }
 
     /// <summary>A sprite child; tiles and widgets that `show` prints.</summary>
@@ -86,7 +87,7 @@ public static class FightScenes
 
         GameObject wheel = Scenes.Add(ui, "WheelLogic");
         WheelLogic lines = wheel.AddComponent<WheelLogic>();
-        lines.Back = Scenes.Add(wheel.transform, "Back");
+        lines.Back = Scenes.Add(wheel.transform, "Back", false);
         lines.WheelLine = Scenes.Add(wheel.transform, "WheelCancelLine", false);
         lines.WheelLine.AddComponent<UISprite>();
         Scenes.Add(ui, "CursorEffect").AddComponent<CursorEffect>();
@@ -345,7 +346,9 @@ public static class FightScenes
 
         void Send(string message, object value)
         {
-            GameObject soldier = Soldier();
+            // On a link board the wheel check lies over the tiles and takes the touch.
+            GameObject wheel = DDPLogic.s_Instance.WheelCheck;
+            GameObject soldier = wheel.activeInHierarchy ? wheel : Soldier();
             if (soldier != null)
             {
                 soldier.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
@@ -421,5 +424,18 @@ public static class FightScenes
         reborn.mMainWindow.SetActive(false);
         // The fight's music, which the end stops.
         Scenes.Add(ui, "Music").AddComponent<SceneAudioManager>();
+    }
+
+    /// <summary>
+    /// What the hero skills read beside the board: the endless part of the fight (every fight has
+    /// one; its attack bonus stays 0 outside endless fights, its HUD and item panel hidden).
+    /// </summary>
+    static void Skills(Transform ui)
+    {
+        GameObject endless = Scenes.Add(ui, "InfiniteBattleUI");
+        InfiniteBattleUI infinite = endless.AddComponent<InfiniteBattleUI>();
+        infinite.HUD = Scenes.Add(endless.transform, "HUD");
+        infinite.RMBPanel = Scenes.Add(endless.transform, "RMBPanel");
+        infinite.CloseBtn = Scenes.Button(infinite.RMBPanel.transform, "CloseBtn");
     }
 }
