@@ -3,8 +3,8 @@
 // account the stage's stamina; the fight spends both and is answered with its id, the waves being
 // the stage's EnemyXml that the client reads itself. An endless fight (type 2) is InfiniteHandler's,
 // a tower fight (type 3) TowerHandler's. The running fight is the account's <fight fightId
-// fightType duplicateNo stepNo revives>, until its end or quit (FightEndHandler). Other fight
-// types are refused for now.
+// fightType duplicateNo stepNo revives>, until its end or quit (FightEndHandler, which also prices
+// the revive offered when all heroes have fallen). Other fight types are refused for now.
 using System.Collections.Generic;
 using System.Xml.Linq;
 
