@@ -24,6 +24,7 @@ public static class FightScenes
         Effects(ui);
         End(ui);
         BattleEnd(ui);
+        Duel(ui);
     }
 
     /// <summary>A sprite child; tiles and widgets that `show` prints.</summary>
@@ -417,5 +418,73 @@ public static class FightScenes
 
         // The fight's music, which the end stops.
         Scenes.Add(ui, "Music").AddComponent<SceneAudioManager>();
+    }
+
+    /// <summary>
+    /// The arena duel's parts of TopHpInfoManager: the VS show (each side's info with icon, name
+    /// and server; the V and S), the 3-2-1-Ready-Go, the top bars (each side's slider with its
+    /// fill sprite and the icon that runs along it), the end's cut-in, the win/lose banner and
+    /// the result panel (ArenaFightResult with its stages, ranks, diamonds and close button).
+    /// </summary>
+    static void Duel(Transform ui)
+    {
+        TopHpInfoManager hud = ui.Find("TopHpInfoManager").GetComponent<TopHpInfoManager>();
+        Transform vs = hud.mArenaVS.transform;
+        hud.mMyVSInfo = Scenes.Add(vs, "MyInfo");
+        hud.mMyVSIcon = Sprite(hud.mMyVSInfo.transform, "Icon");
+        hud.mMyVSName = Scenes.Label(hud.mMyVSInfo.transform, "Name");
+        hud.mMyVSServer = Scenes.Label(hud.mMyVSInfo.transform, "Server");
+        hud.mOtherVSInfo = Scenes.Add(vs, "OtherInfo");
+        hud.mOtherVSIcon = Sprite(hud.mOtherVSInfo.transform, "Icon");
+        hud.mOtherVSName = Scenes.Label(hud.mOtherVSInfo.transform, "Name");
+        hud.mOtherVSServer = Scenes.Label(hud.mOtherVSInfo.transform, "Server");
+        hud.mV = Sprite(vs, "V", "vs_v").gameObject;
+        hud.mS = Sprite(vs, "S", "vs_s").gameObject;
+
+        Transform ready = hud.mArenaReadyShow.transform;
+        hud.m3 = Sprite(ready, "3", "num_3").gameObject;
+        hud.m2 = Sprite(ready, "2", "num_2").gameObject;
+        hud.m1 = Sprite(ready, "1", "num_1").gameObject;
+        hud.mReady = Sprite(ready, "Ready", "ready").gameObject;
+        hud.mGo = Sprite(ready, "Go", "go").gameObject;
+        foreach (GameObject go in new[] { hud.m3, hud.m2, hud.m1, hud.mReady, hud.mGo })
+        {
+            go.SetActive(false);
+        }
+
+        // The top bars; the code moves each icon's grandparent along its bar.
+        Transform top = hud.mArenaTop.transform;
+        hud.mMySlider = Slider(top, "MyBar");
+        hud.mMySlider.foreground = Sprite(hud.mMySlider.transform, "Fill").transform;
+        hud.mMyIcon = Sprite(Scenes.Add(Scenes.Add(top, "MyRunner").transform, "Frame").transform, "Icon");
+        hud.mOtherSlider = Slider(top, "OtherBar");
+        hud.mOtherSlider.foreground = Sprite(hud.mOtherSlider.transform, "Fill").transform;
+        hud.mOtherIcon = Sprite(Scenes.Add(Scenes.Add(top, "OtherRunner").transform, "Frame").transform, "Icon");
+
+        Transform over = Scenes.Add(top, "Over").transform;
+        hud.mCryAnimation = Sprite(over, "Cry");
+        hud.mCryOver = Sprite(over, "CryOver");
+        hud.mChuanghu = Sprite(over, "Chuanghu");
+        hud.mLilisi = Sprite(over, "Lilisi").gameObject;
+        hud.mXinAnimation = Sprite(over, "Xin");
+        hud.mYanAnimation = Sprite(over, "Yan");
+        foreach (Transform part in over)
+        {
+            part.gameObject.SetActive(false);
+        }
+
+        Transform result = hud.mArenaResult.transform;
+        hud.mWLBg = Sprite(result, "WLBg").gameObject;
+        hud.mWin = Sprite(result, "Win", "win").gameObject;
+        hud.mLose = Sprite(result, "Lose", "lose").gameObject;
+        ArenaFightResult panel = hud.mArenaFightResult = Scenes.Add(result, "ArenaFightResult", false).AddComponent<ArenaFightResult>();
+        panel.mCurrentRankSprite = Sprite(panel.transform, "CurrentStage");
+        panel.mCurrentRankLabel1 = Scenes.Label(panel.transform, "CurrentTitle");
+        panel.mCurrentRankLabel2 = Scenes.Label(panel.transform, "CurrentRank");
+        panel.mHistoryRankSprite = Sprite(panel.transform, "HistoryStage");
+        panel.mHistoryRankLabel1 = Scenes.Label(panel.transform, "HistoryTitle");
+        panel.mHistoryRankLabel2 = Scenes.Label(panel.transform, "HistoryRank");
+        panel.mDaimondLabel = Scenes.Label(panel.transform, "Diamonds");
+        panel.mClose = Scenes.Button(panel.transform, "ResultClose").AddComponent<UIImageButton>();
     }
 }
