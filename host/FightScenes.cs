@@ -452,13 +452,16 @@ public static class FightScenes
             go.SetActive(false);
         }
 
-        // The top bars; the code moves each icon's grandparent along its bar.
+        // The top bars, empty at the start; the code fills each fill sprite and moves each icon's
+        // grandparent along its bar.
         Transform top = hud.mArenaTop.transform;
         hud.mMySlider = Slider(top, "MyBar");
         hud.mMySlider.foreground = Sprite(hud.mMySlider.transform, "Fill").transform;
+        hud.mMySlider.foreground.GetComponent<UISprite>().fillAmount = 0;
         hud.mMyIcon = Sprite(Scenes.Add(Scenes.Add(top, "MyRunner").transform, "Frame").transform, "Icon");
         hud.mOtherSlider = Slider(top, "OtherBar");
         hud.mOtherSlider.foreground = Sprite(hud.mOtherSlider.transform, "Fill").transform;
+        hud.mOtherSlider.foreground.GetComponent<UISprite>().fillAmount = 0;
         hud.mOtherIcon = Sprite(Scenes.Add(Scenes.Add(top, "OtherRunner").transform, "Frame").transform, "Icon");
 
         Transform over = Scenes.Add(top, "Over").transform;

@@ -373,7 +373,11 @@ public class EnemyItemManager : MonoBehaviour
             int kills;
             DieEnemy.TryGetValue(id, out kills);
             DieEnemy[id] = kills + 1;
-            EnemyNumLogic.m_self.stratIndiMove();
+            // The arena has no kill counter: its NomalInfo stays hidden, so EnemyNumLogic never wakes.
+            if (EnemyNumLogic.m_self != null)
+            {
+                EnemyNumLogic.m_self.stratIndiMove();
+            }
             if (enemy.enemyItemvo.enemyType == 2)
             {
                 EnemyNumLogic.m_self._bossCount++;

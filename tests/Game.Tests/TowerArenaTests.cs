@@ -240,5 +240,108 @@ namespace Game.Tests
                 Assert.Equal("280", (string)Account(game, "role").Attribute("gold")); // 10 a stage
             }
         }
+
+        /// <summary>Picks the two heroes, presses Enter and waits for the duel's fight scene.</summary>
+        static void StartDuel(GameFixture game)
+        {
+            PlayerPrefs.SetString("UserGuideR10001", "1,2"); // the first fight's guide is done
+            EnterArena(game);
+            game.Do("click ArenaEnterBtn");
+            game.Do("click 000_5001");
+            game.Do("click 001_5002");
+            game.Do("click HeroFormation/UIROOT/EnterBtn");
+            game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes" && TopHpInfoManager.Instance != null, 15);
+        }
+
+        /// <summary>Strikes the enemies on the board until the fight is over.</summary>
+        static void ClearEnemies(GameFixture game)
+        {
+            game.Until(() =>
+            {
+                EnemyItemModel enemy = EnemyItemManager.m_Instence.randomAimPoint();
+                if (enemy != null) EnemyItemManager.m_Instence.NpcChange(enemy, 100000);
+                game.Do("wait 0.3");
+                return FightGameState.Instance.mIsClosed;
+            }, 30);
+        }
+
+        [Fact]
+        public void ADuelShowsTheVsAndTheCountdownAndTheRobotsProgressWinsItBackToTheMainCity()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                StartDuel(game);
+                game.Until(() => TopHpInfoManager.Instance.mArenaVS.activeSelf);
+                string vs = game.Do("show ArenaVS");
+                Assert.Contains("MyInfo/Name: \"Hero\"", vs);
+                Assert.Contains("OtherInfo/Icon: sprite \"jiqiren", vs);
+                game.Until(() => game.Do("show ArenaReadyShow").Contains("3: sprite"));
+                game.Until(() => game.Do("show ArenaReadyShow").Contains("Go: sprite"));
+                UISprite robot = TopHpInfoManager.Instance.mOtherSlider.foreground.GetComponent<UISprite>();
+                game.Until(() => robot.fillAmount > 0, 8);
+                Assert.Equal(0, TopHpInfoManager.Instance.mMySlider.foreground.GetComponent<UISprite>().fillAmount);
+                game.Until(() => game.Do("show ArenaResult").Contains("Lose: sprite"), 25);
+                Assert.Equal(0, game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ).Decode<SendFightEndReq>().getFightResult());
+                Assert.Equal("1180", (string)Account(game, "arena").Attribute("gymScore"));
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "MainCity", 8);
+            }
+        }
+
+        [Fact]
+        public void ADuelWonFirstReachingSilverShowsTheResultWithItsDiamonds()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Account(game, "arena").SetAttributeValue("gymScore", 1490);
+                StartDuel(game);
+                game.Until(() => game.Do("show ArenaReadyShow").Contains("Go: sprite"), 8);
+                ClearEnemies(game);
+                Assert.Equal(1, TopHpInfoManager.Instance.mMySlider.foreground.GetComponent<UISprite>().fillAmount);
+                game.Until(() => TopHpInfoManager.Instance.mArenaFightResult.gameObject.activeSelf, 12);
+                string result = game.Do("show ArenaFightResult");
+                Assert.Contains("CurrentStage: sprite \"stage_3\"", result);
+                Assert.Contains("HistoryStage: sprite \"stage_2\"", result);
+                Assert.Contains("Diamonds: \"30\"", result);
+                Assert.Equal("1520", (string)Account(game, "arena").Attribute("gymScore"));
+                Assert.Equal(280, RoleDataService.Instance.M_RoleData.m_Gold);
+                game.Do("click ResultClose");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "MainCity");
+            }
+        }
+
+        [Fact]
+        public void ATowerFightQuitLeavesTheFloorOpenAndAWonOnePassesItBackInTheTower()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                PlayerPrefs.SetString("UserGuideR10001", "1,2");
+                Account(game, "dragon").SetAttributeValue("dragonIndex", 4);
+                EnterTower(game);
+                System.Action fight = () =>
+                {
+                    game.Do("click Level_5");
+                    game.Do("click EnterCarbon");
+                    HeroFormationRW.WriteFormation("R10001", 3, new System.Collections.Generic.List<long> { 5001, 5002, 0, 0 });
+                    game.Do("click HeroFormation/UIROOT/EnterBtn");
+                    game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes" && EnemyItemManager.m_Instence != null, 15);
+                };
+                fight();
+                game.Do("wait 2");
+                game.Do("click Button_Pause");
+                game.Do("click QuitBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "DragonFight" && Object.FindObjectOfType<DragonFightUI>() != null, 15);
+                Assert.Contains(game.Server.Received, f => f.MessageId == ServerMessage.SERVER_QUITFIGHT_REQ);
+                Assert.Equal("4", (string)Account(game, "dragon").Attribute("dragonIndex"));
+                game.Do("wait 6.5"); // the formation's Enter lock
+                fight();
+                ClearEnemies(game);
+                game.Until(() => (string)Account(game, "dragon").Attribute("dragonIndex") == "5");
+                game.Do("wait 4"); // the panel slides in, then its buttons take clicks
+                game.Do("click BtnBack");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "DragonFight" && Object.FindObjectOfType<DragonFightUI>() != null, 15);
+                game.Do("wait 0.5");
+                Assert.Contains("Floor_6/Level_6", game.Do("show LevelContainer"));
+            }
+        }
     }
 }
