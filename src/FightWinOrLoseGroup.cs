@@ -256,8 +256,8 @@ public class FightWinOrLoseGroup : NotifyOnClickRoot
 		{
 			List<QueryHeroInfoRe> outHeroInfoList2 = Client.Instance().Data.OutHeroInfoList;
 			string text4 = string.Empty;
-			// Assumes at least four heroes and four HP/MP entries.
-			for (int j = 0; j < 4; j++)
+			// One entry per hero out (the tower lets fewer than four go).
+			for (int j = 0; j < outHeroInfoList2.Count; j++)
 			{
 				text4 = text4 + outHeroInfoList2[j].getHeroId() + "_" + FightDataService.Instance.MCurrentHp[j] + "_" + FightDataService.Instance.MCurrentMp[j] + ",";
 			}

@@ -319,9 +319,9 @@ namespace Game.Tests
                 EnterTower(game);
                 System.Action fight = () =>
                 {
+                    HeroFormationRW.WriteFormation("R10001", 3, new System.Collections.Generic.List<long> { 5001, 5002, 0, 0 });
                     game.Do("click Level_5");
                     game.Do("click EnterCarbon");
-                    HeroFormationRW.WriteFormation("R10001", 3, new System.Collections.Generic.List<long> { 5001, 5002, 0, 0 });
                     game.Do("click HeroFormation/UIROOT/EnterBtn");
                     game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes" && EnemyItemManager.m_Instence != null, 15);
                 };
