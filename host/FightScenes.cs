@@ -25,6 +25,7 @@ public static class FightScenes
         End(ui);
         BattleEnd(ui);
         Duel(ui);
+        Skills(ui);
     }
 
     /// <summary>A sprite child; tiles and widgets that `show` prints.</summary>
@@ -364,7 +365,8 @@ public static class FightScenes
     /// What the end panels show: the win/lose panel's background, its moving panel with the role
     /// (FRUIShow: icon, name, level, exp and gold labels, exp bar, three stars), the drops
     /// (FRDropInfoShow, four TreasureIcon slots), the banners (WinnerShow, LoserShow) and the
-    /// buttons that NotifyOnClick hands to it; the music.
+    /// buttons that NotifyOnClick hands to it; the revive window active from the start (its Start
+    /// listens for the price), its window hidden, with ButtonSure and ButtonCancel; the music.
     /// </summary>
     static void BattleEnd(Transform ui)
     {
@@ -416,6 +418,9 @@ public static class FightScenes
             loser.UISprites[i] = Sprite(group.LoseInfo.transform, "Lose_" + i);
         }
 
+        RebornWindowController reborn = ui.Find("Reborn").GetComponent<RebornWindowController>();
+        reborn.gameObject.SetActive(true);
+        reborn.mMainWindow.SetActive(false);
         // The fight's music, which the end stops.
         Scenes.Add(ui, "Music").AddComponent<SceneAudioManager>();
     }
@@ -489,5 +494,18 @@ public static class FightScenes
         panel.mHistoryRankLabel2 = Scenes.Label(panel.transform, "HistoryRank");
         panel.mDaimondLabel = Scenes.Label(panel.transform, "Diamonds");
         panel.mClose = Scenes.Button(panel.transform, "ResultClose").AddComponent<UIImageButton>();
+    }
+
+    /// <summary>
+    /// What the hero skills read beside the board: the endless part of the fight (every fight has
+    /// one; its attack bonus stays 0 outside endless fights, its HUD and item panel hidden).
+    /// </summary>
+    static void Skills(Transform ui)
+    {
+        GameObject endless = Scenes.Add(ui, "InfiniteBattleUI");
+        InfiniteBattleUI infinite = endless.AddComponent<InfiniteBattleUI>();
+        infinite.HUD = Scenes.Add(endless.transform, "HUD");
+        infinite.RMBPanel = Scenes.Add(endless.transform, "RMBPanel");
+        infinite.CloseBtn = Scenes.Button(infinite.RMBPanel.transform, "CloseBtn");
     }
 }

@@ -215,11 +215,86 @@ namespace Game.Tests
                 Assert.Contains("sprite \"dienomal", game.Do("show DDPLogic"));
                 Assert.False(EnemyItemManager.m_Instence.fightOverIs());
                 FightDataService.Instance.ChangeHPByHeroNo(1002, -1000);
-                game.Until(() => game.Do("show Reborn").Contains("Cost: \"" + FightEndHandler.ReviveCost + "\""));
+                game.Until(() => game.Do("show Reborn").Contains("Cost: \"20\""));
                 Assert.True(EnemyItemManager.m_Instence.fightOverIs());
                 game.Do("click ButtonCancel");
                 Assert.True(Object.FindObjectOfType<FightWinOrLoseGroup>().gameObject.activeSelf);
                 game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ));
+            }
+        }
+
+        [Fact]
+        public void AFullBarSendsABubbleWhoseTapCastsTheDamageSkill()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                FightDataService.Instance.HeroAddEnergy(5001, 100);
+                Assert.Contains("Hero_0/Energy: slider 1", game.Do("show FightBottomItem"));
+                game.Do("click Bubble(Clone)"); // 11001, type 0: damage to an enemy and its row neighbours
+                Assert.True(PauseManager.Instance.Paused); // the showcase
+                Assert.Contains("ShowBigSkill/Hero: sprite \"wangpailieren\"", game.Do("show ShowBigSkill"));
+                game.Do("wait 3");
+                Assert.False(PauseManager.Instance.Paused);
+                Assert.Single(EnemyItemManager.m_Instence._enemyObj);
+                Assert.Contains("Hero_0/Energy: slider 0", game.Do("show FightBottomItem"));
+            }
+        }
+
+        [Fact]
+        public void TheHealSkillHealsTheHeroesAndTheSheepSkillStopsAnEnemy()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                XElement third = Account(game, "heroes").Elements("hero").Single(e => (string)e.Attribute("heroNo") == "1003");
+                third.SetAttributeValue("heroId", 5003);
+                third.SetAttributeValue("status", 1);
+                StartFight(game, () => game.Do("click 002_5003"));
+                game.Until(() => game.Do("show PlotManager").Contains("Scout"));
+                game.Do("click PlotManager");
+                game.Do("click PlotManager");
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.Count == 2);
+                FightDataService.Instance.ChangeHPByHeroNo(1001, -200);
+                FightDataService.Instance.HeroAddEnergy(5002, 100);
+                game.Do("click Bubble(Clone)"); // 11002, type 2: 60 HP for each living hero
+                game.Do("wait 5");
+                Assert.InRange(FightDataService.Instance.MCurrentHp[0], 330, 339); // less the bandits' blows
+                FightDataService.Instance.HeroAddEnergy(5003, 100);
+                game.Do("click BubbleSkillManger/Bubble(Clone)"); // 11003, type 8: an enemy is a sheep for 5 s
+                game.Do("wait 4");
+                EnemyItemModel sheep = EnemyItemManager.m_Instence._enemyObj.Values.Single(e => e.GetBaseBuffState().Contains(2));
+                Assert.False(sheep.getEnemyItemModel().activeSelf);
+                Assert.Contains("Sheep/Sheep: sprite", game.Do("show EnemyItemManager"));
+                game.Do("wait 5");
+                Assert.True(sheep.getEnemyItemModel().activeSelf);
+                Assert.Empty(sheep.GetBaseBuffState());
+            }
+        }
+
+        [Fact]
+        public void TheBossFreezesAHeroOnItsBirth()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                foreach (EnemyItemModel bandit in EnemyItemManager.m_Instence._enemyObj.Values.ToList())
+                {
+                    EnemyItemManager.m_Instence.NpcChange(bandit, 1000);
+                }
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.ContainsKey("0_3"));
+                // Boss 12's skill 1 (HeroFrozen, on birth, always): the hero of a soldier at random
+                // gains no energy and casts nothing for 5 s.
+                BossEffectHeroFrozen frozen = (BossEffectHeroFrozen)InitiativeEnemySkill._Instance.EnemySpecialSkill.Single();
+                long hero = Client.Instance().Data.OutHeroInfoList[frozen.Index].getHeroId();
+                Assert.False(FightDataService.Instance.CanTriggerSkill(hero));
+                Assert.Contains("Boss/HeroFrozen/son: sprite", game.Do("show FightEffectManager"));
+                FightDataService.Instance.HeroAddEnergy(hero, 100);
+                Assert.Contains("Hero_" + frozen.Index + "/Energy: slider 0\n", game.Do("show FightBottomItem"));
+                game.Do("wait 5");
+                Assert.True(FightDataService.Instance.CanTriggerSkill(hero));
+                Assert.Empty(InitiativeEnemySkill._Instance.EnemySpecialSkill);
+                // Both bandits fell in one frame, yet only the boss wave came: the fight goes on.
+                Assert.False(FightGameState.Instance.mIsClosed);
             }
         }
     }
