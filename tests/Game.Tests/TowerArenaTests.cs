@@ -244,7 +244,7 @@ namespace Game.Tests
         /// <summary>Picks the two heroes, presses Enter and waits for the duel's fight scene.</summary>
         static void StartDuel(GameFixture game)
         {
-            PlayerPrefs.SetString("UserGuideR10001", "1,2"); // the first fight's guide is done
+            Account(game, "guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
             EnterArena(game);
             game.Do("click ArenaEnterBtn");
             game.Do("click 000_5001");
@@ -314,7 +314,7 @@ namespace Game.Tests
         {
             using (GameFixture game = new GameFixture())
             {
-                PlayerPrefs.SetString("UserGuideR10001", "1,2");
+                Account(game, "guide").SetAttributeValue("rate", "1,2,8");
                 Account(game, "dragon").SetAttributeValue("dragonIndex", 4);
                 EnterTower(game);
                 System.Action fight = () =>
