@@ -2,7 +2,9 @@
 // defaults to the client's 8080, the world to World.xml beside the program. Runs until killed or
 // until its standard input closes. A line "levelup ACCOUNT LEVEL" on its standard input raises that
 // account's role to the level, as a won fight's experience would, and pushes the level-up; a line
-// "win ACCOUNT CHAPTER STAGE STARS" records a won campaign fight (stars and progress).
+// "win ACCOUNT CHAPTER STAGE STARS" records a won campaign fight (stars and progress); a line
+// "guide ACCOUNT STEPS" sets the steps done of its guide record (e.g. "1,2,8": the movie, the first
+// fight and the naming), as the client would have marked them.
 using System;
 using System.IO;
 
@@ -26,6 +28,12 @@ internal static class Program
 			if (account != null) {
 				lock (server.World) {
 					CampaignHandler.Win (account, int.Parse (words [2]), int.Parse (words [3]), int.Parse (words [4]));
+				}
+			}
+			account = words.Length == 3 && words [0] == "guide" ? server.World.Find (words [1]) : null;
+			if (account != null) {
+				lock (server.World) {
+					account.Part ("guide").SetAttributeValue ("rate", words [2]);
 				}
 			}
 		}
