@@ -189,6 +189,8 @@ namespace Game.Tests
                 game.Until(() => game.Do("show AlertViewManager").Contains("Your friend gave you 5 stamina."));
                 game.Do("click ButtonOk"); // gives some back
                 game.Until(() => game.Do("show AlertViewManager").Contains("Stamina given."));
+                game.Do("click ButtonOk"); // refreshes the list
+                game.Until(() => Sent(game, ServerMessage.SERVER_FRIENDLIST_REQ) == 2);
                 lock (game.Server.World)
                 {
                     Assert.Equal("25", (string)Part(game, "rival01", "force").Attribute("force"));
@@ -199,9 +201,6 @@ namespace Game.Tests
                 {
                     Assert.Equal("25", (string)Part(game, "rival01", "force").Attribute("force"));
                 }
-
-                game.Do("click ButtonOk"); // refreshes the list
-                game.Until(() => Sent(game, ServerMessage.SERVER_FRIENDLIST_REQ) == 2);
                 game.Do("wait 0.3");
                 game.Do("click " + Friends + "ButtonEdit");
                 game.Do("click " + Friends + "Panel/Grid/10002/DelMark");
