@@ -26,6 +26,7 @@ public static class FightScenes
         BattleEnd(ui);
         Duel(ui);
         Skills(ui);
+        Guide(ui);
     }
 
     /// <summary>A sprite child; tiles and widgets that `show` prints.</summary>
@@ -509,5 +510,32 @@ public static class FightScenes
         infinite.HUD = Scenes.Add(endless.transform, "HUD");
         infinite.RMBPanel = Scenes.Add(endless.transform, "RMBPanel");
         infinite.CloseBtn = Scenes.Button(infinite.RMBPanel.transform, "CloseBtn");
+    }
+
+    /// <summary>
+    /// The first fight's tutorial parts of UG_Fight: the dim layer (its child 0, lit with each
+    /// highlight), the mask, the highlight panel with the arrow root, the arrow and hand templates,
+    /// the mask grid (a tile over each soldier tile, hidden until the placing step) and the pause
+    /// button it hides.
+    /// </summary>
+    static void Guide(Transform ui)
+    {
+        UG_Fight guide = ui.Find("UG_Fight").GetComponent<UG_Fight>();
+        Transform root = guide.transform;
+        Sprite(root, "Dim", "mask").gameObject.SetActive(false);
+        guide.MARSK = Scenes.Add(root, "Marsk");
+        guide.ArrowRoot = Scenes.Add(Scenes.Add(root, "Highlight").transform, "ArrowRoot");
+        guide.HighlightArrow = Sprite(root, "Arrow", "arrow").gameObject;
+        guide.HighlightArrow.SetActive(false);
+        guide.GuideHand = Sprite(root, "Hand", "hand").gameObject;
+        guide.GuideHand.SetActive(false);
+        GameObject grid = Scenes.Add(root, "GridMask", false);
+        guide.UGFGM = grid.AddComponent<UGFightGridManager>();
+        Transform tiles = ui.Find("SoldierGridManager/SoldierTile");
+        foreach (Transform tile in tiles)
+        {
+            Sprite(grid.transform, tile.name, "mask").transform.position = tile.position;
+        }
+        guide.DisablePauseBtn = ui.Find("TopHpInfoManager").GetComponent<TopHpInfoManager>().mPuse;
     }
 }

@@ -66,6 +66,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFirstFightTutorialShowsItsPlotThenTheMaskedBoardWithTheHand()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                LogIn(game, "newcomer", "secret2");
+                game.Until(() => game.Active("CharacterPanel/Panel"));
+                game.Do("click Button_ChooseCharacter");
+                game.Until(() => Object.FindObjectOfType<SimMovieController>() != null);
+                game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_QUERYMONSTER_REQ));
+                game.Do("click SkipBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes");
+                game.Until(() => Plot(game).Contains("Goblins at the gate!"));
+                TapThrough(game);
+                string mask = game.Do("show UG_Fight/GridMask"); // the placing step: two open tiles and the hand
+                Assert.Contains("GridMask/SoldierTile_0_6: sprite \"mask\"", mask);
+                Assert.DoesNotContain("SoldierTile_1_6", mask);
+                Assert.DoesNotContain("SoldierTile_2_6", mask);
+                Assert.Contains("sprite \"hand\"", game.Do("show UG_Fight"));
+                Assert.Contains("Hero_1/Energy: slider 0.97", game.Do("show FightBottomItem"));
+            }
+        }
+
+        [Fact]
         public void TheMainCityGuideLeadsToTheFirstNamingAndKeepsItsStepsOnTheServer()
         {
             using (GameFixture game = new GameFixture())
