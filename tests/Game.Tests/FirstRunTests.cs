@@ -66,7 +66,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFirstFightTutorialShowsItsPlotThenTheMaskedBoardWithTheHand()
+        public void TheFirstFightTutorialTeachesPlacingAndTheSkillAndItsVictoryLeadsToTheMainCity()
         {
             using (GameFixture game = new GameFixture())
             {
@@ -85,6 +85,21 @@ namespace Game.Tests
                 Assert.DoesNotContain("SoldierTile_2_6", mask);
                 Assert.Contains("sprite \"hand\"", game.Do("show UG_Fight"));
                 Assert.Contains("Hero_1/Energy: slider 0.97", game.Do("show FightBottomItem"));
+                game.Do("drag SoldierTile_2_6 0 10"); // the first clear ends the step
+                game.Until(() => Plot(game).Contains("A hero's energy is full."));
+                TapThrough(game);
+                Assert.Equal(1f / BramedexTools.ScaleRate, Time.timeScale); // slow motion, the hero lit with an arrow
+                Assert.Equal(1, Object.FindObjectOfType<UG_Fight>().ArrowRoot.transform.childCount);
+                game.Do("click Hero_1");
+                Assert.Equal(1f, Time.timeScale);
+                game.Until(() => Plot(game).Contains("Well done!"));
+                TapThrough(game);
+
+                EnemyItemManager.m_Instence.WINORLOSEGROUP.IsWinner(true); // as the enemy side does at the last kill
+                game.Until(() => Plot(game).Contains("Victory!"));
+                TapThrough(game);
+                game.Until(() => Object.FindObjectOfType<UIC_Root>() != null && Object.FindObjectOfType<UIC_Root>().CurrUIC is MainUIController);
+                Assert.Equal("1,2", (string)Guide(game, "newcomer").Attribute("rate"));
             }
         }
 
