@@ -66,6 +66,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFirstFightTutorialTeachesPlacingAndTheSkillAndItsVictoryLeadsToTheMainCity()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                LogIn(game, "newcomer", "secret2");
+                game.Until(() => game.Active("CharacterPanel/Panel"));
+                game.Do("click Button_ChooseCharacter");
+                game.Until(() => Object.FindObjectOfType<SimMovieController>() != null);
+                game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_QUERYMONSTER_REQ));
+                game.Do("click SkipBtn");
+                game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes");
+                game.Until(() => Plot(game).Contains("Goblins at the gate!"));
+                TapThrough(game);
+                string mask = game.Do("show UG_Fight/GridMask"); // the placing step: two open tiles and the hand
+                Assert.Contains("GridMask/SoldierTile_0_6: sprite \"mask\"", mask);
+                Assert.DoesNotContain("SoldierTile_1_6", mask);
+                Assert.DoesNotContain("SoldierTile_2_6", mask);
+                Assert.Contains("sprite \"hand\"", game.Do("show UG_Fight"));
+                Assert.Contains("Hero_1/Energy: slider 0.97", game.Do("show FightBottomItem"));
+                game.Do("drag SoldierTile_2_6 0 10"); // the first clear ends the step
+                game.Until(() => Plot(game).Contains("A hero's energy is full."));
+                TapThrough(game);
+                Assert.Equal(1f / BramedexTools.ScaleRate, Time.timeScale); // slow motion, the hero lit with an arrow
+                Assert.Equal(1, Object.FindObjectOfType<UG_Fight>().ArrowRoot.transform.childCount);
+                game.Do("click Hero_1");
+                Assert.Equal(1f, Time.timeScale);
+                game.Until(() => Plot(game).Contains("Well done!"));
+                TapThrough(game);
+
+                EnemyItemManager.m_Instence.WINORLOSEGROUP.IsWinner(true); // as the enemy side does at the last kill
+                game.Until(() => Plot(game).Contains("Victory!"));
+                TapThrough(game);
+                game.Until(() => Object.FindObjectOfType<UIC_Root>() != null && Object.FindObjectOfType<UIC_Root>().CurrUIC is MainUIController);
+                Assert.Equal("1,2", (string)Guide(game, "newcomer").Attribute("rate"));
+            }
+        }
+
+        [Fact]
         public void TheMainCityGuideLeadsToTheFirstNamingAndKeepsItsStepsOnTheServer()
         {
             using (GameFixture game = new GameFixture())
