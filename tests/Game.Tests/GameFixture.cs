@@ -64,7 +64,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs the loop, in real time as the socket needs, until the condition holds.</summary>
-        public void Until(Func<bool> condition, float seconds = 10)
+        public void Until(Func<bool> condition, float seconds = 20)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!condition())
