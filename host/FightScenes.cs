@@ -417,5 +417,86 @@ public static class FightScenes
 
         // The fight's music, which the end stops.
         Scenes.Add(ui, "Music").AddComponent<SceneAudioManager>();
+        Endless(ui);
+    }
+
+    /// <summary>
+    /// The endless fight's parts: InfiniteBattleUI (in every fight; its HUD with the run's coin
+    /// and gold shows in endless ones), the item panel RMBPanel with its grid, its inactive row
+    /// template (Icon, Num, Desc) and CloseBtn; the coin and gold icons that fly to the HUD
+    /// (FlySprites); the final rewards screen FinalRewards (inactive) with FRState_0 to FRState_6
+    /// on it, sharing the caption and value labels, the score digits (SpriteNums) and the marks.
+    /// </summary>
+    static void Endless(Transform ui)
+    {
+        GameObject endless = Scenes.Add(ui, "InfiniteBattleUI");
+        InfiniteBattleUI battle = endless.AddComponent<InfiniteBattleUI>();
+        battle.HUD = Scenes.Add(endless.transform, "HUD");
+        battle.CoinLabel = Scenes.Label(battle.HUD.transform, "Coin");
+        battle.GoldLabel = Scenes.Label(battle.HUD.transform, "Gold");
+        battle.RMBPanel = Scenes.Add(endless.transform, "RMBPanel");
+        battle.ItemGrid = Scenes.Add(battle.RMBPanel.transform, "Grid").AddComponent<UIGrid>();
+        battle.ItemTemplate = Scenes.Button(battle.ItemGrid.transform, "ItemTemplate");
+        Sprite(battle.ItemTemplate.transform, "Icon");
+        Scenes.Label(battle.ItemTemplate.transform, "Num");
+        Scenes.Label(battle.ItemTemplate.transform, "Desc");
+        battle.ItemTemplate.SetActive(false);
+        battle.CloseBtn = Scenes.Button(battle.RMBPanel.transform, "CloseBtn");
+        battle.Reborn = ui.Find("Reborn").GetComponent<RebornWindowController>();
+
+        FlySprites fly = Scenes.Add(endless.transform, "FlySprites").AddComponent<FlySprites>();
+        fly.SOURCE = Sprite(Scenes.Add(endless.transform, "Prefabs", false).transform, "FlySprite", "jinbi").gameObject;
+        fly.SOURCE.AddComponent<FlySprite>();
+        fly.ENDPOINT = battle.CoinLabel.transform;
+        fly.OFFSET = Scenes.Add(battle.HUD.transform, "Offset").transform;
+
+        GameObject rewards = Scenes.Add(ui, "FinalRewards", false);
+        FinalRewards final = battle.FinalRewards = rewards.AddComponent<FinalRewards>();
+        Transform t = rewards.transform;
+        UILabel[] captions = new UILabel[7];
+        string[] names = { "MonsterKill", "BossKill", "Score", "Week", "History", "Coin", "Gold" };
+        for (int i = 0; i < captions.Length; i++)
+        {
+            captions[i] = Scenes.Label(t, "Caption_" + names[i]);
+        }
+        SpriteNums sn = Scenes.Add(t, "ScoreNum").AddComponent<SpriteNums>();
+        sn.ShowRoot = sn.transform;
+        sn.Target = Sprite(Scenes.Add(t, "Prefabs", false).transform, "Digit", "num1_0");
+        UISprite bless = Sprite(t, "Bless"), blessGold = Sprite(t, "BlessGold"), upWeek = Sprite(t, "UpWeek", "up"), upHistory = Sprite(t, "UpHistory", "up");
+        UILabel monsters = Scenes.Label(t, "MonsterKill"), bosses = Scenes.Label(t, "BossKill");
+        UILabel week = Scenes.Label(t, "Week"), history = Scenes.Label(t, "History"), coin = Scenes.Label(t, "Coin"), gold = Scenes.Label(t, "Gold");
+        GameObject topWeek = Sprite(t, "TopWeek", "top").gameObject, topHistory = Sprite(t, "TopHistory", "top").gameObject;
+        UISprite historyBuffer = Sprite(t, "HistoryBuffer");
+        UILabel historyBufferLabel = Scenes.Label(historyBuffer.transform, "Label");
+        UILabel touch = Scenes.Label(t, "Touch");
+        UISprite touchSprite = Sprite(t, "TouchHand");
+
+        FRState_0 s0 = rewards.AddComponent<FRState_0>();
+        s0.UIELEMENTS = new GameObject[] { sn.gameObject, bless.gameObject, blessGold.gameObject, upWeek.gameObject, upHistory.gameObject,
+            monsters.gameObject, bosses.gameObject, week.gameObject, history.gameObject, coin.gameObject, gold.gameObject,
+            topWeek, topHistory, historyBuffer.gameObject, touch.gameObject, touchSprite.gameObject };
+        FRState_1 s1 = rewards.AddComponent<FRState_1>();
+        s1.L_MONSTERKILL = captions[0]; s1.L_BOSSKILL = captions[1]; s1.L_SCORE = captions[2]; s1.L_WEEK = captions[3];
+        s1.L_HISTORY = captions[4]; s1.L_COIN = captions[5]; s1.L_GOLD = captions[6];
+        FRState_2 s2 = rewards.AddComponent<FRState_2>();
+        s2.SN = sn; s2.BlessSprite = bless; s2.MKRefCount = monsters; s2.BKRefCount = bosses;
+        FRState_3 s3 = rewards.AddComponent<FRState_3>();
+        s3.L_WEEK = week; s3.L_HISTORY = history; s3.L_COIN = coin; s3.L_GOLD = gold;
+        s3.BLESSGOLD = blessGold; s3.UP_WEEK = upWeek; s3.UP_HISTORY = upHistory;
+        FRState_4 s4 = rewards.AddComponent<FRState_4>();
+        s4.S_WEEK = topWeek; s4.S_HISTORY = topHistory; s4.B_HISTORY = historyBuffer; s4.L_HISTORY_BUFFER = historyBufferLabel;
+        s4.L_WEEK = week; s4.L_HISTORY = history; s4.L_COIN = coin; s4.L_GOLD = gold; s4.BLESSGOLD = blessGold;
+        s4.SN = sn; s4.BlessSprite = bless; s4.MKRefCount = monsters; s4.BKRefCount = bosses; s4.UP_WEEK = upWeek; s4.UP_HISTORY = upHistory;
+        FRState_5 s5 = rewards.AddComponent<FRState_5>();
+        s5.L_COIN = coin; s5.L_GOLD = gold;
+        FRState_6 s6 = rewards.AddComponent<FRState_6>();
+        s6.L_TOUCH = touch; s6.S_TOUCH = touchSprite;
+        s6.S_WEEK = topWeek; s6.S_HISTORY = topHistory; s6.B_HISTORY = historyBuffer; s6.L_HISTORY_BUFFER = historyBufferLabel;
+        s6.L_WEEK = week; s6.L_HISTORY = history; s6.L_COIN = coin; s6.L_GOLD = gold; s6.BLESSGOLD = blessGold;
+        s6.SN = sn; s6.BlessSprite = bless; s6.MKRefCount = monsters; s6.BKRefCount = bosses; s6.UP_WEEK = upWeek; s6.UP_HISTORY = upHistory;
+        foreach (FSMState state in rewards.GetComponents<FSMState>())
+        {
+            state.HOST = final;
+        }
     }
 }

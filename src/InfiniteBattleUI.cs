@@ -132,8 +132,9 @@ public class InfiniteBattleUI : MonoBehaviour
     }
 
     /// <summary>
-    /// A used item leaves the owned count one lower. At the revive moment the panel closes, the
-    /// time scale that the revive slowed comes back and the team revives, as a paid revive does.
+    /// A used item leaves the owned count one lower. At the revive moment the panel closes and the
+    /// team revives as a paid revive does (the revive window's SuccessReborn: the time scale that
+    /// the revive slowed comes back and a later fall may offer the revive again).
     /// </summary>
     void ServerUseItemResp(int messageId, object args)
     {
@@ -155,9 +156,8 @@ public class InfiniteBattleUI : MonoBehaviour
         if (mShowTime == (int)Cost.eRelive)
         {
             RMBPanel.SetActive(false);
-            Time.timeScale = Reborn.mOrgTimeScale;
             EnemyItemManager.m_Instence.fighOver = false;
-            FightDataService.Instance.MakeAllHeroHPFull();
+            Reborn.SendMessage("SuccessReborn");
         }
         else
         {

@@ -279,5 +279,60 @@ namespace Game.Tests
                 Assert.Null(Part(game, "fight"));
             }
         }
+    
+        /// <summary>Starts an endless fight from the records screen with 5001 and 5002, and lets all heroes fall.</summary>
+        static void EnterEndlessAndFall(GameFixture game)
+        {
+            PlayerPrefs.SetString("UserGuideR10001", "1,2");
+            EnterRecords(game);
+            game.Do("click L-RMBBtn");
+            game.Do("wait 1.1");
+            game.Do("click EnterBtn");
+            game.Do("click 000_5001");
+            game.Do("click 001_5002");
+            game.Do("click HeroFormation/UIROOT/EnterBtn");
+            game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
+            game.Do("wait 1");
+            FightDataService.Instance.ChangeHPByHeroNo(1001, -1000);
+            FightDataService.Instance.ChangeHPByHeroNo(1002, -1000);
+            game.Until(() => game.Do("show RMBPanel").Contains("Item_1/Num"));
+        }
+
+        [Fact]
+        public void AnEndlessFightAsksForWavesAndItsFeatherRevivesOnceThenTheFallEndsIt()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterEndlessAndFall(game);
+                Assert.True(Client.Instance().Data.InfiniteBattleUI.HUD.activeSelf);
+                Assert.Contains(game.Server.Received, f => f.MessageId == ServerMessage.SERVER_INFINITE_REQ);
+                Assert.Contains("Item_1/Desc: \"Revives the whole team (100% HP)\"", game.Do("show RMBPanel"));
+                game.Do("click Item_1");
+                game.Until(() => FightDataService.Instance.MCurrentHp[0] > 0);
+                Assert.Equal(1, Time.timeScale);
+                Assert.Equal(0, (int)Part(game, "infinite").Elements("item").First().Attribute("num"));
+                FightDataService.Instance.ChangeHPByHeroNo(1001, -1000);
+                FightDataService.Instance.ChangeHPByHeroNo(1002, -1000);
+                game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ));
+                Assert.Equal(2, game.Server.Received.Count(f => f.MessageId == ServerMessage.SERVER_RBORNQUERY_REQ));
+            }
+        }
+
+        [Fact]
+        public void TheEndlessFinalRewardsCountUpAndATouchLeavesForTheMainCity()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterEndlessAndFall(game);
+                game.Do("click CloseBtn");
+                game.Until(() => game.Do("show FinalRewards").Contains("Touch to continue"));
+                string screen = game.Do("show FinalRewards");
+                Assert.Contains("Caption_Score: \"[452916]Score\"", screen);
+                Assert.Contains("ScoreNum/Digit(Clone): sprite \"num1_0\"", screen);
+                Assert.Contains("History: \"2->2\"", screen);
+                game.Do("click FinalRewards");
+                game.Until(() => Application.loadedLevelName == "MainCity" && Object.FindObjectOfType<UIC_Root>() != null);
+            }
+        }
     }
 }
