@@ -86,7 +86,7 @@ public static class FightScenes
 
         GameObject wheel = Scenes.Add(ui, "WheelLogic");
         WheelLogic lines = wheel.AddComponent<WheelLogic>();
-        lines.Back = Scenes.Add(wheel.transform, "Back");
+        lines.Back = Scenes.Add(wheel.transform, "Back", false);
         lines.WheelLine = Scenes.Add(wheel.transform, "WheelCancelLine", false);
         lines.WheelLine.AddComponent<UISprite>();
         Scenes.Add(ui, "CursorEffect").AddComponent<CursorEffect>();
@@ -345,7 +345,9 @@ public static class FightScenes
 
         void Send(string message, object value)
         {
-            GameObject soldier = Soldier();
+            // On a link board the wheel check lies over the tiles and takes the touch.
+            GameObject wheel = DDPLogic.s_Instance.WheelCheck;
+            GameObject soldier = wheel.activeInHierarchy ? wheel : Soldier();
             if (soldier != null)
             {
                 soldier.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
@@ -421,8 +423,9 @@ public static class FightScenes
     }
 
     /// <summary>
-    /// The endless fight's parts: InfiniteBattleUI (in every fight; its HUD with the run's coin
-    /// and gold shows in endless ones), the item panel RMBPanel with its grid, its inactive row
+    /// The endless fight's parts: InfiniteBattleUI (in every fight, as the hero skills read its
+    /// attack bonus, 0 outside endless fights; its HUD with the run's coin and gold shows in
+    /// endless ones), the item panel RMBPanel with its grid, its inactive row
     /// template (Icon, Num, Desc) and CloseBtn; the coin and gold icons that fly to the HUD
     /// (FlySprites); the final rewards screen FinalRewards (inactive) with FRState_0 to FRState_6
     /// on it, sharing the caption and value labels, the score digits (SpriteNums) and the marks.

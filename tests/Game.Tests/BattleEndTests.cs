@@ -248,13 +248,13 @@ namespace Game.Tests
                 RebornWindowController reborn = EnemyItemManager.m_Instence.mReborn;
                 reborn.BeginReborn();
                 game.Until(() => reborn.mMainWindow.activeSelf);
-                Assert.Contains("Coin/Cost: \"20\"", game.Do("show Reborn"));
+                Assert.Contains("Window/Coin/Cost: \"20\"", game.Do("show Reborn"));
                 game.Do("click Reborn/Window/ButtonSure");
                 game.Until(() => !reborn.mMainWindow.activeSelf && RoleDataService.Instance.M_RoleData.m_Gold == 230);
                 Assert.Equal(1, Time.timeScale);
                 reborn.BeginReborn();
                 game.Until(() => reborn.mMainWindow.activeSelf);
-                Assert.Contains("Coin/Cost: \"40\"", game.Do("show Reborn"));
+                Assert.Contains("Window/Coin/Cost: \"40\"", game.Do("show Reborn"));
                 game.Do("click Reborn/Window/ButtonCancel");
                 game.Until(() => game.Do("show FightWinOrLoseGroup").Contains("Gold+"));
                 Assert.Equal(0, game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ).Decode<SendFightEndReq>().getFightResult());

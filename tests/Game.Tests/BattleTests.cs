@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         /// <summary>Logs in, opens stage 4's formation with 5001 and 5002 and presses Enter.</summary>
-        static void StartFight(GameFixture game, System.Action beforeEnter = null)
+        static void StartFight(GameFixture game, System.Action beforeEnter = null, int stage = 4)
         {
             PlayerPrefs.SetString("UserGuideR10001", "1,2");
             game.EnterMainCity();
@@ -28,7 +28,7 @@ namespace Game.Tests
             game.Do("click Carbon_1");
             game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
             game.Do("wait 0.2");
-            game.Do("click Current_4");
+            game.Do("click Current_" + stage);
             game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
             game.Do("click EnterCarbon");
             game.Do("click 000_5001");
@@ -220,6 +220,113 @@ namespace Game.Tests
                 game.Do("click ButtonCancel");
                 Assert.True(Object.FindObjectOfType<FightWinOrLoseGroup>().gameObject.activeSelf);
                 game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ));
+            }
+        }
+
+        [Fact]
+        public void AFullBarSendsABubbleWhoseTapCastsTheDamageSkill()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                FightDataService.Instance.HeroAddEnergy(5001, 100);
+                Assert.Contains("Hero_0/Energy: slider 1", game.Do("show FightBottomItem"));
+                game.Do("click Bubble(Clone)"); // 11001, type 0: damage to an enemy and its row neighbours
+                Assert.True(PauseManager.Instance.Paused); // the showcase
+                Assert.Contains("ShowBigSkill/Hero: sprite \"wangpailieren\"", game.Do("show ShowBigSkill"));
+                game.Do("wait 3");
+                Assert.False(PauseManager.Instance.Paused);
+                Assert.Single(EnemyItemManager.m_Instence._enemyObj);
+                Assert.Contains("Hero_0/Energy: slider 0", game.Do("show FightBottomItem"));
+            }
+        }
+
+        [Fact]
+        public void TheHealSkillHealsTheHeroesAndTheSheepSkillStopsAnEnemy()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                XElement third = Account(game, "heroes").Elements("hero").Single(e => (string)e.Attribute("heroNo") == "1003");
+                third.SetAttributeValue("heroId", 5003);
+                third.SetAttributeValue("status", 1);
+                StartFight(game, () => game.Do("click 002_5003"));
+                game.Until(() => game.Do("show PlotManager").Contains("Scout"));
+                game.Do("click PlotManager");
+                game.Do("click PlotManager");
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.Count == 2);
+                FightDataService.Instance.ChangeHPByHeroNo(1001, -200);
+                FightDataService.Instance.HeroAddEnergy(5002, 100);
+                game.Do("click Bubble(Clone)"); // 11002, type 2: 60 HP for each living hero
+                game.Do("wait 5");
+                Assert.InRange(FightDataService.Instance.MCurrentHp[0], 330, 339); // less the bandits' blows
+                FightDataService.Instance.HeroAddEnergy(5003, 100);
+                game.Do("click BubbleSkillManger/Bubble(Clone)"); // 11003, type 8: an enemy is a sheep for 5 s
+                game.Do("wait 4");
+                EnemyItemModel sheep = EnemyItemManager.m_Instence._enemyObj.Values.Single(e => e.GetBaseBuffState().Contains(2));
+                Assert.False(sheep.getEnemyItemModel().activeSelf);
+                Assert.Contains("Sheep/Sheep: sprite", game.Do("show EnemyItemManager"));
+                game.Do("wait 5");
+                Assert.True(sheep.getEnemyItemModel().activeSelf);
+                Assert.Empty(sheep.GetBaseBuffState());
+            }
+        }
+
+        [Fact]
+        public void TheBossFreezesAHeroOnItsBirth()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                foreach (EnemyItemModel bandit in EnemyItemManager.m_Instence._enemyObj.Values.ToList())
+                {
+                    EnemyItemManager.m_Instence.NpcChange(bandit, 1000);
+                }
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.ContainsKey("0_3"));
+                // Boss 12's skill 1 (HeroFrozen, on birth, always): the hero of a soldier at random
+                // gains no energy and casts nothing for 5 s.
+                BossEffectHeroFrozen frozen = (BossEffectHeroFrozen)InitiativeEnemySkill._Instance.EnemySpecialSkill.Single();
+                long hero = Client.Instance().Data.OutHeroInfoList[frozen.Index].getHeroId();
+                Assert.False(FightDataService.Instance.CanTriggerSkill(hero));
+                Assert.Contains("Boss/HeroFrozen/son: sprite", game.Do("show FightEffectManager"));
+                FightDataService.Instance.HeroAddEnergy(hero, 100);
+                Assert.Contains("Hero_" + frozen.Index + "/Energy: slider 0\n", game.Do("show FightBottomItem"));
+                game.Do("wait 5");
+                Assert.True(FightDataService.Instance.CanTriggerSkill(hero));
+                Assert.Empty(InitiativeEnemySkill._Instance.EnemySpecialSkill);
+                // Both bandits fell in one frame, yet only the boss wave came: the fight goes on.
+                Assert.False(FightGameState.Instance.mIsClosed);
+            }
+        }
+
+        [Fact]
+        public void OnALinkBoardAPressedChainOfOneColourClearsOnRelease()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                // Stage 5 (CancelType 2 in Carbon.xml) is the next one after stage 4 is passed.
+                Account(game, "carbon").SetAttributeValue("subCarbonIndex", 5);
+                Account(game, "carbon").Element("stars").SetAttributeValue("currentStarsInfo", "3230");
+                Account(game, "carbon").Element("stars").SetAttributeValue("maxStarsInfo", "3330");
+                StartFight(game, null, 5);
+                game.Until(() => EnemyItemManager.m_Instence != null && EnemyItemManager.m_Instence._enemyObj.Count == 2);
+                Assert.True(DDPLogic.s_Instance.WheelCheck.activeSelf);
+                // One soldier alone is no chain: the release clears nothing.
+                game.Do("press SoldierTile_3_6 1");
+                game.Do("press SoldierTile_3_6 0");
+                game.Do("wait 0.5");
+                Assert.Equal(0, DDPLogic.s_Instance.CancelBallNum);
+                GameObject first = DDPLogic.s_Instance.objArray[0][0].m_Model;
+                // 101 at 0_0, 0_1, then 1_2 (a diagonal neighbour) and 1_3; the pointer follows the drags.
+                game.Do("press SoldierTile_0_0 1");
+                game.Do("drag SoldierTile_0_0 90 0");
+                game.Do("drag SoldierTile_0_0 90 -90");
+                game.Do("drag SoldierTile_0_0 90 0");
+                Assert.Equal(new Vector3(0, -150, 0), CursorEffect.Instance.CursorPosition);
+                game.Do("press SoldierTile_1_3 0");
+                Assert.Equal(4, DDPLogic.s_Instance.CancelBallNum);
+                game.Do("wait 1.5");
+                Assert.False(first.activeSelf);
+                Assert.All(DDPLogic.s_Instance.objArray.SelectMany(row => row), s => Assert.Contains(s._ballColor, new[] { 101, 201 }));
             }
         }
     }
