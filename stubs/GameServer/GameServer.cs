@@ -56,6 +56,7 @@ public class GameServer
 		ChargeHandler.Register (this);
 		FightHandler.Register (this);
 		ItemHandler.Register (this);
+		GuideHandler.Register (this);
 		InfiniteHandler.Register (this);
 		FightEndHandler.Register (this);
 		TowerHandler.Register (this);
