@@ -817,9 +817,15 @@ public static class MainCity
     static void MysteriousShop(UIC_28_MysteriousShop panel)
     {
         Notify(panel.transform, "CloseXBtn", panel);
-        panel.mShopRootController = Scenes.Add(panel.transform, "ShopRoot").AddComponent<ShopRootViewController>();
-        MysteriousShopViewController view = Scenes.Add(panel.mShopRootController.transform, "ShopView", false).AddComponent<MysteriousShopViewController>();
-        panel.mShopRootController.mShopView = view;
+        panel.mShopRootController = ShopRoot(panel.transform, true);
+    }
+
+    /// <summary>The mysterious shop's root and its view: the grid and the goods row it clones.</summary>
+    static ShopRootViewController ShopRoot(Transform parent, bool active)
+    {
+        ShopRootViewController root = Scenes.Add(parent, "ShopRoot", active).AddComponent<ShopRootViewController>();
+        MysteriousShopViewController view = Scenes.Add(root.transform, "ShopView", false).AddComponent<MysteriousShopViewController>();
+        root.mShopView = view;
         view.mGrid = Scenes.Add(view.transform, "Grid").AddComponent<UIGrid>();
         GameObject good = Scenes.Add(view.transform, "Good", false);
         Scenes.Label(good.transform, "Name");
@@ -828,6 +834,7 @@ public static class MainCity
         Sprite(good.transform, "Cost", "", true);
         Scenes.Button(good.transform, "BuyBtn");
         view.mItemPrefab = good;
+        return root;
     }
 
     /// <summary>
@@ -1350,16 +1357,7 @@ public static class MainCity
         Scenes.Button(item.transform, "ButtonHaoyou");
         records.RMBLC.mChallengeItemPrefab = item;
 
-        records.mShopRootController = Scenes.Add(ui, "ShopRoot", false).AddComponent<ShopRootViewController>();
-        MysteriousShopViewController view = Scenes.Add(records.mShopRootController.transform, "ShopView", false).AddComponent<MysteriousShopViewController>();
-        records.mShopRootController.mShopView = records.mShopViewController = view;
-        view.mGrid = Scenes.Add(view.transform, "Grid").AddComponent<UIGrid>();
-        GameObject good = Scenes.Add(view.transform, "Good", false);
-        Scenes.Label(good.transform, "Name");
-        Scenes.Label(good.transform, "Num");
-        Scenes.Label(good.transform, "Price");
-        Sprite(good.transform, "Cost", "", true);
-        Scenes.Button(good.transform, "BuyBtn");
-        view.mItemPrefab = good;
+        records.mShopRootController = ShopRoot(ui, false);
+        records.mShopViewController = (MysteriousShopViewController)records.mShopRootController.mShopView;
     }
 }

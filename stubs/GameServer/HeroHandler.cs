@@ -37,6 +37,12 @@ public static class HeroHandler
 		return account.Part ("heroes").Elements ("hero").FirstOrDefault (hero => (long)hero.Attribute ("heroId") == heroId && (int)hero.Attribute ("status") != 3);
 	}
 
+	/// <summary>The hero's slot of that equipment (its Hero.xml Equipments), or -1.</summary>
+	private static int Slot (XElement hero, int equipNo)
+	{
+		return hero == null ? -1 : System.Array.IndexOf (((string)Tables.Row ("Hero", (string)hero.Attribute ("heroNo")).Attribute ("Equipments")).Split (','), equipNo.ToString ());
+	}
+
 	private static int Int (XElement element, string name)
 	{
 		return (int)element.Attribute (name);
@@ -151,7 +157,7 @@ public static class HeroHandler
 		DressEquipReq request = GameServer.Decode<DressEquipReq> (body);
 		XElement hero = Hero (account, request.getHeroId ());
 		DressEquipResp response = new DressEquipResp ();
-		int slot = hero == null ? -1 : System.Array.IndexOf (((string)Tables.Row ("Hero", (string)hero.Attribute ("heroNo")).Attribute ("Equipments")).Split (','), request.getEquipNo ().ToString ());
+		int slot = Slot (hero, request.getEquipNo ());
 		string[] slots = slot < 0 ? null : ((string)hero.Attribute ("equips")).Split (',');
 		if (slots == null || slots [slot] != "have" || ItemHandler.Count (account, ItemHandler.EQUIP, request.getEquipNo ()) < 1
 			|| Tables.Int ("Equip", request.getEquipNo (), "Level") > Int (hero, "heroLevel")) {
@@ -179,7 +185,7 @@ public static class HeroHandler
 		XElement hero = Hero (account, request.getHeroId ());
 		EquipFormulaResp response = new EquipFormulaResp ();
 		XElement formula = Tables.Row ("EquipMixFormula", request.getEquipNo ());
-		int slot = hero == null ? -1 : System.Array.IndexOf (((string)Tables.Row ("Hero", (string)hero.Attribute ("heroNo")).Attribute ("Equipments")).Split (','), request.getEquipNo ().ToString ());
+		int slot = Slot (hero, request.getEquipNo ());
 		string[] slots = slot < 0 ? null : ((string)hero.Attribute ("equips")).Split (',');
 		int cost = 0;
 		bool held = formula != null;
