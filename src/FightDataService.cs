@@ -376,8 +376,8 @@ public class FightDataService
     /// <summary>
     /// Plays skill skillNo of the hero (-1: no hero skill) as PlayHeroSkill&lt;Type&gt;. Its target
     /// is an enemy at random with the cells of the skill's Range around it, or RanNum enemies at
-    /// random; heals go to the living heroes. The EffectParam fields are filled by name. A type
-    /// without a PlayHeroSkill(HeroSkillData, param) form (60, the boss dispel) is not played.
+    /// random; heals go to the living heroes. The EffectParam fields are filled by name. Type 60
+    /// dispels the boss skills on the board, each a target of its own.
     /// </summary>
     public void HeroRequireSendSkill(string heroId, long skillNo, bool isSupportSkill, Vector3 point)
     {
@@ -394,6 +394,14 @@ public class FightDataService
         if (hsd.Type == 15)
         {
             FightEffectManager.Instance.PlayHeroSkill15(hsd, fp, attack);
+            return;
+        }
+        if (hsd.Type == 60)
+        {
+            List<BaseBossSkill> buffs = InitiativeEnemySkill._Instance.EnemySpecialSkill;
+            HeroIconController hic;
+            mHeroIcons.TryGetValue(long.Parse(heroId), out hic);
+            FightEffectManager.Instance.PlayHeroSkill60(long.Parse(heroId), hsd, buffs.ConvertAll(b => b.skillId), buffs.ConvertAll(b => b.transform), hic);
             return;
         }
         MethodInfo play = typeof(FightEffectManager).GetMethod("PlayHeroSkill" + hsd.Type);
@@ -473,12 +481,15 @@ public class FightDataService
         Type paramType = play.GetParameters()[1].ParameterType;
         if (paramType.IsGenericType)
         {
-            // One param per target cell.
+            // One param per target cell, each with that cell alone.
             System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(paramType);
             for (int i = 0; i < tiles.Count; i++)
             {
                 values["tile"] = tiles[i];
-                values["pos"] = tilePos[i];
+                values["pos"] = values["endPosition"] = tilePos[i];
+                values["destroyPosition"] = tilePos[i] + new Vector3(0, 300, 0);
+                values["tileList"] = new List<string> { tiles[i] };
+                values["posList"] = new List<Vector3> { tilePos[i] };
                 list.Add(MakeParam(paramType.GetGenericArguments()[0], values));
             }
             play.Invoke(FightEffectManager.Instance, new object[] { hsd, list });

@@ -299,6 +299,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAreaSkillStrikesEachCellOnceAndTheDispelEndsTheBossSkills()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                XMLManager.Instance.HeroSkillXmlClass.GetHeroSkill("11001").Type = 10; // one effect per cell: damage and less attack
+                FightDataService.Instance.HeroAddEnergy(5001, 100);
+                game.Do("click Bubble(Clone)");
+                game.Do("wait 4");
+                Assert.Single(EnemyItemManager.m_Instence._enemyObj);
+                EnemyItemManager.m_Instence.NpcChange(EnemyItemManager.m_Instence._enemyObj.Values.Single(), 1000);
+                game.Until(() => InitiativeEnemySkill._Instance.EnemySpecialSkill.Count == 1); // the boss freezes a hero for 5 s
+                int frozen = ((BossEffectHeroFrozen)InitiativeEnemySkill._Instance.EnemySpecialSkill.Single()).Index;
+                QueryHeroInfoRe caster = Client.Instance().Data.OutHeroInfoList[1 - frozen];
+                HeroSkillData dispel = XMLManager.Instance.HeroSkillXmlClass.GetHeroSkill(XMLManager.Instance.HeroXmlVOClass.GetHeroItemData(caster.getHeroNo().ToString()).showSkillNo);
+                dispel.Type = 60;
+                dispel.Path1 = dispel.Path2 = dispel.Path3 = "Skill;Dispel;Skill_60";
+                FightDataService.Instance.HeroAddEnergy(caster.getHeroId(), 100);
+                game.Do("click BubbleSkillManger/Bubble(Clone)");
+                game.Until(() => !PauseManager.Instance.Paused); // the showcase
+                game.Do("wait 3"); // Path1 at the hero, Path2 to the boss's skill, Path3 there: well within its 5 s
+                Assert.Empty(InitiativeEnemySkill._Instance.EnemySpecialSkill);
+                Assert.True(FightDataService.Instance.CanTriggerSkill(Client.Instance().Data.OutHeroInfoList[frozen].getHeroId()));
+            }
+        }
+
+        [Fact]
         public void OnALinkBoardAPressedChainOfOneColourClearsOnRelease()
         {
             using (GameFixture game = new GameFixture())
