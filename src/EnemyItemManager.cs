@@ -18,6 +18,8 @@ public class EnemyItemManager : MonoBehaviour
 
     public FightWinOrLoseGroup WINORLOSEGROUP;
     public RebornWindowController mReborn;
+    /// <summary>The endless fight's coin and gold icons that fly to its bar.</summary>
+    public FlySprites mBounty;
 
     /// <summary>Live enemies by cell "row_col"; a boss stands under each of its cells.</summary>
     public Dictionary<string, EnemyItemModel> _enemyObj = new Dictionary<string, EnemyItemModel>();
@@ -386,6 +388,7 @@ public class EnemyItemManager : MonoBehaviour
             if (FightProxy.Instance.FightType == 2)
             {
                 FightProxy.Instance.AddWaveEnemy(mWave, id, enemy.enemyItemvo.enemyType);
+                FlyBounty(enemy, _attackSceneView.getEnemyItemPoint(row + "_" + col));
             }
             else if (FightProxy.Instance.FightType == 4)
             {
@@ -398,6 +401,23 @@ public class EnemyItemManager : MonoBehaviour
         {
             slot.enemy = null;
             StartCoroutine(Refill(slot));
+        }
+    }
+
+    /// <summary>
+    /// The bounty of an enemy killed in an endless fight: each "type_price" of its BountyValue
+    /// (type 1 coin, else gold) drops with Probability percent and flies from it to the bar.
+    /// </summary>
+    void FlyBounty(EnemyItemModel enemy, Vector3 from)
+    {
+        EnemyInfo info = XMLManager.Instance.EnemyItemXmlClass.GetText(enemy.enemyItemvo.No);
+        foreach (string bounty in info.BountyValue.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] value = bounty.Split('_');
+            if (Random.Range(0, 100) < int.Parse(info.Probability))
+            {
+                mBounty.ShowAt(int.Parse(value[0]), int.Parse(value[1]), mBounty.transform.InverseTransformPoint(from));
+            }
         }
     }
 

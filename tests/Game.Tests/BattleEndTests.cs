@@ -283,6 +283,14 @@ namespace Game.Tests
         /// <summary>Starts an endless fight from the records screen with 5001 and 5002, and lets all heroes fall.</summary>
         static void EnterEndlessAndFall(GameFixture game)
         {
+            EnterEndless(game);
+            FightDataService.Instance.ChangeHPByHeroNo(1001, -1000);
+            FightDataService.Instance.ChangeHPByHeroNo(1002, -1000);
+            game.Until(() => game.Do("show RMBPanel").Contains("Item_1/Num"));
+        }
+
+        static void EnterEndless(GameFixture game)
+        {
             game.Server.World.Find("player01").Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
             EnterRecords(game);
             game.Do("click L-RMBBtn");
@@ -293,9 +301,20 @@ namespace Game.Tests
             game.Do("click HeroFormation/UIROOT/EnterBtn");
             game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
             game.Do("wait 1");
-            FightDataService.Instance.ChangeHPByHeroNo(1001, -1000);
-            FightDataService.Instance.ChangeHPByHeroNo(1002, -1000);
-            game.Until(() => game.Do("show RMBPanel").Contains("Item_1/Num"));
+        }
+
+        [Fact]
+        public void AnEndlessKillFliesItsBountyToTheBar()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterEndless(game);
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.Count > 0);
+                EnemyItemManager.m_Instence.NpcChange(EnemyItemManager.m_Instence._enemyObj.Values.First(), 1000);
+                Assert.Equal(2, Object.FindObjectsOfType<FlySprite>().Count(f => f.gameObject.activeSelf));
+                game.Do("wait 1");
+                Assert.Contains("HUD/Coin: \"1\"\nUI Root/InfiniteBattleUI/HUD/Gold: \"10\"", game.Do("show HUD"));
+            }
         }
 
         [Fact]
