@@ -75,8 +75,9 @@ public class FightDataService
         mCurrentHp = new int[n];
         mMaxHp = new int[n];
         mCurrentMp = new float[n];
-        mDisablePlusEnergy = new bool[n];
-        mDisableTriggerSkill = new bool[n];
+        // By place (four at most), as a boss's freeze may end after the fight let its heroes go.
+        mDisablePlusEnergy = new bool[4];
+        mDisableTriggerSkill = new bool[4];
         bool keep = FightProxy.Instance.FightType == 3;
         for (int i = 0; i < n; i++)
         {

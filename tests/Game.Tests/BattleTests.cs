@@ -201,6 +201,8 @@ namespace Game.Tests
                 Assert.Equal(3, EnemyItemManager.m_Instence.DieEnemy.Values.Sum());
                 Assert.True(FightGameState.Instance.mIsClosed);
                 Assert.Contains(game.Server.Received, f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ);
+                game.Do("wait 5");
+                Assert.Empty(InitiativeEnemySkill._Instance.EnemySpecialSkill); // the boss's freeze ends after the win too
             }
         }
 
