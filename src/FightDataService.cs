@@ -394,7 +394,7 @@ public class FightDataService
         EnemyItemManager.m_Instence.enemyItemSkillFive(InitiativeEnemySkillManager.enemyHeroSkillTrigger);
         if (hsd.Type == 15)
         {
-            FightEffectManager.Instance.PlayHeroSkill15(hsd, fp, attack);
+            FightEffectManager.Instance.PlayHeroSkill15(hsd, fp, attack, (int)long.Parse(heroId));
             return;
         }
         if (hsd.Type == 60)

@@ -2781,9 +2781,9 @@ public class FightEffectManager : ClientEventDispatcher
     /// <summary>
     /// All the work happens in the coroutine, so this returns before the first wave is placed.
     /// </summary>
-    public void PlayHeroSkill15(HeroSkillData skillData, FightPro fp, int attack)
+    public void PlayHeroSkill15(HeroSkillData skillData, FightPro fp, int attack, int heroId)
     {
-        StartCoroutine(IEffect15_0(skillData, fp, attack));
+        StartCoroutine(IEffect15_0(skillData, fp, attack, heroId));
     }
 
     /// <summary>
@@ -2791,7 +2791,7 @@ public class FightEffectManager : ClientEventDispatcher
     /// example, ContinueTime 3 gives waves at 0, 1 and 2 s, and the coroutine ends at 3 s.
     /// ContinueTime 0 or less gives no wave at all.
     /// </summary>
-    IEnumerator IEffect15_0(HeroSkillData skillData, FightPro fp, int attack)
+    IEnumerator IEffect15_0(HeroSkillData skillData, FightPro fp, int attack, int heroId)
     {
         HeroSkillConfigData hscd = XMLManager.Instance.HeroSkillConfigClass.GetHeroSkill(skillData.No);
         int continueTime = skillData.ContinueTime;
@@ -2840,6 +2840,7 @@ public class FightEffectManager : ClientEventDispatcher
                 posList.Add(v);
 
                 EffectParam15 ep = new EffectParam15();
+                ep.heroId = heroId;
                 ep.attack = attack;
                 ep.attackSkillMul = attackSkillMul;
                 ep.attackSkillDefMul = attackSkillDefMul;

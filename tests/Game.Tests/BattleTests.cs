@@ -328,6 +328,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBlastSkillStrikesEnemiesAtRandomWithTheCastersEquipment()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Fight(game);
+                HeroSkillData blast = XMLManager.Instance.HeroSkillXmlClass.GetHeroSkill("11001");
+                blast.Type = 15; // RanNum enemies at random, each second for ContinueTime seconds
+                blast.RanNum = 2;
+                blast.ContinueTime = 1;
+                FightDataService.Instance.HeroAddEnergy(5001, 100);
+                game.Do("click Bubble(Clone)");
+                game.Do("wait 4");
+                Assert.DoesNotContain(EnemyItemManager.m_Instence._enemyObj.Values, e => e.enemyItemvo.hp == e.enemyItemvo.maxHp && e.enemyItemvo.No != "12"); // both bandits struck (the boss may follow)
+            }
+        }
+
+        [Fact]
         public void OnALinkBoardAPressedChainOfOneColourClearsOnRelease()
         {
             using (GameFixture game = new GameFixture())
