@@ -21,6 +21,8 @@ public class PauseManager
         }
     }
 
+    private const float PausedScale = 0.00000001f;
+
     private float mTimeScale = 1f;
 
     public bool Paused { get; private set; }
@@ -28,13 +30,20 @@ public class PauseManager
     public void Pause()
     {
         mTimeScale = Time.timeScale;
-        Time.timeScale = 0.00000001f;
+        Time.timeScale = PausedScale;
         Paused = true;
     }
 
+    /// <summary>
+    /// Gives back the saved scale, unless someone set a scale of their own while paused (the
+    /// tutorial's skill step ends its slow motion on the same tap): that one stands.
+    /// </summary>
     public void Play()
     {
-        Time.timeScale = mTimeScale;
+        if (Time.timeScale == PausedScale)
+        {
+            Time.timeScale = mTimeScale;
+        }
         Paused = false;
     }
 

@@ -93,13 +93,33 @@ namespace Game.Tests
                 game.Do("click Hero_1");
                 Assert.Equal(1f, Time.timeScale);
                 game.Until(() => Plot(game).Contains("Well done!"));
+                Assert.Equal(1f, Time.timeScale); // the showcase's end keeps the step's own scale
                 TapThrough(game);
 
-                EnemyItemManager.m_Instence.WINORLOSEGROUP.IsWinner(true); // as the enemy side does at the last kill
-                game.Until(() => Plot(game).Contains("Victory!"));
+                // Played to the victory: swaps over the enemies' columns, the boss step's hero
+                // tapped when its slow motion lights it.
+                string[] swaps = { "SoldierTile_1_2 0 10", "SoldierTile_1_3 0 10", "SoldierTile_2_3 0 10" };
+                for (int i = 0; i < 40 && !Plot(game).Contains("Victory!"); i++)
+                {
+                    game.Do("drag " + swaps[i % swaps.Length]);
+                    game.Do("wait 1.5");
+                    if (Plot(game).Contains("The boss arrives!"))
+                    {
+                        TapThrough(game);
+                        game.Do("wait 0.1");
+                        Assert.Equal(1f / BramedexTools.ScaleRate, Time.timeScale);
+                        game.Do("click Hero_2");
+                    }
+                    else if (!Plot(game).Contains("Victory!"))
+                    {
+                        TapThrough(game);
+                    }
+                }
+                Assert.Equal(3, EnemyItemManager.m_Instence.DieEnemy.Values.Sum());
                 TapThrough(game);
                 game.Until(() => Object.FindObjectOfType<UIC_Root>() != null && Object.FindObjectOfType<UIC_Root>().CurrUIC is MainUIController);
                 Assert.Equal("1,2", (string)Guide(game, "newcomer").Attribute("rate"));
+                Assert.True(UserGuide.Instance.needShowInSubCarbon); // the chapter map's guide follows
             }
         }
 
