@@ -72,16 +72,19 @@ public static class FightScenes
             }
         }
 
-        GameObject board = Scenes.Add(ui, "DDPLogic");
-        board.AddComponent<UIAnchor>();
+        // The soldiers' container: a cavalry squad is put beside the soldiers in it, and leaving the
+        // fight clears the squads through the container's own parent. It holds no squad itself.
+        GameObject board = Scenes.Add(Scenes.Add(ui, "Board").transform, "DDPLogic");
+        board.placeholderBacked = false;
+        board.AddComponent<UIAnchor>().uiCamera = ui.Find("Camera").GetComponent<Camera>();
         DDPLogic logic = board.AddComponent<DDPLogic>();
         // Set in the Inspector: the board checks run.
         logic.isOnMove = true;
         logic.BackScene = Scenes.Add(ui, "BackScene");
-        logic.BackScene.AddComponent<Shake>();
+        logic.SceneShake = logic.BackScene.AddComponent<Shake>();
         logic.RedScene = Scenes.Add(ui, "RedScene");
         logic.RedScene.AddComponent<UISprite>();
-        logic.RedScene.AddComponent<InjureEffect>();
+        logic.RedEffect = logic.RedScene.AddComponent<InjureEffect>();
         logic.WheelCheck = Scenes.Button(ui, "WheelCheck");
         logic.WheelCheck.SetActive(false);
         logic.cancelBlockLogic = board.AddComponent<CancelBlockLogic>();
@@ -347,6 +350,12 @@ public static class FightScenes
 
         void Send(string message, object value)
         {
+            // The tutorial's mask grid lies over the tiles: a tile it covers takes the touch itself.
+            UG_Fight guide = UserGuide.Instance.FIGHT;
+            if (guide != null && guide.UGFGM.gameObject.activeInHierarchy && guide.UGFGM.mSoldierTileDic[name.Substring("SoldierTile_".Length)].activeSelf)
+            {
+                return;
+            }
             // On a link board the wheel check lies over the tiles and takes the touch.
             GameObject wheel = DDPLogic.s_Instance.WheelCheck;
             GameObject soldier = wheel.activeInHierarchy ? wheel : Soldier();

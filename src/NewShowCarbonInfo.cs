@@ -370,7 +370,7 @@ public class NewShowCarbonInfo : NotifyOnClickRoot {
 			int heroNo=int.Parse(info[0]);
 			int heroLevle=int.Parse(info[1]);
 			HeroItemData basicInfo=XMLManager.Instance.HeroXmlVOClass.GetHeroItemData(heroNo.ToString());
-			int soldierNo=CommonHelper.Instance.GetSoldierTypeByNo(basicInfo.SoldierType);
+			int soldierNo=basicInfo.SoldierType;
 			long seriesNo=0;
 			int onArray=1;
 			int power=basicInfo.Attack;

@@ -273,6 +273,17 @@ namespace Game.Tests
                 Assert.True(Object.FindObjectOfType<FightPauseBtn>().PauseGroup.activeSelf);
                 game.Do("click ResumeBtn");
                 Assert.Equal(1, Time.timeScale);
+
+                // The refilled soldiers ride: a clear of them charges as a cavalry squad, and the
+                // quit comes while it is under way.
+                foreach (string troop in new[] { "101", "102", "201" }) XMLManager.getInstance().TroopConfigXmlClass.getTroopConfig(troop).Skill = "rideSoldier";
+                string[] swaps = { "SoldierTile_1_2 0 10", "SoldierTile_1_3 0 10", "SoldierTile_1_4 0 10", "SoldierTile_2_3 0 10" };
+                for (int i = 0; i < 8 && Object.FindObjectOfType<CavalrySquad>() == null; i++)
+                {
+                    game.Do("drag " + swaps[i % swaps.Length]);
+                    for (int k = 0; k < 30 && Object.FindObjectOfType<CavalrySquad>() == null; k++) game.Do("wait 0.05");
+                }
+                Assert.NotNull(Object.FindObjectOfType<CavalrySquad>());
                 game.Do("click Button_Pause");
                 game.Do("click QuitBtn");
                 game.Until(() => Application.loadedLevelName == "CarbonSub_1" && Object.FindObjectOfType<SubCarbonUI>() != null);

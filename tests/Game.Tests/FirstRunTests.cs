@@ -85,6 +85,9 @@ namespace Game.Tests
                 Assert.DoesNotContain("SoldierTile_2_6", mask);
                 Assert.Contains("sprite \"hand\"", game.Do("show UG_Fight"));
                 Assert.Contains("Hero_1/Energy: slider 0.97", game.Do("show FightBottomItem"));
+                game.Do("drag SoldierTile/SoldierTile_1_2 0 10"); // a masked tile: the mask takes the touch
+                game.Do("wait 1");
+                Assert.Contains("sprite \"hand\"", game.Do("show UG_Fight"));
                 game.Do("drag SoldierTile_2_6 0 10"); // the first clear ends the step
                 game.Until(() => Plot(game).Contains("A hero's energy is full."));
                 TapThrough(game);
