@@ -345,6 +345,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AStageWithAHelperFightsWithTheHelpersTroop()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                Account(game, "carbon").SetAttributeValue("subCarbonIndex", 3); // stage 3: hero 1003 at level 10 helps
+                StartFight(game, () => Assert.Contains("Slot_0/-1/Troop: sprite \"huofashi\"", game.Do("show Formation")), 3);
+                game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
+                Assert.Contains("Hero_0/Icon: sprite \"bingshuangnvwu\"", game.Do("show FightBottomItem"));
+                Assert.Contains(DDPLogic.s_Instance.objArray.SelectMany(row => row), s => s._ballColor == 301);
+            }
+        }
+
+        [Fact]
         public void OnALinkBoardAPressedChainOfOneColourClearsOnRelease()
         {
             using (GameFixture game = new GameFixture())
