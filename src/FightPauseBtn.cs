@@ -139,8 +139,8 @@ public class FightPauseBtn : MonoBehaviour
                 FightClearObject._self.ClearObject();
             }
 
-            // FightType 1 switches to the sub-carbon scene after preloading, and 3 goes to
-            // DragonFight. Any other type switches no scene here.
+            // FightType 1 switches to the sub-carbon scene after preloading, 3 goes to DragonFight
+            // and 2 (endless) to the main city, as its final rewards do.
             if (FightProxy.Instance.FightType == 1)
             {	
                 //副本退出
@@ -150,6 +150,9 @@ public class FightPauseBtn : MonoBehaviour
             }else if(FightProxy.Instance.FightType == 3)
             {
                 SwitchLevel.Instance.Switch("DragonFight");
+            }else if(FightProxy.Instance.FightType == 2)
+            {
+                EnemyItemManager.m_Instence.WINORLOSEGROUP.SwitchToMainCity();
             }
             
         }

@@ -315,7 +315,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnEndlessKillFliesItsBountyToTheBar()
+        public void AnEndlessKillFliesItsBountyToTheBarAndAQuitLeavesForTheMainCity()
         {
             using (GameFixture game = new GameFixture())
             {
@@ -325,6 +325,9 @@ namespace Game.Tests
                 Assert.Equal(2, Object.FindObjectsOfType<FlySprite>().Count(f => f.gameObject.activeSelf));
                 game.Do("wait 1");
                 Assert.Contains("HUD/Coin: \"1\"\nUI Root/InfiniteBattleUI/HUD/Gold: \"10\"", game.Do("show HUD"));
+                game.Do("click Button_Pause");
+                game.Do("click QuitBtn");
+                game.Until(() => Application.loadedLevelName == "MainCity" && Object.FindObjectOfType<UIC_Root>() != null);
             }
         }
 
