@@ -194,13 +194,16 @@ public static class CarbonSub
         results.UIGrid = Node(panel.transform, "Runs");
         results.UIGrid.AddComponent<UICOC>();
         GameObject row = Prefab("Run");
-        DropIconController run = row.AddComponent<DropIconController>();
-        run.NumLabel = Label(row.transform, "Run");
-        run.ExpLabel = Label(row.transform, "Exp");
-        run.GoldLabel = Label(row.transform, "Coins");
-        run.FengeSprite = Node(row.transform, "Line");
-        run.DropIconParent = Node(row.transform, "Drops");
-        run.DropIconPrefab = TreasureIcon();
+        if (row.GetComponents<DropIconController>().Length == 0)
+        {
+            DropIconController run = row.AddComponent<DropIconController>();
+            run.NumLabel = Label(row.transform, "Run");
+            run.ExpLabel = Label(row.transform, "Exp");
+            run.GoldLabel = Label(row.transform, "Coins");
+            run.FengeSprite = Node(row.transform, "Line");
+            run.DropIconParent = Node(row.transform, "Drops");
+            run.DropIconPrefab = TreasureIcon();
+        }
         results.DropPrefab = row;
         results.SwipeCompleteButton = Button(go.transform, "SwipeComplete").AddComponent<UIImageButton>();
         results.CloseButton = Button(go.transform, "Close").AddComponent<UIImageButton>();

@@ -152,13 +152,16 @@ public class ClientData
 	}
 
 	/// <summary>
-	/// Checks the team before a fight: 0 fit, 1 no hero, 3 two heroes of one soldier type, and
-	/// with needAlive (trial tower) 2 a hero without HP.
+	/// Checks the team before a fight: 0 fit, 1 no hero, 4 a hero alone (the board lays out two at
+	/// least), 3 two heroes of one soldier type, and with needAlive (trial tower) 2 a hero without HP.
 	/// </summary>
 	public int IsOutHeroInfoListValid (bool needAlive)
 	{
 		if (OutHeroInfoList.Count == 0) {
 			return 1;
+		}
+		if (OutHeroInfoList.Count == 1) {
+			return 4;
 		}
 		for (int i = 0; i < OutHeroInfoList.Count; i++) {
 			for (int j = i + 1; j < OutHeroInfoList.Count; j++) {

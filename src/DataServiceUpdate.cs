@@ -46,6 +46,8 @@ public class DataServiceUpdate : MonoBehaviour
 		NetUtils.Send(ServerMessage.SERVER_PROP_REQ, true);
 		NetUtils.Send(ServerMessage.SERVER_EQUIP_REQ, true);
 		NetUtils.Send(ServerMessage.SERVER_QUERYFRAGMENTINFO_REQ, true);
+		// The role's data is in: the announcement can be asked for.
+		ChatProxy.Instance.RoleDataReady();
 	}
 
 	/// <summary>Props, equipment or fragments into ClientData; the troop screen waits for the first two after an upgrade.</summary>

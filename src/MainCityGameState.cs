@@ -169,6 +169,8 @@ public class MainCityGameState : ClientEventDispatcher
 		PushRoleLevelUpResp resp = (PushRoleLevelUpResp)args;
 		RoleDataService.Instance.M_RoleData.m_Level = resp.getRoleLevelCurrent();
 		RoleDataService.Instance.M_RoleData.m_CurHeroLevelLimit = resp.getHeroMaxLevelAfterLevelUp();
+		// The stamina and its cap that the level brings: the top bar asks for them again.
+		SpiritSpringState.Instance.SendQuerySpiritRequest();
 		if (RoleUpgrade.Instance != null)
 		{
 			RoleUpgrade.Instance.GetResp(resp);

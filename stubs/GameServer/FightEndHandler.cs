@@ -2,9 +2,10 @@
 // (45059) of a won stage gives its stars (three, less one for each fallen hero of fightHeroInfo
 // "heroId_hp_mp,", at least one), the stage's drops (CampaignHandler) and a role experience point
 // per stamina point of the stage; each maxExp (level x 100) of experience is a level, pushed as the
-// level-up. An endless fight's end is InfiniteHandler's. The revive offer (45073) costs the account's
-// <revive cost cards> cost diamonds (20 when unset) times the revives of the fight so far plus one;
-// a revive (45075) spends it (no 1) or a revive card (no 2). A quit (45081) ends the fight unpaid.
+// level-up. An endless fight's end is InfiniteHandler's; a tower fight's keeps its heroes' HP
+// (TowerHandler). The revive offer (45073) costs the account's <revive cost cards> cost diamonds
+// (20 when unset) times the revives of the fight so far plus one; a revive (45075) spends it (no 1)
+// or a revive card (no 2). A quit (45081) ends the fight unpaid.
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -70,8 +71,11 @@ public static class FightEndHandler
 			response.setFightNextStatus (Status (account, last ? chapter + 1 : chapter, last ? 1 : stage + 1));
 		} else if (type == 2) {
 			InfiniteHandler.End (account, session.Server.World, request, response);
-		} else if (type == 3 && request.getFightResult () == 1) {
-			TowerHandler.Pass (account);
+		} else if (type == 3) {
+			TowerHandler.KeepHp (account, request.getFightHeroInfo ());
+			if (request.getFightResult () == 1) {
+				TowerHandler.Pass (account);
+			}
 		}
 		response.setDropItemListCount (response.getDropItemReList ().Count);
 		account.AddToRole ("currentExp", response.getDropExp ());

@@ -176,7 +176,8 @@ public static class HeroHandler
 
 	/// <summary>
 	/// Makes the equipment of a slot marked "mix" by its EquipMixFormula row: the materials (Type 1
-	/// "equipNo,count") and the coins (Type 2) are spent, and the slot holds it ("have").
+	/// "equipNo,count") and the coins (Type 2) are spent, and the hero wears it in the slot, as the
+	/// client shows it.
 	/// </summary>
 	private static void Mix (Session session, byte[] body)
 	{
@@ -209,8 +210,7 @@ public static class HeroHandler
 				}
 			}
 			account.AddToRole ("coin", -cost);
-			ShopHandler.Give (account, ItemHandler.EQUIP, request.getEquipNo ().ToString (), 1);
-			slots [slot] = "have";
+			slots [slot] = request.getEquipNo ().ToString ();
 			hero.SetAttributeValue ("equips", string.Join (",", slots));
 			ItemHandler.SendEquips (session);
 			LoginHandler.PushRole (session);

@@ -123,8 +123,8 @@ public static class InfiniteHandler
 	}
 
 	/// <summary>
-	/// Starts an endless fight: an attempt is left and its cost (diamonds) is at hand; the attempt
-	/// and its cost are spent and the first waves go with the reply.
+	/// Starts an endless fight: an attempt is left and its cost (diamonds) and stamina (Settings
+	/// InfiniteBattleForceCostValue) are at hand; they are spent and the first waves go with the reply.
 	/// </summary>
 	public static int Start (Session session, StartFightResp response)
 	{
@@ -138,6 +138,12 @@ public static class InfiniteHandler
 		if (account.RoleValue ("gold") < role.getInfiniteBattleCostGolds ()) {
 			return ShopHandler.NOT_ENOUGH_GOLD;
 		}
+		int stamina = int.Parse ((string)Tables.Row ("Settings", "InfiniteBattleForceCostValue").Attribute ("Value"));
+		if (CampaignHandler.Force (account) < stamina) {
+			return FightHandler.NOT_ENOUGH_FORCE;
+		}
+		XElement force = ShopHandler.Stamina (account, DateTime.UtcNow);
+		force.SetAttributeValue ("force", (int)force.Attribute ("force") - stamina);
 		part.SetAttributeValue ("used", Int (part, "used") + 1);
 		account.AddToRole ("gold", -role.getInfiniteBattleCostGolds ());
 		part.SetAttributeValue ("nextWave", 1);

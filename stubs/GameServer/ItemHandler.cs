@@ -3,7 +3,7 @@
 // fragmentNo fragmentNum fragmentName ...>, named as PropInfoRe, EquipInfoRe and QueryFragmentInfoRe.
 // Each list answers its query and is sent again (pushed) whenever a request changes it. Using a prop
 // gives its Props Value in coins; selling gives the item's Sale price in coins a piece. The fragment
-// sources ask how many attempts each dropping stage has left today (DailyStageTimes each).
+// sources ask how many attempts each dropping stage has left today (CampaignHandler's count).
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -15,7 +15,6 @@ public static class ItemHandler
 	public const int LEVEL_TOO_LOW = 80000;
 	/// <summary>The item types of SaleAnythingRe and ItemInfoForSoldierUpgradeRe (PropInfo's constants).</summary>
 	public const byte PATCH = 2, EQUIP = 5, PROP = 6;
-	public const int DailyStageTimes = 3;
 
 	public static void Register (GameServer server)
 	{
@@ -157,7 +156,10 @@ public static class ItemHandler
 		string[] stages = GameServer.Decode<QueryCarbonLeftTimesReq> (body).getCarbonInfo ().Split (';');
 		QueryCarbonLeftTimesResp response = new QueryCarbonLeftTimesResp ();
 		response.setResult (1);
-		response.setCarbonInfo (string.Join (";", System.Array.ConvertAll (stages, stage => DailyStageTimes.ToString ())));
+		response.setCarbonInfo (string.Join (";", System.Array.ConvertAll (stages, stage => {
+			string[] at = stage.Split (',');
+			return CampaignHandler.Left (session.Account, int.Parse (at [0]), int.Parse (at [1])).ToString ();
+		})));
 		session.Send (ServerMessage.SERVER_QUERYCARBONLEFTTIME_RESP, response);
 	}
 }

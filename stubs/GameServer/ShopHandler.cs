@@ -105,13 +105,16 @@ public static class ShopHandler
 				session.Account.AddToRole (money, -cost);
 			}
 			System.Collections.Generic.List<XElement> prizes = new System.Collections.Generic.List<XElement> (box.Elements ("prize"));
+			System.Collections.Generic.List<byte> types = new System.Collections.Generic.List<byte> ();
 			for (int i = 0; i < request.getTimes (); i++) {
 				XElement prize = prizes [Chance.Next (prizes.Count)];
 				Give (session.Account, (int)prize.Attribute ("isResolving"), (string)prize.Attribute ("value"), (int)prize.Attribute ("num"));
+				types.Add ((byte)(int)prize.Attribute ("isResolving"));
 				ActivityCommonItemInfoRe item = World.Message<ActivityCommonItemInfoRe> (prize);
 				item.setIsExist ((byte)(int)prize.Attribute ("num"));
 				response.getLotteryList ().Add (item);
 			}
+			ItemHandler.Push (session, types);
 			LoginHandler.PushRole (session);
 			response.setResult (1);
 		}
@@ -168,6 +171,7 @@ public static class ShopHandler
 			} else {
 				session.Account.AddToRole (money, -price);
 				Give (session.Account, 6, no.ToString (), (int)goods.Attribute ("num"));
+				ItemHandler.SendProps (session);
 				LoginHandler.PushRole (session);
 				response.setResult (1);
 			}
@@ -200,14 +204,18 @@ public static class ShopHandler
 		session.Send (ServerMessage.SERVER_EXCHANGEGOLDLEFTTIME_RESP, Exchange (session.Account));
 	}
 
-	/// <summary>The exchanges done and allowed today, and the cost and yield of the next one.</summary>
+	/// <summary>
+	/// The exchanges done and allowed today, and the cost (while one is left) and yield of the next
+	/// one; an account without its row has none.
+	/// </summary>
 	public static QueryParseGolds2CoinsResp Exchange (Account account)
 	{
 		XElement exchange = OfToday (account.Part ("exchange"), "date", "currentTimes");
 		QueryParseGolds2CoinsResp response = World.Message<QueryParseGolds2CoinsResp> (exchange);
 		response.setResult (1);
-		response.setCostGoldNum ((int)exchange.Attribute ("costGold") * (response.getCurrentTimes () + 1));
-		response.setProduceCoinNum ((int)exchange.Attribute ("produceCoin"));
+		int times = response.getCurrentTimes ();
+		response.setCostGoldNum (times < response.getMaxTimes () ? Int (exchange, "costGold", 0) * (times + 1) : 0);
+		response.setProduceCoinNum (Int (exchange, "produceCoin", 0));
 		return response;
 	}
 

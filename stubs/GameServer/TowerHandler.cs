@@ -2,9 +2,10 @@
 // flowIndex leftTimes> (QueryDragonProgressResp's fields, answered by CampaignHandler) holds the
 // floors passed. The next floor is dragonIndex + 1: an odd floor is fought (45057, fight type 3,
 // answered here for FightHandler; a won tower fight passes it), an even floor is claimed (42499)
-// for the DropMoney coins of the DragonFight table. A reset (42501) spends one of leftTimes and
-// starts again at floor 1; the progress (42498) is pushed before its answer, as the client reads
-// the floors and resets left from it.
+// for the DropMoney coins of the DragonFight table. A tower fight's end leaves each hero out with
+// the HP it ended with (the hero's hp, its own kept aside as fullHp). A reset (42501) spends one of
+// leftTimes, gives the heroes their HP back and starts again at floor 1; the progress (42498) is
+// pushed before its answer, as the client reads the floors and resets left from it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -43,6 +44,20 @@ public static class TowerHandler
 	public static void Pass (Account account)
 	{
 		account.Part ("dragon").SetAttributeValue ("dragonIndex", NextFloor (account));
+	}
+
+	/// <summary>Keeps the HP of each hero of a tower fight's end ("heroId_hp_mp," a hero) as its hp.</summary>
+	public static void KeepHp (Account account, string heroes)
+	{
+		foreach (string hero in heroes.Split (new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries)) {
+			string[] values = hero.Split ('_');
+			foreach (XElement row in account.Part ("heroes").Elements ("hero").Where (h => (string)h.Attribute ("heroId") == values [0])) {
+				if (row.Attribute ("fullHp") == null) {
+					row.SetAttributeValue ("fullHp", (string)row.Attribute ("hp"));
+				}
+				row.SetAttributeValue ("hp", values [1]);
+			}
+		}
 	}
 
 	/// <summary>Starts the fight of the next floor (a fight floor), answering 45058 as FightHandler does.</summary>
@@ -101,6 +116,10 @@ public static class TowerHandler
 		} else {
 			dragon.SetAttributeValue ("leftTimes", left - 1);
 			dragon.SetAttributeValue ("dragonIndex", 0);
+			foreach (XElement hero in session.Account.Part ("heroes").Elements ("hero").Where (h => h.Attribute ("fullHp") != null)) {
+				hero.SetAttributeValue ("hp", (string)hero.Attribute ("fullHp"));
+				hero.SetAttributeValue ("fullHp", null);
+			}
 			QueryDragonProgressResp progress = World.Message<QueryDragonProgressResp> (dragon);
 			progress.setResult (1);
 			session.Send (ServerMessage.SERVER_DRAGONPROGESS_RESP, progress);

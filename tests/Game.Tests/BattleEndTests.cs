@@ -161,6 +161,7 @@ namespace Game.Tests
                 StartFight(game, 2, 0, 0);
                 game.Until(() => RoleDataService.Instance.M_RoleData.m_InfiniteBattleCostGolds == 20);
                 Assert.Equal(2, RoleDataService.Instance.M_RoleData.m_InfiniteBattleLeftTimes);
+                Assert.Equal(30 - 5, (int)Part(game, "force").Attribute("force")); // InfiniteBattleForceCostValue
                 Request(game, ServerMessage.SERVER_ENDFIGHT_REQ, End(0, 40, string.Empty));
                 XElement infinite = Part(game, "infinite");
                 Assert.Equal(400, (int)infinite.Attribute("maxScore"));

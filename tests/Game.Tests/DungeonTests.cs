@@ -167,7 +167,17 @@ namespace Game.Tests
         {
             using (GameFixture game = new GameFixture())
             {
-                EnterChapter(game);
+                Account(game, "carbon").SetAttributeValue("carbonIndex", 2); // chapter 2's map is built first
+                Account(game, "role").SetAttributeValue("level", 15);
+                EnterGlobe(game);
+                game.Do("click Carbon_2");
+                game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
+                game.Do("wait 0.2");
+                game.Do("click ReturnBtn");
+                game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
+                game.Do("click Carbon_1");
+                game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
+                game.Do("wait 0.2");
                 string panel = OpenStage(game, "Passed_3");
                 NewShowCarbonInfo info = Object.FindObjectOfType<NewShowCarbonInfo>();
                 Assert.True(info.Swipe_Button.gameObject.activeInHierarchy);
@@ -179,6 +189,7 @@ namespace Game.Tests
                 game.Until(() => game.Do("show DropResult").Contains("Run 1"));
                 string results = game.Do("show DropResult");
                 Assert.Contains("Run(Clone)/Run: \"Run 1\"", results);
+                Assert.DoesNotContain("Run(Clone)/Run: \"\"", results);
                 Assert.Contains("Run(Clone)/Coins: \"300\"", results);
                 Assert.Contains("Run(Clone)/Exp: \"10\"", results);
                 game.Until(() => RoleDataService.Instance.M_RoleData.m_Coin == 48300);
@@ -299,7 +310,7 @@ namespace Game.Tests
             {
                 Account(game, "force").SetAttributeValue("force", 2);
                 EnterChapter(game);
-                HeroFormationRW.WriteFormation("R10001", 1, new System.Collections.Generic.List<long> { 5001, 0, 0, 0 });
+                HeroFormationRW.WriteFormation("R10001", 1, new System.Collections.Generic.List<long> { 5001, 5002, 0, 0 });
                 OpenFormation(game);
                 game.Do("click EnterBtn");
                 game.Until(() => game.Do("show BuySpirit").Contains("Spend 50 diamonds on 60 stamina?"));

@@ -244,7 +244,7 @@ namespace Game.Tests
                     game.Do("click Carbon_1");
                     game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
                     game.Do("wait 1.3");
-                    HeroFormationRW.WriteFormation("R10001", 1, new System.Collections.Generic.List<long> { 5001, 0, 0, 0 });
+                    HeroFormationRW.WriteFormation("R10001", 1, new System.Collections.Generic.List<long> { 5001, 5002, 0, 0 });
                     game.Do("click Current_4");
                     game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
                     game.Do("click EnterCarbon");

@@ -122,9 +122,9 @@ namespace Game.Tests
                 int coin = Coin(game);
                 game.Do("click MixBtn");
                 game.Until(() => !Object.FindObjectOfType<UIEquipments>().mPanel.activeSelf);
-                Assert.Equal("2001,have,have", (string)Hero(game, "5001").Attribute("equips"));
+                Assert.Equal("2001,have,2003", (string)Hero(game, "5001").Attribute("equips")); // worn, as the client shows it
                 Assert.Equal(coin - 500, Coin(game));
-                Assert.Contains(Client.Instance().Data.EquipInfoList, e => e.getEquipNo() == 2003);
+                Assert.DoesNotContain(Client.Instance().Data.EquipInfoList, e => e.getEquipNo() == 2003);
                 Assert.DoesNotContain(Client.Instance().Data.EquipInfoList, e => e.getEquipNo() == 2101);
             }
         }
@@ -247,9 +247,12 @@ namespace Game.Tests
             using (GameFixture game = new GameFixture())
             {
                 Heroes(game);
+                XElement stage = game.Server.World.Find("player01").Part("stages").Element("stage"); // 1-3, fought once today
+                stage.SetAttributeValue("date", ActivityHandler.Today);
+                stage.SetAttributeValue("used", 1);
                 Open(game, Gunner);
                 game.Do("click PatchBtn");
-                game.Until(() => game.Do("show HeroPatchWay").Contains("Way1/Count: \"(3)\""));
+                game.Until(() => game.Do("show HeroPatchWay").Contains("Way1/Count: \"(9)\""));
                 Assert.Contains("Way2/Count: \"Locked\"", game.Do("show HeroPatchWay"));
                 game.Do("click HeroPatchWay/BackBtn");
                 game.Do("click BackButton");

@@ -102,6 +102,7 @@ namespace Game.Tests
                 }
                 game.Do("click ButEnter");
                 game.Until(() => Prompt(game).Contains("Exchange done.") && game.Do("show UIC_32_ExchangeGold").Contains("LeftTime: \"0/5\""));
+                Assert.Contains("Cost/Diamonds: \"0\"", game.Do("show UIC_32_ExchangeGold")); // no next exchange to cost
                 Assert.Equal(50, RoleDataService.Instance.M_RoleData.m_Gold);
                 Assert.Equal(49000, RoleDataService.Instance.M_RoleData.m_Coin);
                 string bar = game.Do("show UIC_0_Common/Bar");

@@ -104,6 +104,7 @@ namespace Game.Tests
                 Assert.Contains("UnlockCity/City0/Sprite: sprite \"tushuguan\"", popup);
                 Assert.Contains("RoleLevel: \"Lv.15\"", game.Do("show UIC_29_RoleDetail"));
                 Assert.Equal("15", Role(game, "level"));
+                game.Until(() => game.Do("show UIC_0_Common/Bar/Stamina").Contains("63[-][ffff00]/63")); // the stamina and its cap follow
             }
         }
 

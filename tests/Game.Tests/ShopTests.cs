@@ -191,6 +191,7 @@ namespace Game.Tests
                 game.Until(() => RoleDataService.Instance.M_RoleData.m_Coin == coins - 9000 + 200 * coinPrizes);
                 int swords = 10 - coinPrizes + (coins == 48000 ? 1 : 0);
                 Assert.Contains("equipNo=\"30100\" count=\"" + swords + "\"", game.Server.World.Find("player01").Element.Element("equips").ToString());
+                game.Until(() => Client.Instance().Data.EquipInfoList.Exists(e => e.getEquipNo() == 30100 && e.getCount() == swords)); // the bag follows
             }
         }
 
@@ -266,6 +267,7 @@ namespace Game.Tests
                 string props = game.Server.World.Find("player01").Element.Element("props").ToString();
                 Assert.Contains("propNo=\"30100\" count=\"1\"", props);
                 Assert.Contains("propNo=\"30101\" count=\"2\"", props);
+                game.Until(() => Client.Instance().Data.PropInfoList.Exists(p => p.getPropNo() == 30101 && p.getCount() == 2)); // the bag follows
 
                 lock (game.Server.World)
                 {

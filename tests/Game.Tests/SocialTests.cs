@@ -263,11 +263,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheNoticeButtonShowsTheServersAnnouncement()
+        public void TheAnnouncementShowsAtEntryAndAgainFromTheNoticeButton()
         {
             using (GameFixture game = new GameFixture())
             {
                 game.EnterMainCity();
+                game.Until(() => game.Do("show ChatProxy").Contains("Title: \"News\""));
+                game.Do("click ChatProxy/Notice");
                 game.Do("click RoleBtn");
                 game.Do("click SystemSetting");
                 game.Do("click BtnNotice");

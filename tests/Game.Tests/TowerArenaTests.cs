@@ -43,6 +43,10 @@ namespace Game.Tests
             using (GameFixture game = new GameFixture())
             {
                 Account(game, "heroes").Elements("hero").First().SetAttributeValue("hp", 0); // 5001 fell on an earlier floor
+                XElement third = Account(game, "heroes").Elements("hero").Last(); // 1003 joins as 5003
+                third.SetAttributeValue("heroId", 5003);
+                third.SetAttributeValue("status", 1);
+                third.SetAttributeValue("hp", 300);
                 EnterTower(game);
                 string floors = game.Do("show LevelContainer");
                 Assert.Contains("Floor_3/Lock_3", floors);
@@ -69,10 +73,14 @@ namespace Game.Tests
                 game.Do("click 001_5002");
                 game.Do("wait 6"); // Enter is locked for 6 s after a press
                 game.Do("click HeroFormation/UIROOT/EnterBtn");
+                Assert.Contains("A hero cannot go into battle alone", Prompt(game));
+                game.Do("click 002_5003");
+                game.Do("wait 6");
+                game.Do("click HeroFormation/UIROOT/EnterBtn");
                 game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes");
                 Assert.Equal(3, Object.FindObjectOfType<FightProxy>().FightType);
                 StartFightReq sent = game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_STARTFIGHT_REQ).Decode<StartFightReq>();
-                Assert.Equal("5002,", sent.getFightHeroIds());
+                Assert.Equal("5002,5003,", sent.getFightHeroIds());
                 Assert.Equal(5, sent.getStepNo());
             }
         }
@@ -197,11 +205,12 @@ namespace Game.Tests
                 EnterArena(game);
                 game.Do("click ArenaEnterBtn");
                 game.Do("click 000_5001");
+                game.Do("click 001_5002");
                 game.Do("click HeroFormation/UIROOT/EnterBtn");
                 game.Until(() => Object.FindObjectOfType<AreanViewController>().mMatching.activeSelf);
                 SpanMatchReq sent = game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ArenaChallenge_REQ).Decode<SpanMatchReq>();
                 Assert.Equal(1, sent.getMatchFlag());
-                Assert.Equal("5001,", sent.getHeroIds());
+                Assert.Equal("5001,5002,", sent.getHeroIds());
                 game.Do("click MaBack");
                 game.Until(() => !Object.FindObjectOfType<AreanViewController>().mMatching.activeSelf);
                 game.Do("wait 4");
@@ -224,7 +233,7 @@ namespace Game.Tests
                 XElement arena = game.Server.World.Find("player01").Element.Element("arena");
                 arena.SetAttributeValue("gymScore", 1490);
                 EnterArena(game);
-                HeroFormationRW.WriteFormation("R10001", 4, new System.Collections.Generic.List<long> { 5001, 0, 0, 0 });
+                HeroFormationRW.WriteFormation("R10001", 4, new System.Collections.Generic.List<long> { 5001, 5002, 0, 0 });
                 game.Do("click ArenaEnterBtn");
                 game.Do("click HeroFormation/UIROOT/EnterBtn");
                 game.Until(() => SwitchLevel.Instance.CurrentLevel == "FightScenes", 15);
@@ -341,6 +350,15 @@ namespace Game.Tests
                 game.Until(() => SwitchLevel.Instance.CurrentLevel == "DragonFight" && Object.FindObjectOfType<DragonFightUI>() != null, 15);
                 game.Do("wait 0.5");
                 Assert.Contains("Floor_6/Level_6", game.Do("show LevelContainer"));
+
+                // The heroes keep the HP they ended the fight with, until a reset.
+                XElement hunter = Account(game, "heroes").Elements("hero").First();
+                string reported = game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ).Decode<SendFightEndReq>().getFightHeroInfo().Split('_')[1];
+                Assert.Equal(reported, (string)hunter.Attribute("hp"));
+                game.Do("click Reset");
+                game.Do("click ResetOk");
+                game.Until(() => (string)Account(game, "dragon").Attribute("dragonIndex") == "0");
+                Assert.Equal("500", (string)hunter.Attribute("hp"));
             }
         }
     }
