@@ -152,16 +152,13 @@ public class ClientData
 	}
 
 	/// <summary>
-	/// Checks the team before a fight: 0 fit, 1 no hero, 4 a hero alone (the board lays out two at
-	/// least), 3 two heroes of one soldier type, and with needAlive (trial tower) 2 a hero without HP.
+	/// Checks the team before a fight: 0 fit, 1 no hero, 3 two heroes of one soldier type, with
+	/// needAlive (trial tower) 2 a hero without HP, and 4 a hero alone (the board lays out two at least).
 	/// </summary>
 	public int IsOutHeroInfoListValid (bool needAlive)
 	{
 		if (OutHeroInfoList.Count == 0) {
 			return 1;
-		}
-		if (OutHeroInfoList.Count == 1) {
-			return 4;
 		}
 		for (int i = 0; i < OutHeroInfoList.Count; i++) {
 			for (int j = i + 1; j < OutHeroInfoList.Count; j++) {
@@ -173,7 +170,7 @@ public class ClientData
 		if (needAlive && OutHeroInfoList.Exists (h => h.getHp () <= 0)) {
 			return 2;
 		}
-		return 0;
+		return OutHeroInfoList.Count == 1 ? 4 : 0;
 	}
 
 	/// <summary>The number of the team's first hero; 0 without a team.</summary>

@@ -63,15 +63,20 @@ namespace Game.Tests
             return output.ToString();
         }
 
-        /// <summary>Runs the loop, in real time as the socket needs, until the condition holds.</summary>
+        /// <summary>
+        /// Runs the loop until the condition holds, in real time as a player's game runs: the game's
+        /// clock goes no faster than the real one, so a slow answer lets no more game time pass than it
+        /// takes (a dialog that closes by itself stays as long as it would for a player).
+        /// </summary>
         public void Until(Func<bool> condition, float seconds = 20)
         {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
+            DateTime start = DateTime.Now, end = start.AddSeconds(seconds);
+            float clock = Time.realtimeSinceStartup;
             while (!condition())
             {
                 if (DateTime.Now > end) throw new TimeoutException();
-                Player.Frame();
-                Thread.Sleep(2);
+                if (Time.realtimeSinceStartup - clock < (DateTime.Now - start).TotalSeconds) Player.Frame();
+                else Thread.Sleep(2);
             }
         }
 

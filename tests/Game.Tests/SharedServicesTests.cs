@@ -125,7 +125,7 @@ namespace Game.Tests
             Assert.Equal(1, data.IsOutHeroInfoListValid(false));
             data.UpdateOutHeroInfoList(new List<long> { 13, 0, 0, 0 });
             Assert.Equal(2, data.IsOutHeroInfoListValid(true));
-            Assert.Equal(0, data.IsOutHeroInfoListValid(false));
+            Assert.Equal(4, data.IsOutHeroInfoListValid(false)); // a hero alone
         }
 
         [Fact]

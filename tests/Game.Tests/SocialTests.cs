@@ -189,6 +189,7 @@ namespace Game.Tests
                 game.Until(() => game.Do("show AlertViewManager").Contains("Your friend gave you 5 stamina."));
                 game.Do("click ButtonOk"); // gives some back
                 game.Until(() => game.Do("show AlertViewManager").Contains("Stamina given."));
+                game.Do("wait 1"); // as a player reads it: the list takes no request within a second of the last
                 game.Do("click ButtonOk"); // refreshes the list
                 game.Until(() => Sent(game, ServerMessage.SERVER_FRIENDLIST_REQ) == 2);
                 lock (game.Server.World)
