@@ -158,6 +158,7 @@ namespace Game.Tests
                 TapThrough(game);
                 game.Do("click 3_HeroEntrance");
                 game.Do("wait 1");
+                Assert.Contains("Name: \"Ace Hunter", game.Do("show UIC_6_HeroInfo/Name")); // the guide ends in the first hero's info
 
                 Assert.Equal("1,2,10,11,12,8,13,14,15,999", (string)Guide(game, "rival01").Attribute("rate"));
                 Assert.Equal("7001,7006,7002,7003,7004,7005", (string)Guide(game, "rival01").Attribute("plots"));
