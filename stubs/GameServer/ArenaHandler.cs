@@ -203,14 +203,14 @@ public static class ArenaHandler
 	private static void Buy (Session session, byte[] body)
 	{
 		Account account = session.Account;
-		int cost = int.Parse ((string)Tables.Row ("Settings", "BuyArenaCost").Attribute ("Value"));
+		int cost = Tables.Int ("Settings", "BuyArenaCost", "Value");
 		BuyChallengeTimesResp response = new BuyChallengeTimesResp ();
 		if (account.RoleValue ("gold") < cost) {
 			response.setResult (ShopHandler.NOT_ENOUGH_GOLD);
 		} else {
 			XElement arena = Arena (account);
 			account.AddToRole ("gold", -cost);
-			arena.SetAttributeValue ("leftTimes", (int)arena.Attribute ("leftTimes") + int.Parse ((string)Tables.Row ("Settings", "BuyArenaTimes").Attribute ("Value")));
+			arena.SetAttributeValue ("leftTimes", (int)arena.Attribute ("leftTimes") + Tables.Int ("Settings", "BuyArenaTimes", "Value"));
 			LoginHandler.PushRole (session);
 			Attempts (session);
 			response.setResult (1);

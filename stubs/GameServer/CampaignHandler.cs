@@ -119,8 +119,14 @@ public static class CampaignHandler
 	{
 		XElement row = StageRow (account, chapter, stage);
 		row.SetAttributeValue ("used", (int)row.Attribute ("used") + runs);
+		SpendForce (account, runs * (int)Stage (chapter, stage).Attribute ("CostForce"));
+	}
+
+	/// <summary>Spends stamina, as of now.</summary>
+	public static void SpendForce (Account account, int amount)
+	{
 		XElement force = ShopHandler.Stamina (account, DateTime.UtcNow);
-		force.SetAttributeValue ("force", (int)force.Attribute ("force") - runs * (int)Stage (chapter, stage).Attribute ("CostForce"));
+		force.SetAttributeValue ("force", (int)force.Attribute ("force") - amount);
 	}
 
 	/// <summary>The stamina the account has now.</summary>

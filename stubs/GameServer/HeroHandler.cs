@@ -261,7 +261,7 @@ public static class HeroHandler
 			troop = next;
 			have = 0;
 		}
-		long cost = paid * int.Parse ((string)Tables.Row ("Settings", "SoldierExpCostGoldPerPoint").Attribute ("Value"));
+		long cost = paid * Tables.Int ("Settings", "SoldierExpCostGoldPerPoint", "Value");
 		if (account.RoleValue ("coin") < cost) {
 			response.setResult (NOT_ENOUGH_COIN);
 		} else {

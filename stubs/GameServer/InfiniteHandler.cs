@@ -138,12 +138,11 @@ public static class InfiniteHandler
 		if (account.RoleValue ("gold") < role.getInfiniteBattleCostGolds ()) {
 			return ShopHandler.NOT_ENOUGH_GOLD;
 		}
-		int stamina = int.Parse ((string)Tables.Row ("Settings", "InfiniteBattleForceCostValue").Attribute ("Value"));
+		int stamina = Tables.Int ("Settings", "InfiniteBattleForceCostValue", "Value");
 		if (CampaignHandler.Force (account) < stamina) {
 			return FightHandler.NOT_ENOUGH_FORCE;
 		}
-		XElement force = ShopHandler.Stamina (account, DateTime.UtcNow);
-		force.SetAttributeValue ("force", (int)force.Attribute ("force") - stamina);
+		CampaignHandler.SpendForce (account, stamina);
 		part.SetAttributeValue ("used", Int (part, "used") + 1);
 		account.AddToRole ("gold", -role.getInfiniteBattleCostGolds ());
 		part.SetAttributeValue ("nextWave", 1);
