@@ -24,6 +24,7 @@ namespace Game.Tests
             File.WriteAllText(list, "<GameConfig><ServerListConfig><Server ip=\"127.0.0.1\" id=\"1\" name=\"Test\" region=\"1\" port=\""
                 + Server.Port + "\" state=\"1\" stateName=\"Normal\" index=\"0\" /></ServerListConfig></GameConfig>");
             Player.Reset();
+            Client.Instance().Data = new ClientData(); // as a new start has it: no list from a run before
             Scenes.Setup(Path.Combine(Dir, "save"), "file://" + list);
         }
 
@@ -45,6 +46,7 @@ namespace Game.Tests
             Until(() => Active("StartGame"));
             Do("click Button_StartGame");
             Until(() => UnityEngine.Object.FindObjectOfType<UIC_Root>() != null && UnityEngine.Object.FindObjectOfType<UIC_Root>().CurrUIC is MainUIController);
+            Until(() => Client.Instance().Data.HeroStateList.Count > 0); // the city's requests are answered before a test leaves it
             Player.RunFor(0.2f);
             return UnityEngine.Object.FindObjectOfType<UIC_Root>();
         }
