@@ -30,13 +30,19 @@ namespace Game.Tests
             game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
         }
 
+        /// <summary>Opens a chapter's map from the globe.</summary>
+        static void OpenMap(GameFixture game, string chapter)
+        {
+            game.Do("click " + chapter);
+            game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
+            game.Do("wait 0.2");
+        }
+
         /// <summary>Logs in, enters the dungeon and opens chapter 1's map.</summary>
         static string EnterChapter(GameFixture game)
         {
             EnterGlobe(game);
-            game.Do("click Carbon_1");
-            game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
-            game.Do("wait 0.2");
+            OpenMap(game, "Carbon_1");
             return game.Do("show LevelContainer");
         }
 
@@ -96,9 +102,7 @@ namespace Game.Tests
 
                 game.Do("click ReturnBtn");
                 game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
-                game.Do("click Carbon_1");
-                game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
-                game.Do("wait 0.2");
+                OpenMap(game, "Carbon_1");
                 game.Do("click ReturnMainBtn");
                 game.Until(() => Application.loadedLevelName == "MainCity");
             }
@@ -126,9 +130,7 @@ namespace Game.Tests
                 game.Do("wait 0.5");
                 game.Do("click zhandoufuben");
                 game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
-                game.Do("click Carbon_1");
-                game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
-                game.Do("wait 0.2");
+                OpenMap(game, "Carbon_1");
                 map = game.Do("show LevelContainer");
                 Assert.Contains("Level_3/CarbonStars(Clone)/Star3: sprite \"Star_Golden\"", map);
                 Assert.Contains("Level_5/Current_5", map);
@@ -170,14 +172,10 @@ namespace Game.Tests
                 Account(game, "carbon").SetAttributeValue("carbonIndex", 2); // chapter 2's map is built first
                 Account(game, "role").SetAttributeValue("level", 15);
                 EnterGlobe(game);
-                game.Do("click Carbon_2");
-                game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
-                game.Do("wait 0.2");
+                OpenMap(game, "Carbon_2");
                 game.Do("click ReturnBtn");
                 game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
-                game.Do("click Carbon_1");
-                game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
-                game.Do("wait 0.2");
+                OpenMap(game, "Carbon_1");
                 string panel = OpenStage(game, "Passed_3");
                 NewShowCarbonInfo info = Object.FindObjectOfType<NewShowCarbonInfo>();
                 Assert.True(info.Swipe_Button.gameObject.activeInHierarchy);
