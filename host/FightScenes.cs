@@ -247,6 +247,9 @@ public static class FightScenes
         go.AddComponent<AttackEffect>();
         go.AddComponent<SoldierEffectHpManager>();
         go.AddComponent<BuffManager>();
+        go.AddComponent<ShootArrowLogic>();
+        go.AddComponent<effect6>();
+        go.AddComponent<effect7>();
 
         GameObject effects = Scenes.Add(ui, "FightEffectManager");
         effects.AddComponent<FightEffectManager>().parent = effects;

@@ -300,6 +300,8 @@ public class UG_Fight : UGNotifyRoot
     private void S4_Show()
     {
         curState = 4;
+        // A victory during the boss step's slow motion (the first skill felling the boss) ends it.
+        Time.timeScale = 1.0f;
         // Any dialogue still open, such as 6301 or 6321, is closed so the victory plot 6401 can
         // start.
         PlotManager.Instance.ForceEndPlot();

@@ -176,10 +176,10 @@ namespace Game.Tests
         }
     
         /// <summary>Logs in and enters the fight of chapter 1 stage 4 with 5001 and 5002, the tutorial done.</summary>
-        static void EnterFight(GameFixture game)
+        static void EnterFight(GameFixture game, string account = "player01", string password = "secret1", params string[] team)
         {
-            game.Server.World.Find("player01").Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
-            game.EnterMainCity();
+            game.Server.World.Find(account).Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
+            game.EnterMainCity(account, password);
             game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
             game.Do("wait 0.3");
             game.Do("click zhandoufuben");
@@ -190,8 +190,7 @@ namespace Game.Tests
             game.Do("click Current_4");
             game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
             game.Do("click EnterCarbon");
-            game.Do("click 000_5001");
-            game.Do("click 001_5002");
+            foreach (string hero in team.Length > 0 ? team : new[] { "000_5001", "001_5002" }) game.Do("click " + hero);
             game.Do("click EnterBtn");
             game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
             game.Do("wait 0.5");
@@ -268,16 +267,14 @@ namespace Game.Tests
         {
             using (GameFixture game = new GameFixture())
             {
-                EnterFight(game);
+                EnterFight(game, "troops08", "secret8", "002_8007", "003_8009"); // 8007 leads riders (troop 701)
                 game.Do("click Button_Pause");
                 Assert.True(Time.timeScale < 0.001f);
                 Assert.True(Object.FindObjectOfType<FightPauseBtn>().PauseGroup.activeSelf);
                 game.Do("click ResumeBtn");
                 Assert.Equal(1, Time.timeScale);
 
-                // The refilled soldiers ride: a clear of them charges as a cavalry squad, and the
-                // quit comes while it is under way.
-                foreach (string troop in new[] { "101", "102", "201" }) XMLManager.getInstance().TroopConfigXmlClass.getTroopConfig(troop).Skill = "rideSoldier";
+                // A clear of riders charges as a cavalry squad, and the quit comes while it is under way.
                 string[] swaps = { "SoldierTile_1_2 0 10", "SoldierTile_1_3 0 10", "SoldierTile_1_4 0 10", "SoldierTile_2_3 0 10" };
                 for (int i = 0; i < 8 && Object.FindObjectOfType<CavalrySquad>() == null; i++)
                 {
@@ -288,7 +285,7 @@ namespace Game.Tests
                 game.Do("click Button_Pause");
                 game.Do("click QuitBtn");
                 game.Until(() => Application.loadedLevelName == "CarbonSub_1" && Object.FindObjectOfType<SubCarbonUI>() != null);
-                Assert.Null(Part(game, "fight"));
+                Assert.Null(game.Server.World.Find("troops08").Element.Element("fight"));
             }
         }
     

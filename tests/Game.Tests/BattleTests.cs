@@ -16,11 +16,11 @@ namespace Game.Tests
             return game.Server.World.Find("player01").Element.Element(part);
         }
 
-        /// <summary>Logs in, opens stage 4's formation with 5001 and 5002 and presses Enter.</summary>
-        static void StartFight(GameFixture game, System.Action beforeEnter = null, int stage = 4)
+        /// <summary>Logs in (player01 unless named), opens the stage's formation with the team (5001 and 5002 unless named) and presses Enter.</summary>
+        static void StartFight(GameFixture game, System.Action beforeEnter = null, int stage = 4, string account = "player01", string password = "secret1", params string[] team)
         {
-            game.Server.World.Find("player01").Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
-            game.EnterMainCity();
+            game.Server.World.Find(account).Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
+            game.EnterMainCity(account, password);
             game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
             game.Do("wait 0.3");
             game.Do("click zhandoufuben");
@@ -31,23 +31,22 @@ namespace Game.Tests
             game.Do("click Current_" + stage);
             game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
             game.Do("click EnterCarbon");
-            game.Do("click 000_5001");
-            game.Do("click 001_5002");
+            foreach (string hero in team.Length > 0 ? team : new[] { "000_5001", "001_5002" }) game.Do("click " + hero);
             if (beforeEnter != null) beforeEnter();
             game.Do("click EnterBtn");
         }
 
         /// <summary>Starts the fight and waits for its board.</summary>
-        static void EnterFight(GameFixture game)
+        static void EnterFight(GameFixture game, string account = "player01", string password = "secret1", params string[] team)
         {
-            StartFight(game);
+            StartFight(game, null, 4, account, password, team);
             game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
         }
 
         /// <summary>Starts the fight, ends the stage plot and waits for the first wave's two bandits.</summary>
-        static void Fight(GameFixture game)
+        static void Fight(GameFixture game, string account = "player01", string password = "secret1", params string[] team)
         {
-            EnterFight(game);
+            EnterFight(game, account, password, team);
             game.Until(() => game.Do("show PlotManager").Contains("Scout"));
             game.Do("click PlotManager");
             game.Do("click PlotManager");
@@ -181,6 +180,35 @@ namespace Game.Tests
                 Assert.Equal(1, EnemyItemManager.m_Instence.DieEnemy[11]);
                 game.Until(() => game.Do("show Kills").Contains("Digit_3/Label: \"1\""));
             }
+        }
+
+        [Fact]
+        public void EachTroopKindsClearAttacksAnEnemyAndLeavesTheBoard()
+        {
+            // troops08's heroes lead riders (701), summoners (901, the bear), archers (201, shootArrow) and
+            // assassins (501); the opening board holds the first two heroes' troops
+            foreach (string[] team in new[] { new[] { "002_8007", "003_8009" }, new[] { "000_8002", "001_8005" } })
+            {
+                using (GameFixture game = new GameFixture())
+                {
+                    Fight(game, "troops08", "secret8", team);
+                    foreach (int troop in Client.Instance().Data.OutHeroInfoList.Select(h => h.getSoldierNo()).ToList())
+                    {
+                        System.Collections.Generic.List<SoldierItemModel> cleared = Standing(troop).Take(2).ToList();
+                        System.Collections.Generic.Dictionary<EnemyItemModel, int> hp = EnemyItemManager.m_Instence._enemyObj.Values.Distinct().ToDictionary(e => e, e => e.enemyItemvo.hp);
+                        Assert.Equal(2, cleared.Count);
+                        DDPLogic.s_Instance.map.cancelArray.AddRange(cleared);
+                        DDPLogic.s_Instance.cancelBlock(1);
+                        game.Until(() => cleared.All(s => s.m_Model == null) && hp.Any(e => e.Key.enemyItemvo.hp < e.Value || !e.Key.statusMove));
+                    }
+                }
+            }
+        }
+
+        /// <summary>The soldiers of a troop that stand still on the board.</summary>
+        static System.Collections.Generic.List<SoldierItemModel> Standing(int troop)
+        {
+            return DDPLogic.s_Instance.objArray.SelectMany(row => row).Where(s => s != null && s.m_Model != null && s._ballColor == troop && s.checkIs && s.FillMapIs && !s.IsInCancalArray).ToList();
         }
 
         [Fact]

@@ -95,17 +95,16 @@ namespace Game.Tests
                 Assert.Equal(1, Object.FindObjectOfType<UG_Fight>().ArrowRoot.transform.childCount);
                 game.Do("click Hero_1");
                 Assert.Equal(1f, Time.timeScale);
-                game.Until(() => Plot(game).Contains("Well done!"));
+                game.Until(() => PauseManager.Instance.Paused); // the showcase
+                game.Until(() => !PauseManager.Instance.Paused);
                 Assert.Equal(1f, Time.timeScale); // the showcase's end keeps the step's own scale
-                TapThrough(game);
-
-                // Played to the victory: swaps over the enemies' columns, the boss step's hero
-                // tapped when its slow motion lights it.
+                // Played to the victory: the other steps' lines ("Well done!") tapped through, swaps
+                // over the enemies' columns, the boss step's hero tapped when its slow motion lights
+                // it. The archers' arrows may fell the first wave early: then the boss step comes
+                // before "Well done!".
                 string[] swaps = { "SoldierTile_1_2 0 10", "SoldierTile_1_3 0 10", "SoldierTile_2_3 0 10" };
-                for (int i = 0; i < 40 && !Plot(game).Contains("Victory!"); i++)
+                for (int i = 0; i < 80 && !Plot(game).Contains("Victory!"); i++)
                 {
-                    game.Do("drag " + swaps[i % swaps.Length]);
-                    game.Do("wait 1.5");
                     if (Plot(game).Contains("The boss arrives!"))
                     {
                         TapThrough(game);
@@ -113,14 +112,20 @@ namespace Game.Tests
                         Assert.Equal(1f / BramedexTools.ScaleRate, Time.timeScale);
                         game.Do("click Hero_2");
                     }
-                    else if (!Plot(game).Contains("Victory!"))
+                    else if (PlotManager.Instance.gameObject.activeSelf)
                     {
-                        TapThrough(game);
+                        game.Do("click PlotManager");
+                    }
+                    else
+                    {
+                        game.Do("drag " + swaps[i % swaps.Length]);
+                        game.Do("wait 1.5");
                     }
                 }
                 Assert.Equal(3, EnemyItemManager.m_Instence.DieEnemy.Values.Sum());
                 TapThrough(game);
                 game.Until(() => Object.FindObjectOfType<UIC_Root>() != null && Object.FindObjectOfType<UIC_Root>().CurrUIC is MainUIController);
+                Assert.Equal(1f, Time.timeScale);
                 Assert.Equal("1,2", (string)Guide(game, "newcomer").Attribute("rate"));
                 Assert.True(UserGuide.Instance.needShowInSubCarbon); // the chapter map's guide follows
             }

@@ -35,13 +35,13 @@ namespace Game.Tests
             Player.RunFor(0.5f);
         }
 
-        /// <summary>Logs in with player01 of World.xml and waits for the main city's home panel.</summary>
-        public UIC_Root EnterMainCity()
+        /// <summary>Logs in with an account of World.xml (player01 unless named) and waits for the main city's home panel.</summary>
+        public UIC_Root EnterMainCity(string account = "player01", string password = "secret1")
         {
             Boot();
             Do("click UserName");
-            Do("type Input_NewAccount player01");
-            Do("type Input_NewPassword secret1");
+            Do("type Input_NewAccount " + account);
+            Do("type Input_NewPassword " + password);
             Do("click QueDing_btn");
             Until(() => Active("StartGame"));
             Do("click Button_StartGame");
