@@ -236,6 +236,11 @@ public class FighterLogic : MonoBehaviour
                             }
 
                         }
+                        // A surviving enemy's own-HP trigger, as NpcChange fires it for the other hits.
+                        if (_enemyItemModel.enemyItemvo.hp > 0)
+                        {
+                            EnemyItemManager.m_Instence.GetComponent<InitiativeEnemySkillManager>().freeQualification(InitiativeEnemySkillManager.enemyHpTrigger, _enemyItemModel);
+                        }
                         // At hp 0 or below, the enemy plays its death effect and is removed
                         // through changeEnemy. For enemyType 2 the boss bar is hidden first.
                         if (_enemyItemModel.enemyItemvo.hp <= 0 && _enemyItemModel.m_Model != null && _enemyItemModel.m_Model.activeSelf && _enemyItemModel.statusMove)
