@@ -326,6 +326,15 @@ public class EnemyItemManager : MonoBehaviour
 
     #region 受伤与死亡
     /// <summary>
+    /// A hit that leaves the enemy alive: its own-HP and HP-skill triggers.
+    /// </summary>
+    public void Hurt(EnemyItemModel enemy)
+    {
+        mSkillManager.freeQualification(InitiativeEnemySkillManager.enemyHpTrigger, enemy);
+        mSkillManager.freeQualification(InitiativeEnemySkillManager.enemyHpSkillTrigger, enemy);
+    }
+
+    /// <summary>
     /// Damage from a skill: a dark shield takes it, else it shows and the enemy may die.
     /// </summary>
     public void NpcChange(EnemyItemModel enemy, int damage, float pause = 0)
@@ -339,8 +348,7 @@ public class EnemyItemManager : MonoBehaviour
         enemy.UpdateHpBarValue(enemy.enemyItemvo.hp, enemy.enemyItemvo.maxHp);
         if (enemy.enemyItemvo.hp > 0)
         {
-            mSkillManager.freeQualification(InitiativeEnemySkillManager.enemyHpTrigger, enemy);
-            mSkillManager.freeQualification(InitiativeEnemySkillManager.enemyHpSkillTrigger, enemy);
+            Hurt(enemy);
             return;
         }
         AttackEffect.m_This.awayEffect("Effect_Die", enemy.enemyPar, enemy.m_Model);

@@ -236,10 +236,10 @@ public class FighterLogic : MonoBehaviour
                             }
 
                         }
-                        // A surviving enemy's own-HP trigger, as NpcChange fires it for the other hits.
+                        // A surviving enemy's HP triggers, as NpcChange fires them for the other hits.
                         if (_enemyItemModel.enemyItemvo.hp > 0)
                         {
-                            EnemyItemManager.m_Instence.GetComponent<InitiativeEnemySkillManager>().freeQualification(InitiativeEnemySkillManager.enemyHpTrigger, _enemyItemModel);
+                            EnemyItemManager.m_Instence.Hurt(_enemyItemModel);
                         }
                         // At hp 0 or below, the enemy plays its death effect and is removed
                         // through changeEnemy. For enemyType 2 the boss bar is hidden first.
