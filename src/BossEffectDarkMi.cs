@@ -61,5 +61,9 @@ public class BossEffectDarkMi : BaseBuff
 		{
 			base.gameObject.transform.position = mBoss.m_Model.transform.position + new Vector3(0f, 60f, -5f);
 		}
+		else if (base.gameObject.activeSelf)
+		{
+			ObjectPool.Instance.AddPool(base.gameObject);
+		}
 	}
 }

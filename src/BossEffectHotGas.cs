@@ -70,5 +70,9 @@ public class BossEffectHotGas : BaseBuff
 			}
 			base.gameObject.transform.position = mBoss.m_Model.transform.position + new Vector3(0f, num, -5f);
 		}
+		else if (base.gameObject.activeSelf)
+		{
+			ObjectPool.Instance.AddPool(base.gameObject);
+		}
 	}
 }

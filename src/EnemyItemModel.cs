@@ -285,6 +285,12 @@ public class EnemyItemModel : BaseItemModel
         mBaseBuffs.Remove(buff);
     }
 
+    /// <summary>The boss buffs standing on this enemy.</summary>
+    public List<BaseBuff> BaseBuffs
+    {
+        get { return mBaseBuffs; }
+    }
+
     public List<int> GetBaseBuffState()
     {
         return mBaseBuffs.ConvertAll(b => b.state);

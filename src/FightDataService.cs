@@ -378,7 +378,7 @@ public class FightDataService
     /// Plays skill skillNo of the hero (-1: no hero skill) as PlayHeroSkill&lt;Type&gt;. Its target
     /// is an enemy at random with the cells of the skill's Range around it, or RanNum enemies at
     /// random; heals go to the living heroes. The EffectParam fields are filled by name. Type 60
-    /// dispels the boss skills on the board, each a target of its own.
+    /// dispels the boss skills on the board and those on the enemies, each a target of its own.
     /// </summary>
     public void HeroRequireSendSkill(string heroId, long skillNo, bool isSupportSkill, Vector3 point)
     {
@@ -400,9 +400,20 @@ public class FightDataService
         if (hsd.Type == 60)
         {
             List<BaseBossSkill> buffs = InitiativeEnemySkill._Instance.EnemySpecialSkill;
+            List<int> ids = buffs.ConvertAll(b => b.skillId);
+            List<Transform> targets = buffs.ConvertAll(b => b.transform);
+            // The buffs standing on the enemies (dark shield, spring, mirror, hot gas) are targets too.
+            foreach (EnemyItemModel enemy in new HashSet<EnemyItemModel>(EnemyItemManager.m_Instence._enemyObj.Values))
+            {
+                foreach (BaseBuff buff in enemy.BaseBuffs)
+                {
+                    ids.Add(buff.skillId);
+                    targets.Add(buff.transform);
+                }
+            }
             HeroIconController hic;
             mHeroIcons.TryGetValue(long.Parse(heroId), out hic);
-            FightEffectManager.Instance.PlayHeroSkill60(long.Parse(heroId), hsd, buffs.ConvertAll(b => b.skillId), buffs.ConvertAll(b => b.transform), hic);
+            FightEffectManager.Instance.PlayHeroSkill60(long.Parse(heroId), hsd, ids, targets, hic);
             return;
         }
         MethodInfo play = typeof(FightEffectManager).GetMethod("PlayHeroSkill" + hsd.Type);

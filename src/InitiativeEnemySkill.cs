@@ -132,7 +132,7 @@ public class InitiativeEnemySkill : MonoBehaviour
         Add<BossEffectLouse>(go).Init(soldier, time, tile, roundTile, hp, path, sound1, enemyId, frame1, skillId);
     }
 
-    /// <summary>Ends every boss skill with one of these ids: the board-wide ones and the buffs on soldiers.</summary>
+    /// <summary>Ends every boss skill with one of these ids: the board-wide ones, the buffs on soldiers and those on enemies.</summary>
     public void DispelBuff(List<int> skillIds)
     {
         foreach (int id in skillIds)
@@ -148,6 +148,14 @@ public class InitiativeEnemySkill : MonoBehaviour
                 {
                     if (soldier != null)
                         soldier.DispelBuff(id);
+                }
+            }
+            foreach (EnemyItemModel enemy in new List<EnemyItemModel>(EnemyItemManager.m_Instence._enemyObj.Values))
+            {
+                foreach (BaseBuff buff in enemy.BaseBuffs.ToArray())
+                {
+                    if (buff.skillId == id)
+                        buff.Destroy();
                 }
             }
         }
