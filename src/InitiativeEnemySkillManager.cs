@@ -212,7 +212,7 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         float proV = UnityEngine.Random.value;
         if (pro >= proV)
         {
-            if (enemyItem.enemyItemvo.hp / enemyItem.enemyItemvo.maxHp < float.Parse(strArr[1]))
+            if ((float)enemyItem.enemyItemvo.hp / (float)enemyItem.enemyItemvo.maxHp < float.Parse(strArr[1]))
             {
                 Skill9Triggered = true;
             }
