@@ -95,5 +95,110 @@ namespace Game.Tests
                 game.Until(() => stone.m_Model == null); // the stone breaks: its piece leaves the board
             }
         }
+
+        [Fact]
+        public void BuffsOnTheirCastersShieldHealAndMirrorAndTheDispelEndsThem()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterStage(game, 5, "000_9001", "002_9060");
+                EnemyItemModel knight = Enemy("33"), nymph = Enemy("34"), mage = Enemy("35");
+                // 8, on birth: the Shade Knight's dark shield takes three hits, then breaks
+                game.Until(() => Standing<BossEffectDarkShield>().Count == 1);
+                for (int i = 0; i < 3; i++) EnemyItemManager.m_Instence.NpcChange(knight, 50);
+                game.Do("wait 1");
+                Assert.Equal(300, knight.enemyItemvo.hp);
+                Assert.Empty(Standing<BossEffectDarkShield>());
+                EnemyItemManager.m_Instence.NpcChange(knight, 50);
+                Assert.Equal(250, knight.enemyItemvo.hp);
+                // 4, own HP at or under 70%: the Spring Nymph heals 5% of its health each second
+                EnemyItemManager.m_Instence.NpcChange(nymph, 14000);
+                game.Until(() => Standing<BossEffectDarkSpring>().Count == 1);
+                game.Until(() => nymph.enemyItemvo.hp >= 8000);
+                // 1, every attack: the Mirror Mage's dark mirror throws half of a soldier's blow back at its hero
+                game.Until(() => Standing<BossEffectDarkMi>().Count > 0);
+                int hp = FightDataService.Instance.MCurrentHp[0];
+                Assert.True(mage.HasDarkMi(100, 1001)); // as a fighter's blow reports it
+                Assert.True(FightDataService.Instance.MCurrentHp[0] <= hp - 50);
+            }
+        }
+
+        [Fact]
+        public void TheHotGasHastensItsCasterAndTheDispelEndsIt()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterStage(game, 6, "000_9001", "002_9060");
+                foreach (EnemyItemModel bandit in EnemyItemManager.m_Instence._enemyObj.Values.Distinct().ToList()) EnemyItemManager.m_Instence.NpcChange(bandit, 1000);
+                game.Until(() => EnemyItemManager.m_Instence._enemyObj.Values.Any(e => e.enemyItemvo.No == "36"));
+                EnemyItemModel drake = Enemy("36");
+                game.Until(() => Standing<BossEffectHotGas>().Count == 1); // 8, on the boss's birth
+                float cast = Time.time;
+                Assert.Equal(0.5f, drake.enemyItemvo.distancetime, 2); // attacks twice as often
+                // the type-60 skill of 9060 ends it long before its 10 s
+                FightDataService.Instance.HeroAddEnergy(9060, 100);
+                game.Do("click BubbleSkillManger/Bubble(Clone)");
+                game.Until(() => Standing<BossEffectHotGas>().Count == 0);
+                Assert.True(Time.time - cast < 8);
+                Assert.Equal(1f, drake.enemyItemvo.distancetime, 2);
+                Assert.True(drake.statusMove);
+            }
+        }
+
+        [Fact]
+        public void BoardSkillsFollowBirthCompanionAndHeroSkillAndBlockTheirColumns()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterStage(game, 3, "000_9001", "001_9003");
+                EnemyItemModel troll = Enemy("27");
+                // 8, on birth: the Ice Golem freezes two neighbouring columns; a swap between them is refused
+                game.Until(() => Standing<BossEffectColFrozen>().Count == 1);
+                int col = int.Parse(Standing<BossEffectColFrozen>()[0].Cols.Split('_')[0]);
+                Assert.True(InitiativeEnemySkill._Instance.HasColFrozen(col + 1, col));
+                game.Do("drag SoldierTile_0_" + col + " 10 0");
+                Assert.DoesNotContain("choose_0", game.Do("show Board"));
+                // 3, a companion: beside the Cloud Witch the Snow Troll snows at once, before its third attack (code 1)
+                game.Until(() => Standing<BossEffectSnowBall>().Count == 2);
+                Assert.InRange(troll.attackCount, 1, 2);
+                BossEffectSnowBall snow = Standing<BossEffectSnowBall>()[0];
+                Assert.True(InitiativeEnemySkill._Instance.HasSnowIce(int.Parse(snow.Tile.Split('_')[0]), int.Parse(snow.Tile.Split('_')[1])));
+                // 6, a hero's skill: the Cloud Witch answers with a dark cloud
+                Assert.Empty(Standing<BossEffectDarkCloud>());
+                FightDataService.Instance.HeroAddEnergy(9001, 100);
+                game.Do("click Bubble(Clone)");
+                game.Until(() => Standing<BossEffectDarkCloud>().Count == 1);
+            }
+        }
+
+        [Fact]
+        public void CasterSkillsFollowATimerOwnHpAndTheHpSkillThreshold()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterStage(game, 4, "000_9001", "001_9003");
+                EnemyItemModel phoenix = Enemy("31"), treant = Enemy("32");
+                // 2, a timer ending in 100: the Sand Wyrm buries one column once, 2 s after the start
+                game.Until(() => Standing<BossEffectColSand>().Count == 1);
+                Assert.True(InitiativeEnemySkill._Instance.HasColSand(Standing<BossEffectColSand>()[0].Col));
+                // 9, the HP skill: the Treant grows at each hit while above half its health, and no more below it
+                Vector3 size = treant.m_Model.transform.localScale;
+                EnemyItemManager.m_Instence.NpcChange(treant, 100);
+                game.Do("wait 1");
+                Assert.True(treant.m_Model.transform.localScale.x > size.x);
+                size = treant.m_Model.transform.localScale;
+                EnemyItemManager.m_Instence.NpcChange(treant, 100);
+                game.Do("wait 1");
+                Assert.True(treant.m_Model.transform.localScale.x > size.x);
+                // 4, own HP at or under 30%: the Phoenix is reborn, its model hidden and its health raised, then back
+                EnemyItemManager.m_Instence.NpcChange(phoenix, 2200);
+                game.Until(() => phoenix.enemyItemvo.hp == 4500);
+                Assert.False(phoenix.m_Model.transform.Find("enemyModel").gameObject.activeSelf);
+                game.Until(() => phoenix.m_Model.transform.Find("enemyModel").gameObject.activeSelf);
+                Assert.Equal(3000, phoenix.enemyItemvo.maxHp);
+                game.Do("wait 5");
+                Assert.Empty(Standing<BossEffectColSand>());
+            }
+        }
     }
 }
