@@ -204,6 +204,11 @@ public class SoldierGridManager : ClientEventDispatcher
             for (var j = 0; j < DDPLogic.s_Instance.objArray[i].Count; j++)
             {
                 SoldierItemModel item = DDPLogic.s_Instance.objArray[i][j];
+                // A cell whose soldier has left (a broken stone, a cleared soldier) waits for its refill.
+                if (item.m_Model == null)
+                {
+                    continue;
+                }
                 if (soldierPoint.ContainsKey(i + "_" + j))
                 {
                     soldierPoint[i + "_" + j] = item.m_Model.transform.position;
