@@ -97,7 +97,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BuffsOnTheirCastersShieldHealAndMirrorAndTheDispelEndsThem()
+        public void BuffsOnTheirCastersShieldHealAndThrowBlowsBack()
         {
             using (GameFixture game = new GameFixture())
             {
