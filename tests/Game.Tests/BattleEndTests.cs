@@ -180,17 +180,7 @@ namespace Game.Tests
         {
             game.Server.World.Find(account).Element.Element("guide").SetAttributeValue("rate", "1,2,8"); // the guide record: the movie, the first fight and the naming done
             game.EnterMainCity(account, password);
-            game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
-            game.Do("wait 0.3");
-            game.Do("click zhandoufuben");
-            game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
-            game.Do("click Carbon_1");
-            game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
-            game.Do("wait 0.2");
-            game.Do("click Current_4");
-            game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
-            game.Do("click EnterCarbon");
-            foreach (string hero in team.Length > 0 ? team : new[] { "000_5001", "001_5002" }) game.Do("click " + hero);
+            game.EnterFormation(1, 4, team.Length > 0 ? team : new[] { "000_5001", "001_5002" });
             game.Do("click EnterBtn");
             game.Until(() => DDPLogic.s_Instance != null && DDPLogic.s_Instance.objArray.Count == 4);
             game.Do("wait 0.5");

@@ -15,17 +15,7 @@ namespace Game.Tests
         {
             game.Server.World.Find("bosses09").Element.Element("carbon").SetAttributeValue("subCarbonIndex", stage);
             game.EnterMainCity("bosses09", "secret9");
-            game.Until(() => game.Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
-            game.Do("wait 0.3");
-            game.Do("click zhandoufuben");
-            game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
-            game.Do("click Carbon_2");
-            game.Until(() => Object.FindObjectOfType<SubCarbonUI>() != null);
-            game.Do("wait 0.2");
-            game.Do("click Current_" + stage);
-            game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
-            game.Do("click EnterCarbon");
-            foreach (string hero in team) game.Do("click " + hero);
+            game.EnterFormation(2, stage, team);
             game.Do("click EnterBtn");
             game.Until(() => EnemyItemManager.m_Instence != null && EnemyItemManager.m_Instence._enemyObj.Count > 0);
         }

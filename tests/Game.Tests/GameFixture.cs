@@ -51,6 +51,25 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<UIC_Root>();
         }
 
+        /// <summary>
+        /// From the main city, once its chapter stars are in: the chapter's map, the current stage's
+        /// panel and its formation, where the heroes of the team (list names such as "000_5001") are chosen.
+        /// </summary>
+        public void EnterFormation(int chapter, int stage, params string[] team)
+        {
+            Until(() => Server.Received.Exists(f => f.MessageId == ServerMessage.SERVER_CARBONSTARS_REQ));
+            Do("wait 0.3");
+            Do("click zhandoufuben");
+            Until(() => UnityEngine.Object.FindObjectOfType<Carbon3DUI>() != null);
+            Do("click Carbon_" + chapter);
+            Until(() => UnityEngine.Object.FindObjectOfType<SubCarbonUI>() != null);
+            Do("wait 0.2");
+            Do("click Current_" + stage);
+            Until(() => Do("show NewShowCarbonInfo").Contains("Times:"));
+            Do("click EnterCarbon");
+            foreach (string hero in team) Do("click " + hero);
+        }
+
         /// <summary>Whether the object at this path under the Login screen is active.</summary>
         public bool Active(string path)
         {
