@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     // The enemies' active skills from the start against the game-server stand-in: bosses09 in
     // chapter 2, whose stages hold an enemy for each skill Module, each cast by its trigger
-    // (EnemyItem.xml 21-36, enemyInitiativeSkill.xml 2-17).
+    // (EnemyItem.xml 21-40, enemyInitiativeSkill.xml 2-17).
     public class EnemySkillTests
     {
         /// <summary>Logs in with bosses09, opens chapter 2's stage (made the current one) with the team and waits for its enemies.</summary>
@@ -55,6 +55,43 @@ namespace Game.Tests
                 game.Do("wait 4");
                 Assert.Empty(Standing<BossEffectParalysis>());
             }
+        }
+
+        /// <summary>
+        /// The drag of a swap of two movable soldiers after which the board clears a run of at least
+        /// length, whose cleared cells cover the given columns; null when the board holds none.
+        /// </summary>
+        static string Swap(int length, params int[] cols)
+        {
+            List<List<SoldierItemModel>> board = DDPLogic.s_Instance.objArray;
+            for (int r = 0; r < 4; r++)
+                for (int c = 0; c < 7; c++)
+                    foreach (int[] d in new[] { new[] { -1, 0 }, new[] { 0, 1 } })
+                    {
+                        int r2 = r + d[0], c2 = c + d[1];
+                        if (r2 < 0 || c2 > 6) continue;
+                        int[,] colour = new int[4, 7];
+                        for (int i = 0; i < 4; i++)
+                            for (int j = 0; j < 7; j++)
+                                colour[i, j] = board[i][j] != null && board[i][j].m_Model != null && board[i][j].MoveIs ? board[i][j]._ballColor : -1 - i * 7 - j;
+                        if (colour[r, c] < 0 || colour[r2, c2] < 0) continue;
+                        int t = colour[r, c]; colour[r, c] = colour[r2, c2]; colour[r2, c2] = t;
+                        int longest = 0;
+                        HashSet<int> cleared = new HashSet<int>();
+                        for (int i = 0; i < 4; i++)
+                            for (int j = 0; j < 7; j++)
+                                foreach (int[] e in new[] { new[] { 0, 1 }, new[] { 1, 0 } })
+                                {
+                                    int n = 0;
+                                    while (i + n * e[0] < 4 && j + n * e[1] < 7 && colour[i + n * e[0], j + n * e[1]] == colour[i, j]) n++;
+                                    if (n < 3) continue;
+                                    longest = System.Math.Max(longest, n);
+                                    for (int k = 0; k < n; k++) cleared.Add(j + k * e[1]);
+                                }
+                        if (longest >= length && cols.All(cleared.Contains))
+                            return "drag SoldierTile_" + r + "_" + c + " " + d[1] * 10 + " " + -d[0] * 10;
+                    }
+            return null;
         }
 
         static EnemyItemModel Enemy(string no)
@@ -158,6 +195,60 @@ namespace Game.Tests
                 FightDataService.Instance.HeroAddEnergy(9001, 100);
                 game.Do("click Bubble(Clone)");
                 game.Until(() => Standing<BossEffectDarkCloud>().Count == 1);
+            }
+        }
+
+        [Fact]
+        public void SkillsFollowAFourClearAndHpAtOrAboveTheirFraction()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterStage(game, 7, "000_9001", "001_9003");
+                EnemyItemModel warden = Enemy("38");
+                // 5, direction 0: at an enemy's blow while the first hero has 80% or more, the Frost Lurker freezes a hero
+                game.Until(() => Standing<BossEffectHeroFrozen>().Count == 1);
+                Assert.True(FightDataService.Instance.MCurrentHp[0] >= 0.8f * FightDataService.Instance.MMaxHp[0]);
+                // 7, a clear of four or five: the Thunder Imp paralyses two soldiers (the opening board
+                // holds no four: swaps until its refills make one)
+                Assert.Empty(Standing<BossEffectParalysis>());
+                for (int i = 0; i < 10 && DDPLogic.s_Instance.FourCancelNum + DDPLogic.s_Instance.FiveCancelNum == 0; i++)
+                {
+                    game.Do(Swap(4) ?? Swap(3));
+                    game.Do("wait 1.5");
+                }
+                game.Until(() => Standing<BossEffectParalysis>().Count == 2);
+                // 4, direction 0: a hit that leaves the Rime Warden at half its health or more freezes two soldiers
+                EnemyItemManager.m_Instence.NpcChange(warden, 100);
+                game.Until(() => Standing<BossEffectFrozen>().Count == 2);
+                Assert.True(warden.enemyItemvo.hp >= 500);
+            }
+        }
+
+        [Fact]
+        public void TheBigBossStageShowsItsOrnamentBringsBackTheBarAtTheRebirthAndSpreadsTheFighters()
+        {
+            using (GameFixture game = new GameFixture())
+            {
+                EnterStage(game, 8, "000_9001", "001_9003");
+                // the stage's Ornament: a sprite each beside the background
+                string bg = game.Do("show FightBG");
+                Assert.Contains("sprite \"reeds\"", bg);
+                Assert.Contains("sprite \"stump\"", bg);
+                // 4, own HP at or under 30%: the boss is reborn, its bar filled anew for the raised health (else 4500 of 3000 would be 645 wide), then for its own
+                EnemyItemModel boss = Enemy("40");
+                Transform bar = BossHPControl.Instance.BossHp.transform;
+                EnemyItemManager.m_Instence.NpcChange(boss, 2400);
+                Assert.Equal(4500, boss.enemyItemvo.hp);
+                Assert.Equal(430, bar.localScale.x);
+                Assert.True(bar.gameObject.activeInHierarchy);
+                game.Until(() => boss.m_Model.transform.Find("enemyModel").gameObject.activeSelf);
+                Assert.Equal(3000, boss.enemyItemvo.hp);
+                Assert.Equal(430, bar.localScale.x);
+                // a boss_* Module over four cells: the fighters of a clear over columns 3 and 4 walk to their own column's cell of it, not to its middle
+                Dictionary<string, Vector3> cells = EnemyItemManager.m_Instence._attackSceneView.BossPointList;
+                game.Do(Swap(3, 3, 4));
+                game.Until(() => new[] { "0_3", "0_4" }.All(cell => Object.FindObjectsOfType<ModelControl>().Any(m =>
+                    Mathf.Abs(m.transform.position.x - cells[cell].x) < 1 && Mathf.Abs(m.transform.position.y - cells[cell].y + 35) < 1)));
             }
         }
 
