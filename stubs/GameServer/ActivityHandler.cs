@@ -5,9 +5,9 @@
 // <loginReward currentDay claimed>: a <day> row a day (ActivityLoginInfoRe's fields), the day the
 // role is on and the date its reward was claimed (empty while it is still to claim). On a later
 // date after a claim the role moves on to the next day (after the last day, the first again).
-// Claiming adds the day's gold coins (itemType 11) or diamonds (12) to the role (other types are
-// not handed out here), pushes the role, and answers with the reward's text (rewardInfo, a text
-// key with {0} the amount) and the days signed in; a second claim on the same date is refused.
+// Claiming adds the day's item as ShopHandler.Give adds it (a hero, fragments, a prop, gold coins,
+// diamonds...), pushes it and the role, and answers with the reward's text (rewardInfo, a text key
+// with {0} the amount and {1} the item's name) and the days signed in; a second claim on the same date is refused.
 // The everyday activities are <everyday> and the achievements <achievements>: <activity> rows
 // named as ActivityEverydayInfoRe's (ActivityAchievementInfoRe's) fields, each with <quest>,
 // <rate> and <reward> rows (ActivityCommonItemInfoRe's fields), the text key of its claim's
@@ -173,23 +173,23 @@ public static class ActivityHandler
 			return;
 		}
 		reward.SetAttributeValue ("claimed", Today);
-		// Rewards of other types are not handed out by this stand-in; the text then only tells of the claim.
 		response.setRewardInfo ("4-7-14");
 		foreach (XElement row in reward.Elements ("day")) {
 			if ((int)row.Attribute ("day") != currentDay) {
 				continue;
 			}
 			ActivityLoginInfoRe day = World.Message<ActivityLoginInfoRe> (row);
-			if (day.getItemType () == (byte)LoginRewardItems.RewardType.Coin) {
-				session.Account.AddToRole ("coin", day.getItemNum ());
-				response.setRewardInfo ("4-7-12");
-			} else if (day.getItemType () == (byte)LoginRewardItems.RewardType.Gold) {
-				session.Account.AddToRole ("gold", day.getItemNum ());
-				response.setRewardInfo ("4-7-13");
-			}
+			ShopHandler.Give (session.Account, day.getItemType (), day.getItemNo ().ToString (), day.getItemNum ());
+			ItemHandler.Push (session, new[] { day.getItemType () });
+			response.setRewardInfo (day.getItemType () == 11 ? "4-7-12" : day.getItemType () == 12 ? "4-7-13" : "4-7-401");
 			ActivityAwardInfoRe amount = new ActivityAwardInfoRe ();
 			amount.setValue (day.getItemNum ().ToString ());
 			response.getRewardList ().Add (amount);
+			// The item's name, as the client looks it up by its kind ({1} of 4-7-401).
+			ActivityAwardInfoRe item = new ActivityAwardInfoRe ();
+			item.setIsResolving (day.getItemType ());
+			item.setValue (day.getItemNo ().ToString ());
+			response.getRewardList ().Add (item);
 		}
 		response.setRewardListSize (response.getRewardList ().Count);
 		response.setResult (1);

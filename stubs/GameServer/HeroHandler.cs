@@ -49,7 +49,7 @@ public static class HeroHandler
 	}
 
 	/// <summary>Pushes every hero series, as the client's hero query gets it.</summary>
-	private static void PushHeroes (Session session)
+	public static void PushHeroes (Session session)
 	{
 		QueryHeroInfoResp response = new QueryHeroInfoResp ();
 		response.setResult (1);

@@ -93,12 +93,13 @@ public static class ItemHandler
 		}
 	}
 
-	/// <summary>Sends the lists of these types again.</summary>
+	/// <summary>Sends the lists of these types again (a hero, 1, the heroes and the fragments a held one turns into).</summary>
 	public static void Push (Session session, ICollection<byte> types)
 	{
 		if (types.Contains (PROP)) SendProps (session);
 		if (types.Contains (EQUIP)) SendEquips (session);
-		if (types.Contains (PATCH)) SendFragments (session);
+		if (types.Contains (PATCH) || types.Contains (1)) SendFragments (session);
+		if (types.Contains (1)) HeroHandler.PushHeroes (session);
 	}
 
 	private static void UseProp (Session session, byte[] body)

@@ -2,7 +2,7 @@
 // <mail> rows named as MailInfo's and ReadMailResp's fields (mailType 1 system, 2 player; attachment
 // "type:no:num#..."). The list answers a page of them (type 0: all) and, while the box holds max
 // mails or more, first pushes the mailbox-full notice (42052, no body); reading marks a mail read;
-// claiming hands out its coins (11), diamonds (12) or stamina (13), pushes the role and empties the
+// claiming hands out each attachment as ShopHandler.Give adds it, pushes what changed and the role, and empties the
 // attachment, so a second claim is refused; a sent mail goes into the box of the role so named.
 using System;
 using System.Collections.Generic;
@@ -80,18 +80,13 @@ public static class MailHandler
 		if (attachment.Length == 0) {
 			response.setResult (NOTHING_TO_CLAIM);
 		} else {
+			List<byte> types = new List<byte> ();
 			foreach (string entry in attachment.Split (new[] { '#' }, StringSplitOptions.RemoveEmptyEntries)) {
 				string[] part = entry.Split (':');
-				int num = int.Parse (part [2]);
-				if (part [0] == "11") {
-					session.Account.AddToRole ("coin", num);
-				} else if (part [0] == "12") {
-					session.Account.AddToRole ("gold", num);
-				} else if (part [0] == "13") {
-					XElement force = session.Account.Part ("force");
-					force.SetAttributeValue ("force", ((int?)force.Attribute ("force") ?? 0) + num);
-				}
+				ShopHandler.Give (session.Account, int.Parse (part [0]), part [1], int.Parse (part [2]));
+				types.Add (byte.Parse (part [0]));
 			}
+			ItemHandler.Push (session, types);
 			mail.SetAttributeValue ("attachment", string.Empty);
 			LoginHandler.PushRole (session);
 			response.setResult (1);

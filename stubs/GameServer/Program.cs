@@ -4,7 +4,8 @@
 // account's role to the level, as a won fight's experience would, and pushes the level-up; a line
 // "win ACCOUNT CHAPTER STAGE STARS" records a won campaign fight (stars and progress); a line
 // "guide ACCOUNT STEPS" sets the steps done of its guide record (e.g. "1,2,8": the movie, the first
-// fight and the naming), as the client would have marked them.
+// fight and the naming), as the client would have marked them; a line "day ACCOUNT DAY" puts its
+// login reward on that day, still to claim, as the days that passed would.
 using System;
 using System.IO;
 
@@ -28,6 +29,13 @@ internal static class Program
 			if (account != null) {
 				lock (server.World) {
 					CampaignHandler.Win (account, int.Parse (words [2]), int.Parse (words [3]), int.Parse (words [4]));
+				}
+			}
+			account = words.Length == 3 && words [0] == "day" ? server.World.Find (words [1]) : null;
+			if (account != null) {
+				lock (server.World) {
+					account.Part ("loginReward").SetAttributeValue ("currentDay", words [2]);
+					account.Part ("loginReward").SetAttributeValue ("claimed", string.Empty);
 				}
 			}
 			account = words.Length == 3 && words [0] == "guide" ? server.World.Find (words [1]) : null;

@@ -11,8 +11,8 @@
 // (attributes of <force> too; by default 50, 60 and 3). Whatever changes the role pushes it before
 // the reply.
 // A draw (LotteryReq) picks its prizes by the server's own random choice among the box's <prize>
-// rows (isResolving, value: 11 gold coins, 12 diamonds, 5 equipment of the Equip table; num): each
-// is added to the account (equipment to <equips>), and the cost is spent: the button's cost in
+// rows (isResolving, value, num: each kind as Give adds it): each is added to the account (a held
+// hero drawn again is sent as its fragments, kind 2 "heroNo_fragmentNo"), and the cost is spent: the button's cost in
 // gold coins (costType 2) or diamonds (3), or, for a single free draw, one of its leftFreeTimes,
 // after which the next free draw waits freeCD seconds (freeAt, UTC; leftFreeCDTime counts to it).
 // Too few coins or diamonds, or no free draw due, is refused. The mysterious shop is <mystery
@@ -108,10 +108,15 @@ public static class ShopHandler
 			System.Collections.Generic.List<byte> types = new System.Collections.Generic.List<byte> ();
 			for (int i = 0; i < request.getTimes (); i++) {
 				XElement prize = prizes [Chance.Next (prizes.Count)];
-				Give (session.Account, (int)prize.Attribute ("isResolving"), (string)prize.Attribute ("value"), (int)prize.Attribute ("num"));
+				int resolved = Give (session.Account, (int)prize.Attribute ("isResolving"), (string)prize.Attribute ("value"), (int)prize.Attribute ("num"));
 				types.Add ((byte)(int)prize.Attribute ("isResolving"));
 				ActivityCommonItemInfoRe item = World.Message<ActivityCommonItemInfoRe> (prize);
-				item.setIsExist ((byte)(int)prize.Attribute ("num"));
+				item.setIsExist ((byte)(resolved > 0 ? resolved : (int)prize.Attribute ("num")));
+				if (resolved > 0) {
+					// A held hero drawn again comes as its fragments: kind 2, "heroNo_fragmentNo".
+					item.setIsResolving (2);
+					item.setValue (item.getValue () + "_" + Tables.Row ("Hero", item.getValue ()).Attribute ("FragmentUpdatePatchNo").Value);
+				}
 				response.getLotteryList ().Add (item);
 			}
 			ItemHandler.Push (session, types);
@@ -122,27 +127,46 @@ public static class ShopHandler
 		session.Send (ServerMessage.SERVER_LOTTERYPLAY_RESP, response);
 	}
 
-	/// <summary>Adds a prize to the account: 11 gold coins, 12 diamonds, 5 equipment, 6 a prop.</summary>
-	public static void Give (Account account, int type, string value, int num)
+	/// <summary>
+	/// Adds a prize, drop, login reward or attachment to the account: 11 gold coins, 12 diamonds,
+	/// 13 stamina (past the cap too), 15 the role's experience (currentExp), 16 its dragon scales
+	/// (dragonScale) and 18 its badges (badge), as their texts name them; 2 fragments, 5 equipment
+	/// and 6 props (CampaignHandler.AddDrop); 1 a hero: one not held joins at level 1, a held one
+	/// turns into the fragments it is made of (its Hero FragmentNum of FragmentUpdatePatchNo),
+	/// whose number is returned (else 0).
+	/// </summary>
+	public static int Give (Account account, int type, string value, int num)
 	{
 		if (type == 11) {
 			account.AddToRole ("coin", num);
 		} else if (type == 12) {
 			account.AddToRole ("gold", num);
-		} else if (type == 5 || type == 6) {
-			string part = type == 5 ? "equips" : "props", row = type == 5 ? "equip" : "prop", key = type == 5 ? "equipNo" : "propNo";
-			XElement owned = null;
-			foreach (XElement element in account.Part (part).Elements (row)) {
-				if ((string)element.Attribute (key) == value) {
-					owned = element;
-				}
+		} else if (type == 13) {
+			XElement force = Stamina (account, DateTime.UtcNow);
+			force.SetAttributeValue ("force", (int)force.Attribute ("force") + num);
+		} else if (type == 15 || type == 16 || type == 18) {
+			string name = type == 15 ? "currentExp" : type == 16 ? "dragonScale" : "badge";
+			account.Role.SetAttributeValue (name, ((long?)account.Role.Attribute (name) ?? 0) + num);
+		} else if (type == 2 || type == 5 || type == 6) {
+			CampaignHandler.AddDrop (account, new[] { type, int.Parse (value), num });
+		} else if (type == 1) {
+			XElement row = Tables.Row ("Hero", value);
+			XElement heroes = account.Part ("heroes");
+			XElement hero = System.Linq.Enumerable.FirstOrDefault (heroes.Elements ("hero"), h => (string)h.Attribute ("heroNo") == value);
+			if (hero != null && (int)hero.Attribute ("status") != 3) {
+				int fragments = (int)row.Attribute ("FragmentNum");
+				CampaignHandler.AddDrop (account, new[] { 2, (int)row.Attribute ("FragmentUpdatePatchNo"), fragments });
+				return fragments;
 			}
-			if (owned == null) {
-				owned = new XElement (row, new XAttribute (key, value), new XAttribute ("count", 0));
-				account.Part (part).Add (owned);
+			if (hero == null) {
+				heroes.Add (hero = new XElement ("hero", new XAttribute ("heroNo", value), new XAttribute ("seriesNo", value), new XAttribute ("soldierNo", (string)row.Attribute ("SoldierNo"))));
 			}
-			owned.SetAttributeValue ("count", (int)owned.Attribute ("count") + num);
+			hero.SetAttributeValue ("heroId", System.Linq.Enumerable.Max (heroes.Elements ("hero"), h => (long?)h.Attribute ("heroId") ?? 0) + 1);
+			hero.SetAttributeValue ("heroLevel", 1);
+			hero.SetAttributeValue ("status", 1);
+			hero.SetAttributeValue ("equips", ",,");
 		}
+		return 0;
 	}
 
 	private static void QueryMystery (Session session, byte[] body)
