@@ -52,7 +52,7 @@ namespace Game.Tests
                 Assert.Contains("Items/Day2/Num: \"5\"", panel);
                 Assert.Contains("Items/Day2/Flash: sprite", panel); // today's, to claim
                 Assert.DoesNotContain("Items/Day2/Check", panel);
-                Assert.DoesNotContain("Day4", panel); // the server has three days
+                Assert.DoesNotContain("Day7", panel); // the server has six days
                 Assert.Contains("History: \"Days signed in: 1\"", panel);
 
                 game.Do("click Day2");
