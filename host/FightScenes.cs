@@ -323,7 +323,7 @@ public static class FightScenes
         window.mMainWindow = Scenes.Add(reborn.transform, "Window", false);
         window.mCoinObj = Scenes.Add(window.mMainWindow.transform, "Coin");
         window.mCoinLabel = Scenes.Label(window.mCoinObj.transform, "Cost");
-        window.mRebornCardObj = Scenes.Add(window.mMainWindow.transform, "Card");
+        window.mRebornCardObj = Sprite(window.mMainWindow.transform, "Card", "fuhuoka").gameObject;
         window.mNumberSprite = Sprite(window.mMainWindow.transform, "Counter");
         Scenes.Button(window.mMainWindow.transform, "ButtonSure");
         Scenes.Button(window.mMainWindow.transform, "ButtonCancel");
