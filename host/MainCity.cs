@@ -1353,7 +1353,7 @@ public static class MainCity
         itemRow.mCostType = Sprite(item.transform, "Cost", "", true);
         itemRow.NDot = Scenes.Add(item.transform, "Dot", false).AddComponent<NoticeDot>();
         itemRow.NDot.SP = itemRow.NDot.gameObject.AddComponent<UISprite>();
-        itemRow.mActivity9 = Scenes.Add(item.transform, "Activity9", false);
+        itemRow.mActivity9 = Sprite(item.transform, "Activity9", "huodong", false).gameObject;
         Scenes.Button(item.transform, "ButtonHaoyou");
         records.RMBLC.mChallengeItemPrefab = item;
 
