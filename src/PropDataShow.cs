@@ -176,7 +176,7 @@ public class PropDataShow : MonoBehaviour
                 // inventory is asked to rebuild.
                 ClientRefreshProp();
                 ClientEventArgs cea = new ClientEventArgs();
-                cea.data = null;
+                cea.data = new List<int> { -1 };
                 MainCityGameState.Instance.DispatchEvent("Event_ReFresh_Prop", cea);
             }
         }
@@ -234,6 +234,10 @@ public class PropDataShow : MonoBehaviour
                     pirFilter[i].setCount(a);
                     filterPir.Add(pirFilter[i]);
                 }
+            }
+            else
+            {
+                filterPir.Add(pirFilter[i]);
             }
 
         }
