@@ -435,7 +435,8 @@ public class FightDataService
             {
                 string[] rc = offset.Split('_');
                 string tile = (target._row + int.Parse(rc[0])) + "_" + (target._col + int.Parse(rc[1]));
-                if (EnemyItemManager.m_Instence._enemyObj.ContainsKey(tile))
+                // Type 7's subType 1 takes the cells of its range where no enemy stands too (IEffect7).
+                if (EnemyItemManager.m_Instence._enemyObj.ContainsKey(tile) || hsd.Type == 7 && hsd.SubType == 1 && SoldierGridManager.Instance.mEnemyTileDic.ContainsKey(tile))
                 {
                     tiles.Add(tile);
                 }
