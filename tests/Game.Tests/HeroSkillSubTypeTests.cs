@@ -133,15 +133,15 @@ namespace Game.Tests
                 game.EnterMainCity("subtypes10", "secret10");
                 // ValueType 1 in the hero info: the skill's damage (power × HurtHpMul × AttackSkillMul + StartHurtHp)
                 game.Do("click jiangying");
-                game.Until(() => game.Do("show HeroList").Contains("HeroId_004_1354_1354/HeroName"));
+                game.Until(() => game.Do("show HeroList").Contains("HeroId_012_1354_1354/HeroName"));
                 Player.RunFor(0.2f);
-                game.Do("click HeroList/HeroId_004_1354_1354");
+                game.Do("click HeroList/HeroId_012_1354_1354");
                 game.Until(() => game.Do("show UIC_6_HeroInfo/Skill0").Contains("Throws a frost lance: 90 damage"));
                 game.Do("click BackButton");
                 game.Do("click BackButton");
 
                 game.EnterFormation(2, 1);
-                Enter(game, "003_10053", "000_10050", "001_10051", "002_10052");
+                Enter(game, "011_10053", "008_10050", "009_10051", "010_10052");
                 // 9/2: the wind sweeps its fixed points, then the soldiers shed the Frost Shaman's
                 // freeze before its 5 s are out
                 game.Until(() => Standing<BossEffectFrozen>().Count == 2);
@@ -176,7 +176,7 @@ namespace Game.Tests
                 game.Do("click Current_1");
                 game.Until(() => game.Do("show NewShowCarbonInfo").Contains("Times:"));
                 game.Do("click EnterCarbon");
-                Enter(game, "000_10050", "004_10054"); // the team of the last fight stands: 10054 in for 10050
+                Enter(game, "008_10050", "012_10054"); // the team of the last fight stands: 10054 in for 10050
                 Cast(game, 10054);
                 game.Until(() => Standing<Transform>().Any(t => t.name.EndsWith("Skill_12054_1") && t.childCount == 0));
                 game.Until(() => Standing<BuffControl>().Any(b => b.name.EndsWith("Skill_12054_Buff")));
