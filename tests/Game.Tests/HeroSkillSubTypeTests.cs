@@ -91,6 +91,7 @@ namespace Game.Tests
                 for (int i = 0; i < 4; i++) FightDataService.Instance.ChangeHPByHeroNo(Client.Instance().Data.OutHeroInfoList[i].getHeroNo(), -200);
                 // 2/2: 10 HP a second for 5 s on each hero
                 Cast(game, 10022);
+                game.Until(() => Standing<Effect2>().Any(e => e.transform.GetChild(0).GetComponent<UISprite>().color.r < 0.5f)); // its Rgba tint
                 game.Do("wait 1.5");
                 int first = hp[0];
                 game.Do("wait 2");
