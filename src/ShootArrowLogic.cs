@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Archer attack of the battle scene: a cleared "shootArrow" soldier shoots its hit effect at the
 /// nearest live enemy of its column (else a random one) and the hit damages that cell and the
-/// cells of its HitEffect Range. The static Instance is set in Awake and cleared in OnDestroy.
+/// cells of its HitEffect Range; it shoots once per point of its combo. The static Instance is
+/// set in Awake and cleared in OnDestroy.
 /// </summary>
 public class ShootArrowLogic : MonoBehaviour
 {
@@ -64,6 +65,7 @@ public class ShootArrowLogic : MonoBehaviour
         int attack = SoldierEffectHpManager.s_Instance.getSoldierAttack(vo.type, vo.attack);
         Dictionary<string, float> add = DDPLogic.s_Instance.changeAdditionAttack(soldier.soldierPro.addAttack, soldier.soldierPro.DicaddAttackPra, attack);
         SoldierEffectHpManager.s_Instance.HurtSoloderHpMuls(soldier.mVerifyId.ToString(), string.Empty, cells, attack, vo.defmul, add, soldier.soldierPro.adddefense, vo.pausetime);
+        if (--vo.combo > 0) { Shoot(soldier); return; } // one arrow per combo point
         soldier.DestroyGameObject();
     }
 

@@ -34,7 +34,7 @@ namespace Game.Tests
         }
 
         /// <summary>Starts the fight, ends the stage plot and waits for the first wave's two bandits.</summary>
-        static void Fight(GameFixture game, string account = "player01", string password = "secret1", params string[] team)
+        internal static void Fight(GameFixture game, string account = "player01", string password = "secret1", params string[] team)
         {
             EnterFight(game, account, password, team);
             game.Until(() => game.Do("show PlotManager").Contains("Scout"));
@@ -196,7 +196,7 @@ namespace Game.Tests
         }
 
         /// <summary>The soldiers of a troop that stand still on the board.</summary>
-        static System.Collections.Generic.List<SoldierItemModel> Standing(int troop)
+        internal static System.Collections.Generic.List<SoldierItemModel> Standing(int troop)
         {
             return DDPLogic.s_Instance.objArray.SelectMany(row => row).Where(s => s != null && s.m_Model != null && s._ballColor == troop && s.checkIs && s.FillMapIs && !s.IsInCancalArray).ToList();
         }
