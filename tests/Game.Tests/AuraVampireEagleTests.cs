@@ -31,7 +31,7 @@ namespace Game.Tests
                 FightDataService.Instance.mOnChangeHp += healed;
                 FightDataService.Instance.ChangeHPByHeroNo(heroes[0].getHeroNo(), -200);
                 FightDataService.Instance.HeroAddEnergy(heroes[1].getHeroId(), 100);
-                game.Do("click Bubble(Clone)"); // 11002: HP for each living hero
+                game.Do("click Bubble(Clone)"); // 13002: 10 HP for each living hero
                 game.Until(() => heal > 0);
                 FightDataService.Instance.mOnChangeHp -= healed;
                 seen[6] = heal;
