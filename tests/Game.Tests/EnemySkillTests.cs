@@ -21,7 +21,7 @@ namespace Game.Tests
         }
 
         /// <summary>The skill effects of this kind that stand.</summary>
-        static List<T> Standing<T>() where T : Component
+        internal static List<T> Standing<T>() where T : Component
         {
             return Object.FindObjectsOfType<T>().Where(e => e.gameObject.activeInHierarchy).ToList();
         }

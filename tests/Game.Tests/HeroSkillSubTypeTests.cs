@@ -31,11 +31,6 @@ namespace Game.Tests
             game.Until(() => !PauseManager.Instance.Paused);
         }
 
-        static List<T> Standing<T>() where T : Component
-        {
-            return Object.FindObjectsOfType<T>().Where(e => e.gameObject.activeInHierarchy).ToList();
-        }
-
         /// <summary>Takes the team from the formation into the fight and waits for the three enemies of stage 2-1.</summary>
         static void Enter(GameFixture game, params string[] team)
         {
@@ -91,7 +86,7 @@ namespace Game.Tests
                 for (int i = 0; i < 4; i++) FightDataService.Instance.ChangeHPByHeroNo(Client.Instance().Data.OutHeroInfoList[i].getHeroNo(), -200);
                 // 2/2: 10 HP a second for 5 s on each hero
                 Cast(game, 10022);
-                game.Until(() => Standing<Effect2>().Any(e => e.transform.GetChild(0).GetComponent<UISprite>().color.r < 0.5f)); // its Rgba tint
+                game.Until(() => EnemySkillTests.Standing<Effect2>().Any(e => e.transform.GetChild(0).GetComponent<UISprite>().color.r < 0.5f)); // its Rgba tint
                 game.Do("wait 1.5");
                 int first = hp[0];
                 game.Do("wait 2");
@@ -145,11 +140,11 @@ namespace Game.Tests
                 Enter(game, "011_10053", "008_10050", "009_10051", "010_10052");
                 // 9/2: the wind sweeps its fixed points, then the soldiers shed the Frost Shaman's
                 // freeze before its 5 s are out
-                game.Until(() => Standing<BossEffectFrozen>().Count == 2);
+                game.Until(() => EnemySkillTests.Standing<BossEffectFrozen>().Count == 2);
                 float frozen = Time.time;
                 Cast(game, 10053);
                 List<Vector3> swept = new List<Vector3>();
-                game.Until(() => { swept.AddRange(Standing<Effect9>().Select(e => e.transform.position)); return Standing<BossEffectFrozen>().Count == 0; });
+                game.Until(() => { swept.AddRange(EnemySkillTests.Standing<Effect9>().Select(e => e.transform.position)); return EnemySkillTests.Standing<BossEffectFrozen>().Count == 0; });
                 Assert.Contains(swept, p => p.y == -100 && p.x > 180); // along the front row, then down
                 Assert.True(Vector3.Distance(new Vector3(200, -350, -60), swept.Last()) < 0.1f);
                 Assert.True(Time.time - frozen < 4.5f);
@@ -158,12 +153,12 @@ namespace Game.Tests
                 Vector3 rest = scene.localPosition;
                 bool shook = false;
                 Cast(game, 10050);
-                game.Until(() => { shook |= scene.localPosition != rest; return Standing<BuffControl>().Count == 3; });
+                game.Until(() => { shook |= scene.localPosition != rest; return EnemySkillTests.Standing<BuffControl>().Count == 3; });
                 Assert.True(shook);
                 Assert.All(EnemyItemManager.m_Instence._enemyObj.Values, e => Assert.False(e.CanReleaseSkill()));
                 // 7/1: the target's cell and its two empty neighbours each take the frost
                 Cast(game, 10051);
-                game.Until(() => Standing<Effect7>().Count == 3);
+                game.Until(() => EnemySkillTests.Standing<Effect7>().Count == 3);
                 // 7/4: a cast sprite at the hero, the storm a second later
                 Cast(game, 10052);
                 game.Until(() => game.Do("show FightEffectManager").Contains("Skill_12052_1/HeroSkill"));
@@ -179,8 +174,8 @@ namespace Game.Tests
                 game.Do("click EnterCarbon");
                 Enter(game, "008_10050", "012_10054"); // the team of the last fight stands: 10054 in for 10050
                 Cast(game, 10054);
-                game.Until(() => Standing<Transform>().Any(t => t.name.EndsWith("Skill_12054_1") && t.childCount == 0));
-                game.Until(() => Standing<BuffControl>().Any(b => b.name.EndsWith("Skill_12054_Buff")));
+                game.Until(() => EnemySkillTests.Standing<Transform>().Any(t => t.name.EndsWith("Skill_12054_1") && t.childCount == 0));
+                game.Until(() => EnemySkillTests.Standing<BuffControl>().Any(b => b.name.EndsWith("Skill_12054_Buff")));
             }
         }
     }

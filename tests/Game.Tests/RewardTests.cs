@@ -63,6 +63,7 @@ namespace Game.Tests
                 game.Do("click HeroList/HeroId_002_1003_1003");
                 game.Do("click QueRenBtn");
                 game.Until(() => game.Do("show UIC_35_GetHero").Contains("Desc: \"Frost Witch\""));
+                game.Do("click Box"); // leaving it drops its hero-refresh handler (a static list) before the next test
             }
         }
 

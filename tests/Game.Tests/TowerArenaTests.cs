@@ -358,7 +358,7 @@ namespace Game.Tests
                 game.Do("click Reset");
                 game.Do("click ResetOk");
                 game.Until(() => (string)Account(game, "dragon").Attribute("dragonIndex") == "0");
-                Assert.Equal("500", (string)hunter.Attribute("hp"));
+                game.Until(() => (string)hunter.Attribute("hp") == "500"); // the server restores it after the index
             }
         }
     }
