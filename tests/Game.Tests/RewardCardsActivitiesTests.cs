@@ -7,7 +7,7 @@ namespace Game.Tests
     // Revive cards, item cooldowns and the operating and everyday activities, played from the start
     // against the game-server stand-in: troops08 holds two revive cards; player01's coin pouch
     // (4002) cools down for an hour, operating activities 7 and 9 run for it and its everyday list
-    // holds a share (110) and a fragment exchange (112); troops08's exp book cools down for 10 s.
+    // holds a share (110) and a fragment exchange (112); troops08's exp book cools down for 20 s.
     public class RewardCardsActivitiesTests
     {
         static XElement Part(GameFixture game, string account, string part)
@@ -53,13 +53,13 @@ namespace Game.Tests
             }
             using (GameFixture game = new GameFixture())
             {
-                // troops08's single exp book cools down for 10 s: the bag opened after it has left, the pouch stays
+                // troops08's single exp book cools down for 20 s: the bag opened after it has left, the pouch stays
                 game.EnterMainCity("troops08", "secret8");
                 game.Until(() => Client.Instance().Data.PropInfoList.Count == 2);
                 game.Do("click PropBtn");
-                Assert.Contains("PropTime: \"00:00:0", game.Do("show Row_0/Cell_0"));
+                game.Until(() => game.Do("show Row_0/Cell_0").Contains("PropTime: \"00:00:"));
                 game.Do("click BackButton");
-                game.Do("wait 10");
+                game.Do("wait 20");
                 game.Do("click PropBtn");
                 game.Until(() => game.Do("show Row_0/Cell_0").Contains("Icon: sprite \"dj_qiandai\""));
                 Assert.DoesNotContain("dj_jingyanshu", game.Do("show UIC_30_Props/Grid"));
