@@ -13,13 +13,7 @@ namespace Game.Tests
         /// <summary>Logs in with subtypes10, enters stage 1-4 with the team and waits for the first wave's two bandits.</summary>
         static void Fight(GameFixture game, params string[] team)
         {
-            game.EnterMainCity("subtypes10", "secret10");
-            game.EnterFormation(1, 4, team);
-            game.Do("click EnterBtn");
-            game.Until(() => game.Do("show PlotManager").Contains("Scout"));
-            game.Do("click PlotManager");
-            game.Do("click PlotManager");
-            game.Until(() => EnemyItemManager.m_Instence._enemyObj.Count == 2);
+            BattleTests.Fight(game, "subtypes10", "secret10", team);
         }
 
         /// <summary>Fills the hero's energy, taps its icon and waits out the showcase.</summary>

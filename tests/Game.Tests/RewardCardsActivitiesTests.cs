@@ -20,13 +20,7 @@ namespace Game.Tests
         {
             using (GameFixture game = new GameFixture())
             {
-                game.EnterMainCity("troops08", "secret8");
-                game.EnterFormation(1, 4, "000_8002", "001_8005");
-                game.Do("click EnterBtn");
-                game.Until(() => game.Do("show PlotManager").Contains("Scout"));
-                game.Do("click PlotManager");
-                game.Do("click PlotManager");
-                game.Until(() => EnemyItemManager.m_Instence._enemyObj.Count == 2);
+                BattleTests.Fight(game, "troops08", "secret8", "000_8002", "001_8005");
                 FightDataService.Instance.ChangeHPByHeroNo(1002, -1000);
                 FightDataService.Instance.ChangeHPByHeroNo(1205, -1000);
                 RebornWindowController reborn = EnemyItemManager.m_Instence.mReborn;
