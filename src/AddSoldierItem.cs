@@ -136,17 +136,27 @@ public class AddSoldierItem : MonoBehaviour {
 		_self.repositionNow=true;
 	}
 	
+	private void uncheckOthers(ArrayList heroList,GameObject go){
+		for(int i=0;i<heroList.Count;i++){
+			GameObject other=heroList[i] as GameObject;
+			if(other!=go){
+				other.transform.FindChild("checkBox").GetComponent<UICheckbox>().isChecked=false;
+			}
+		}
+	}
+	
 	private void itemClick(GameObject go){
 		UICheckbox checkbox=go.transform.FindChild("checkBox").GetComponent<UICheckbox>();
 		heroItemData itemData=go.GetComponent<heroItemData>();
-		// A click toggles this cell's checkbox and sets or clears the selection. Other checked
-		// cells are not unchecked, so the control holds the last clicked hero.
+		// A click toggles this cell's checkbox and sets or clears the selection. Checking a hero
+		// unchecks the other cells of its set.
 		if(chooseType==0){
 			if(checkbox.isChecked){
 				checkbox.isChecked=false;
 				soldierUIControl.setMainHeroData(null);
 				Debug.Log("主英雄废弃！！！！！！");
 			}else{
+				uncheckOthers(mainHeroList,go);
 				checkbox.isChecked=true;
 				soldierUIControl.setMainHeroData(itemData);
 				Debug.Log("选择主英雄！！！！！！！");
@@ -157,6 +167,7 @@ public class AddSoldierItem : MonoBehaviour {
 				checkbox.isChecked=false;
 				soldierUIControl.setAddHeroData(null);
 			}else{
+				uncheckOthers(addHeroList,go);
 				checkbox.isChecked=true;
 				soldierUIControl.setAddHeroData(itemData);
 			}
