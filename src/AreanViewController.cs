@@ -122,6 +122,12 @@ public class AreanViewController : NotifyOnClickRoot {
 
     private void OnDestroy()
     {
+        InfiniteBattleDataService.Instance.mRankListRespDelegate -= ServerRankListRespInfo;
+        InfiniteBattleDataService.Instance.mRMBListRespDelegate -= ServerRMBListResp;
+        Client.NetMessageDispather.removeEventListener(45138, ServerArenaChallengeResp);
+        Client.NetMessageDispather.removeEventListener(45142, ServerRankListResp);
+        Client.NetMessageDispather.removeEventListener(45152, ServerUnArenaChallengeResp);
+        Client.NetMessageDispather.removeEventListener(45154, ServerAddArenaChallengeNumResp);
         UIROOT = null;
         RANKROOT = null;
         RMBROOT = null;
@@ -1003,6 +1009,7 @@ public class AreanViewController : NotifyOnClickRoot {
     private void Exit()
     {
 		CancelInvoke();
+		mIgnoreEnterRequest = false;
         this.gameObject.SetActive(false);
 		
 		if(SwitchLevel.Instance.CurrentLevel.Equals("MainCity"))

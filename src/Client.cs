@@ -159,6 +159,15 @@ public class Client
 			listeners.Remove (messageId);
 		}
 
+		/// <summary>Removes the id's listener only while it is still this handler.</summary>
+		public static void removeEventListener (int messageId, EventDispatchers.EventHandler handler)
+		{
+			EventDispatchers.EventHandler current;
+			if (listeners.TryGetValue (messageId, out current) && current == handler) {
+				listeners.Remove (messageId);
+			}
+		}
+
 		public static void OnUpdate ()
 		{
 			int messageId;
