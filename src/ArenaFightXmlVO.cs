@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -70,9 +71,9 @@ public class ArenaFightXmlVO : BaseXmlVO
                             // that spelling.
                             string Position = lNode.Attributes.GetNamedItem("Postion").Value;
                             string ID = lNode.Attributes.GetNamedItem("ID").Value;
-                            // float.Parse follows the current thread culture, so the decimal
-                            // separator in FillTime has to match it.
-                            float FillTime = float.Parse(lNode.Attributes.GetNamedItem("FillTime").Value);
+                            // FillTime is parsed with the invariant culture, so the decimal
+                            // separator in FillTime must be a period.
+                            float FillTime = float.Parse(lNode.Attributes.GetNamedItem("FillTime").Value, CultureInfo.InvariantCulture);
                             string point = lNode.Attributes.GetNamedItem("bosspoint").Value;
 
                             flowData.Position = Position;

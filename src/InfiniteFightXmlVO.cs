@@ -57,7 +57,7 @@ public class InfiniteFightXmlVO : BaseXmlVO
                         // spells them.
                         string postion = flow.Attributes.GetNamedItem("Postion").Value;
                         string id = flow.Attributes.GetNamedItem("ID").Value;
-                        float fillTime = float.Parse(flow.Attributes.GetNamedItem("FillTime").Value);
+                        float fillTime = float.Parse(flow.Attributes.GetNamedItem("FillTime").Value, System.Globalization.CultureInfo.InvariantCulture);
                         string bossPoint = flow.Attributes.GetNamedItem("bosspoint").Value;
 
                         flowData.Position = postion;
