@@ -87,7 +87,9 @@ public class ArenaRobotControl : MonoBehaviour
             yield break;
         mProgress += p;
         // WaitForSeconds counts scaled time, so multiplying by timeScale keeps each tick near one
-        // real second.
+        // real second. A paused fight (PauseManager.PausedScale) holds the tick until it resumes.
+        while (Time.timeScale <= PauseManager.PausedScale)
+            yield return null;
         yield return new WaitForSeconds(1 * Time.timeScale);
         mCurrentTime--;
         TopHpInfoManager.Instance.SetOtherSlider(mProgress);

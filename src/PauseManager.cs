@@ -21,7 +21,7 @@ public class PauseManager
         }
     }
 
-    private const float PausedScale = 0.00000001f;
+    public const float PausedScale = 0.00000001f;
 
     private float mTimeScale = 1f;
 
