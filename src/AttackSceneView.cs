@@ -96,10 +96,10 @@ public class AttackSceneView {
         float heigthInnerRem = heightInnerV % 1;
 
 
-        // Rounds the distance from the corner in cells. 130 / 90 = 1.44 gives 1, 140 / 90 = 1.56
-        // gives 2; RoundToInt sends exact halves to the even number.
-        int widthInner = Mathf.RoundToInt(widthInnerV);
-        int heigthInner = Mathf.RoundToInt(heightInnerV);
+        // Floors the distance from the corner in cells. 130 / 90 = 1.44 gives 1, 140 / 90 = 1.56
+        // also gives 1.
+        int widthInner = Mathf.FloorToInt(widthInnerV);
+        int heigthInner = Mathf.FloorToInt(heightInnerV);
         // 3 and 6 are gridRow - 1 and gridCol - 1 written out, so they must change if the grid
         // size does.
         if (heigthInner >= AttackSceneView.gridRow) {
@@ -143,9 +143,9 @@ public class AttackSceneView {
         float heigthInnerRem = heightInnerV % 1;
 
 
-        int widthInner = Mathf.RoundToInt(widthInnerV);
+        int widthInner = Mathf.FloorToInt(widthInnerV);
 
-        int heigthInner = Mathf.RoundToInt(heightInnerV);
+        int heigthInner = Mathf.FloorToInt(heightInnerV);
 
         widthInner = Mathf.Min(widthInner, gridCol - 1);
         heigthInner = Mathf.Min(heigthInner, gridRow - 1);
