@@ -22,13 +22,17 @@ public class Buff : MonoBehaviour
         float beginTime = Time.time;
         float endTime = beginTime + lastTime;
 
-        // EndState is scheduled only for an end time later than any seen before. At time 10,
+        // EndState is moved only to an end time later than any seen before. At time 10,
         // lastTime 5 sets the end to 15.
         if(endTime > mDesireEndTime)
         {
             CancelInvoke("EndState");
             mDesireEndTime = endTime;
             Invoke("EndState", lastTime);
+        }
+        else
+        {
+            Invoke("EndState", mDesireEndTime - beginTime);
         }
     }
 
