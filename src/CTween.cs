@@ -152,7 +152,7 @@ public class CTween : ClientEventDispatcher
 			{
 				this.gameObject.transform.localPosition = this.mTargetPos;
 			}
-			if(this.mAlpha)
+			if(this.mAlpha && this.sp != null)
 			{
 				r = sp.color.r;
 				g = sp.color.g;
