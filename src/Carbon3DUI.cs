@@ -310,8 +310,8 @@ public class Carbon3DUI : MonoBehaviour
             return;
         }
         mFinishIndex = index;
-        // The target is the chapter pose turned 180 degrees about y.
-        Vector3 player = mRatations[index - 1] + new Vector3(0, 180, 0);
+        // The target is the chapter pose.
+        Vector3 player = mRatations[index - 1];
         mSelectCarbonIndex = index;
         iTween.RotateTo(Earth3D, iTween.Hash("time", 0.6f, "rotation", player, "oncomplete", "OnComplete", "oncompletetarget", this.gameObject, "easeType", iTween.EaseType.linear));
     }
