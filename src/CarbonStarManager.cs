@@ -116,7 +116,7 @@ public class CarbonStarManager : MonoBehaviour
         {
 			SwitchLevel.Instance.HideLoading(true);
             // Code 10008 starts an auto login and leaves the star data untouched. Other errors
-            // still rebuild it below.
+            // show the error and leave it untouched too.
             if (result == 10008)
             {
                 Client.Instance().SendAutoLoginMessage();
@@ -125,6 +125,7 @@ public class CarbonStarManager : MonoBehaviour
             else
             {
                 PromptManager.Instance.Error(result);
+                return;
             }
         }
         m_CarbonStarsDataList.Clear();
