@@ -94,13 +94,9 @@ public class CarbonStars : MonoBehaviour
 			}
 
 			// Capped at the array length, so extra stars are dropped.
-			for(int i = 0; i < CurStarsNum; i++)
+			for(int i = 0; i < Stars.Length; i++)
 			{
-				if(i == Stars.Length)
-				{
-					break;
-				}
-				Stars[i].spriteName = SPNs[1];
+				Stars[i].spriteName = i < CurStarsNum ? SPNs[1] : SPNs[0];
 				Stars[i].gameObject.SetActive(true);
 			}
 		}
