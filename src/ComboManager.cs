@@ -152,9 +152,9 @@ public class ComboManager : MonoBehaviour {
 		
 		// Only the fractional part is drawn as two digits: 1.5 gives 50 (5, 0), 1.25 gives 25,
 		// 1.05 gives 5 with the tens sprite hidden.
-		string temp=attack.ToString();
+		string temp=attack.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		
-		string [] temp3=temp.Split('.');
+		string [] temp3=(temp+".0").Split('.');
 		
 		int  temp4=0;
 		if(temp3[1].Length==1){
