@@ -212,7 +212,7 @@ public class CreateEffect : MonoBehaviour {
 		else
 		{
 			effObj = FightPreloadManager.Instance.GetParticle(_url);
-			effObj = NGUITools.AddChild(_soldierPar);
+			effObj = NGUITools.AddChild(_soldierPar, effObj);
 			effObj.name = _url;
 			effObj.transform.position = point;
 			effObj.transform.localScale = Vector3.one;
