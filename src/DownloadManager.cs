@@ -137,8 +137,8 @@ public class DownloadManager : MonoBehaviour
             }
             return;
         }
-        // In bundle mode the callback receives an empty argument array; args is not forwarded.
-        StartCoroutine(LoadAssetXML(loadHandler, new object[0]));
+        // In bundle mode the callback receives the caller's args once the config is loaded.
+        StartCoroutine(LoadAssetXML(loadHandler, args));
     }
 
     private IEnumerator LoadAssetXML(LoadCallBack loadHandler, params object[] args)
@@ -401,11 +401,15 @@ public class DownloadManager : MonoBehaviour
                 if (!ResourcesManager.Instance.IsExsitRes(assetName) && resType != null)
                 {
                     Object resObject = null;
-                    // A bundle holding a single asset is read through mainAsset instead of by
-                    // name.
+                    // A single requested asset is read by name, falling back to mainAsset when the
+                    // name is not found.
                     if (containAssets.Count == 1)
                     {
-                        resObject = www.assetBundle.mainAsset;
+                        resObject = www.assetBundle.Load(containAssets[i].Name, resType);
+                        if (resObject == null)
+                        {
+                            resObject = www.assetBundle.mainAsset;
+                        }
                     }
                     else
                     {
@@ -458,6 +462,11 @@ public class DownloadManager : MonoBehaviour
             if (!m_FontDic.ContainsKey(bundle))
             {
                 m_FontDic.Add(bundle, www);
+            }
+            else if (m_FontDic[bundle] != www)
+            {
+                www.assetBundle.Unload(false);
+                www.Dispose();
             }
         }
         else if (!m_DependenceWWWDic.ContainsKey(bundle))
