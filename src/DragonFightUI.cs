@@ -24,6 +24,8 @@ public class DragonFightUI : MonoBehaviour
 
 	void OnDestroy()
 	{
+        Client.NetMessageDispather.removeEventListener(42500, ServerDragonDropResp);
+        Client.NetMessageDispather.removeEventListener(42502, ServerDragonResetResp);
         LabelTime = null;
         SubContainer = null;
         LevelContainer = null;
