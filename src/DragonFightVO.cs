@@ -1,6 +1,7 @@
 using System.Xml;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Boss-fight table, nested as level number, then wave number, then flow groups. Each group holds
@@ -84,9 +85,9 @@ public class DragonFightXmlVO : BaseXmlVO {
 							// The attribute is spelled "Postion" in the file and must stay so.
 							string postion = dragflowDatanode.Attributes.GetNamedItem("Postion").Value;
 							string strID = dragflowDatanode.Attributes.GetNamedItem("ID").Value;
-							// float.Parse uses the current culture, so the decimal separator in
-							// FillTime must match it.
-							float fillTiem = float.Parse(dragflowDatanode.Attributes.GetNamedItem("FillTime").Value);
+							// float.Parse uses the invariant culture, so FillTime is read with a
+							// period as the decimal separator on every device.
+							float fillTiem = float.Parse(dragflowDatanode.Attributes.GetNamedItem("FillTime").Value, CultureInfo.InvariantCulture);
 							string bosspoint = dragflowDatanode.Attributes.GetNamedItem("bosspoint").Value;
 
 							dragonFlowData.Position = postion;
