@@ -62,6 +62,7 @@ public class DropIconController : MonoBehaviour
 
         dropIconPosList.Clear();
         dropIconList.Clear();
+        _index = 0;
 
         // Rows round up: 7 items gives 2 rows, 10 gives 2, 0 gives 0.
         int lineCount = itemCount % 5 == 0 ? itemCount / 5 : itemCount / 5 + 1;
@@ -115,7 +116,7 @@ public class DropIconController : MonoBehaviour
 
     IEnumerator moveEffect()
     {
-        // _index carries over between calls, because init leaves it unchanged.
+        // _index starts from 0, because init resets it on each call.
         while (_index < this.dropIconList.Count)
         {
             GameObject dropIcon = dropIconList[_index];
