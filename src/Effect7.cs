@@ -13,6 +13,7 @@ public class Effect7 : BaseBuff
 
 	private EffectParam7 mEzp;
     private EnemyItemModel mBoss;
+    private Coroutine mTimer;
 
     public Effect7()
 	{
@@ -42,8 +43,11 @@ public class Effect7 : BaseBuff
         {
             mBoss.AddBaseBuff(this);
         }
-        StopCoroutine("DisPatchHurtType7");
-		StartCoroutine(DisPatchHurtType7());
+        if (mTimer != null)
+        {
+            StopCoroutine(mTimer);
+        }
+		mTimer = StartCoroutine(DisPatchHurtType7());
     }
 	
 	private IEnumerator DisPatchHurtType7()

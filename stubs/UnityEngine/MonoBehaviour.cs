@@ -106,6 +106,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Player.StopCoroutines(this, methodName, false); }
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() { Player.StopCoroutines(this, null, false); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
