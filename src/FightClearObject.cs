@@ -69,10 +69,11 @@ public class FightClearObject : MonoBehaviour {
             {
                 // Destroy takes effect at the end of the frame, so the soldier's transform can
                 // still be read on the following lines.
+                GameObject squad = soldier.transform.parent.gameObject;
                 soldier.transform.parent = soldier.transform.parent.gameObject.transform.parent;
                 iTween.Stop(soldier);
                 Destroy(soldier);//清除士兵
-                Destroy(soldier.transform.parent.gameObject.transform.parent.gameObject);//清除兵团
+                Destroy(squad);//清除兵团
                 // Each pass removes index 0, so the loop ends once the list is empty.
                 _soldierTarget.RemoveAt(0);
             }
