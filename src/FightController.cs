@@ -169,6 +169,7 @@ public class FightController : MonoBehaviour {
 
     void OnDestroy()
     {
+        Client.NetMessageDispather.removeEventListener(45092, new EventDispatchers.EventHandler(ServerFriendSupportResp));
         mHugeCollider = null;
         mFightUIController = null;
         StarConditio = null;
