@@ -366,7 +366,7 @@ public class FightEffectManager : ClientEventDispatcher
     void OnEffectComplete0(object sender, ClientEventArgs ca)
     {
         (sender as Soldier2D).RemoveEventListener(Soldier2D.SoldierComplete, OnEffectComplete0);
-        ObjectPool.Instance.AddPool((sender as Soldier2D).gameObject);
+        ObjectPool.Instance.AddPool((sender as Soldier2D).transform.parent.gameObject);
     }
 
     /// <summary>
@@ -2749,7 +2749,7 @@ public class FightEffectManager : ClientEventDispatcher
             // parameter of OnFlyComplete14.
             iTween.MoveTo(go, iTween.Hash(
                 "time", hscd.FlyTime,
-                "position", new Vector3(point1.x + (3 - i) * 100, point1.y, point1.z),
+                "position", new Vector3(point1.x + ScreenAutoManager.Instance.GetScale() * (3 - i) * 100 + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1X, point1.y + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1Y, ScreenAutoManager.Instance.GetScale() * point1.z),
                 "oncomplete", "OnFlyComplete14",
                 "oncompletetarget", this.gameObject,
                 "oncompleteparams", go,
@@ -3047,7 +3047,7 @@ public class FightEffectManager : ClientEventDispatcher
         List<FrameVO> frames = new List<FrameVO>();
         frames.Add(fVO_Skill);
 
-        soldier2D.Init(atlas, frames, hscd.Path1Frame, false);
+        soldier2D.Init(atlas, frames, index == 2 ? hscd.Path2Frame : (index == 3 ? hscd.Path3Frame : hscd.Path1Frame), false);
 
         go.name = path;
     }
