@@ -42,6 +42,12 @@ public class FightEnemyCountManager : ClientEventDispatcher
 		ThousandfightEnemyCount = ThousandObject.GetComponent<FightEnemyCount>();
 
 		AfightEnemyCount.AddEventListener("ACountEvent", ACountEventHandler);
+		// Entries queued before Start, such as an endless fight's skipped waves, start the chain here.
+		if(isBool && ListInt.Count > 0)
+		{
+			isBool = false;
+			ChangeEnemyCount();
+		}
 	}
 	
 	void Awake ()
@@ -53,11 +59,11 @@ public class FightEnemyCountManager : ClientEventDispatcher
 
 	public void setChangeEnemtCount()
 	{
-		// Only the number of queued entries matters, not their values. When the counter is idle,
-		// the first entry starts the chain at once.
+		// Only the number of queued entries matters, not their values. When the counter is idle
+		// and Start has found the rollers, the first entry starts the chain at once.
 		ListInt.Add(inCount);
 
-		if(isBool)
+		if(isBool && AfightEnemyCount != null)
 		{
 			isBool = false;
 			ChangeEnemyCount();
@@ -70,7 +76,7 @@ public class FightEnemyCountManager : ClientEventDispatcher
 		// Together with the +1 added when the private overload consumes a queued entry, this
 		// advances by count. For example, count 5 adds 4 here and 1 there.
 		inCount = inCount + (count - 1);
-		ChangeEnemyCount();
+		setChangeEnemtCount();
 	}
 
 	private void ChangeEnemyCount()
@@ -82,6 +88,7 @@ public class FightEnemyCountManager : ClientEventDispatcher
 		}
 		ListInt.RemoveAt(0);
 		inCount ++;
+		int previousACount = LastACount;
 		
 		// The display has four digits, so from 10000 on no roller is animated.
 		if(inCount >= 10000)
@@ -165,6 +172,11 @@ public class FightEnemyCountManager : ClientEventDispatcher
 				AfightEnemyCount.startEnemyMoveCount(ACount);
 				LastACount = ACount;
 			}
+		}
+
+		if(LastACount == previousACount)
+		{
+			ChangeEnemyCount();
 		}
 	}
 
