@@ -170,6 +170,7 @@ public class FightPauseBtn : MonoBehaviour
     
     void OnDestroy()
     {
+        Client.NetMessageDispather.removeEventListener(45088, QuitFightRESP);
         PauseGroup = null;
         resmuseBtn = null;
         quitBtn = null;
