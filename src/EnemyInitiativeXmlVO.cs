@@ -67,9 +67,9 @@ public class EnemyInitiativeXmlVO : BaseXmlVO
                     // A fresh object for each element, so entries stored earlier are not changed
                     // through the shared field.
                     EnemySkill=new EnemySkillData();
-                    // Every child must be an element. A comment or other node makes xe null, and
-                    // the next read throws.
+                    // A child that is not an element, such as a comment, is skipped.
                     XmlElement xe= subNode as XmlElement;
+                    if (xe == null) continue;
                     // GetAttribute returns an empty string for a missing attribute. Text fields
                     // then simply end up empty, while the numeric ones below throw in Parse.
                     string No = xe.GetAttribute("No");

@@ -51,6 +51,7 @@ public class EnemyItemXmlVO : BaseXmlVO
                 {
                     EnemyInfo info=new EnemyInfo();
                     XmlElement xe= subNode as XmlElement;
+                    if (xe == null) continue;
                     string No  = xe.GetAttribute("No");
                     string Name= xe.GetAttribute("Name");
                     string type=xe.GetAttribute("type");

@@ -42,6 +42,7 @@ public class FightProXmlVO : BaseXmlVO
                 {
                     FightPro fightPro = new FightPro();
                     XmlElement xnl = xn as XmlElement;
+                    if (xnl == null) continue;
                     // GetAttribute returns "" for a missing attribute, and int.Parse and
                     // float.Parse reject "". HealthMul, SpeedMul and DefenceMul must be whole
                     // numbers.

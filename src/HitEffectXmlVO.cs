@@ -62,6 +62,7 @@ public class HitEffectXmlVO : BaseXmlVO
                 {
                     hitEffectInfo = new HitEffectInfo();
                     XmlElement xe = node as XmlElement;//将子节点类型转换为XmlElement类型  
+                    if (xe == null) continue;
 
                     string No = xe.GetAttribute("No");//通过属性比较取得No值节点  
                     string name = xe.GetAttribute("name");

@@ -98,10 +98,10 @@ public class RandomNameLoader {
             EnemyNumLogic.setMax = count;
 
             XmlNodeList waveNode = node.ChildNodes;
-            // Every child of the root must be an element. Anything else makes childNodeEle null
-            // and the next line throws.
+            // Children of the root that are not elements, such as comments, are skipped.
             foreach (XmlNode nodeWave in waveNode)
             {
+                if (!(nodeWave is XmlElement)) continue;
                 LoopNum++;
                 XmlElement childNodeEle = nodeWave as XmlElement;
                 // The wave number is the text after the first underscore, e.g. "X_3" gives "3". A
@@ -117,6 +117,7 @@ public class RandomNameLoader {
                 {
                     foreach (XmlNode item in itemlist)
                     {
+                        if (!(item is XmlElement)) continue;
                         XmlElement itemEle = (XmlElement)item;
 						string enemyPoint=itemEle.GetAttribute("Postion");//读取出来的怪物的位置
                         string id=itemEle.GetAttribute("ID");//怪物的ID

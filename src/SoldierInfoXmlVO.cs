@@ -39,13 +39,13 @@ public class SoldierInfoXmlVO:BaseXmlVO
 				
 				XmlNodeList childNodes=root.ChildNodes;
 				
-				// Every child of the root must be an element. A comment there leaves xmlElement
-				// null and throws.
+				// A child of the root that is not an element, such as a comment, is skipped.
 				foreach(XmlNode node in childNodes)
 				{
 					SoldierInfo mSoldierInfo=new SoldierInfo();
 					
 					XmlElement xmlElement=node as XmlElement;
+					if(xmlElement==null) continue;
 					
 					string no=xmlElement.GetAttribute("No").ToString();
 					string name=xmlElement.GetAttribute("Name").ToString();
