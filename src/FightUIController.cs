@@ -167,7 +167,7 @@ public class FightUIController : UIController {
 		float[] energies = new float[mHeroIconControllers.Length];
 		for(int i = 0; i < mHeroIconControllers.Length; i++)
 		{
-			energies[i] = mHeroIconControllers[i].GetCurrentEnergy();
+			energies[i] = mHeroIconControllers[i] != null ? mHeroIconControllers[i].GetCurrentEnergy() : 0f;
 		}
 		return energies;
 	}
@@ -211,7 +211,8 @@ public class FightUIController : UIController {
 		mFightBG = null;
 		mHeros = null;
 		mHeroIconControllers = null;
-		mHeroDic.Clear();
+		if(mHeroDic != null)
+			mHeroDic.Clear();
 		ClearUIRefrence();
 		// Clears the service's reference so it does not point at a destroyed controller.
 		FightDataService.Instance.FUIC=null;
