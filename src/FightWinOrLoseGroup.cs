@@ -484,6 +484,11 @@ public class FightWinOrLoseGroup : NotifyOnClickRoot
 
 	private void ServerEndFightResp(int messageId, object args)
 	{
+		if (((SendFightEndResp)args).getResult() == 10008)
+		{
+			Client.Instance().SendAutoLoginMessage();
+			return;
+		}
 		// Cleared first so a reconnect no longer resends the request.
 		FightEndResp = true;
 		if (!m_bHasReceivedEndFightResp)
