@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -43,9 +44,9 @@ public class FiveEvenSkillXmlVO : BaseXmlVO
                 FiveEvenSkill.Type = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("Type").Value);
                 FiveEvenSkill.Name = xmlNode.Attributes.GetNamedItem("Name").Value;
                 FiveEvenSkill.Path1 = xmlNode.Attributes.GetNamedItem("Path1").Value;
-                // Convert.ToSingle reads with the current culture. Under a culture where '.'
-                // groups thousands, "0.5" is read as 5.
-                FiveEvenSkill.Path1ModelTime = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path1ModelTime").Value);
+                // Convert.ToSingle reads with the invariant culture, so '.' is always the
+                // decimal separator.
+                FiveEvenSkill.Path1ModelTime = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path1ModelTime").Value, CultureInfo.InvariantCulture);
                 FiveEvenSkill.AttackFps = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("AttackFps").Value);
                 FiveEvenSkill.FreeSkillFps = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("FreeSkillFps").Value);
                 FiveEvenSkill.WalkFps = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("WalkFps").Value);
@@ -53,36 +54,36 @@ public class FiveEvenSkillXmlVO : BaseXmlVO
                 FiveEvenSkill.Path2 = xmlNode.Attributes.GetNamedItem("Path2").Value;
                 FiveEvenSkill.Path2True = xmlNode.Attributes.GetNamedItem("Path2True").Value;
                 FiveEvenSkill.Fps2 = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("Fps2").Value);
-                FiveEvenSkill.TimeFps2 = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeFps2").Value);
+                FiveEvenSkill.TimeFps2 = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeFps2").Value, CultureInfo.InvariantCulture);
                 FiveEvenSkill.Path3 = xmlNode.Attributes.GetNamedItem("Path3").Value;
                 FiveEvenSkill.Path3True = xmlNode.Attributes.GetNamedItem("Path3True").Value;
                 FiveEvenSkill.Fps3 = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("Fps3").Value);
-                FiveEvenSkill.TimeFps3 = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeFps3").Value);
+                FiveEvenSkill.TimeFps3 = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeFps3").Value, CultureInfo.InvariantCulture);
                 FiveEvenSkill.Path4 = xmlNode.Attributes.GetNamedItem("Path4").Value;
                 FiveEvenSkill.Path4True = xmlNode.Attributes.GetNamedItem("Path4True").Value;
                 FiveEvenSkill.Fps4 = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("Fps4").Value);
-                FiveEvenSkill.TimeFps4 = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeFps4").Value);
+                FiveEvenSkill.TimeFps4 = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeFps4").Value, CultureInfo.InvariantCulture);
                 FiveEvenSkill.Sound2 = xmlNode.Attributes.GetNamedItem("Sound2").Value;
                 FiveEvenSkill.Sound4 = xmlNode.Attributes.GetNamedItem("Sound4").Value;
                 FiveEvenSkill.RanNum = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("RanNum").Value);
                 FiveEvenSkill.Range = xmlNode.Attributes.GetNamedItem("Range").Value;
                 FiveEvenSkill.IsValidBoss = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("IsValidBoss").Value);
                 FiveEvenSkill.StartHurtHp = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("StartHurtHp").Value);
-                FiveEvenSkill.ContinueTime = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("ContinueTime").Value);
+                FiveEvenSkill.ContinueTime = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("ContinueTime").Value, CultureInfo.InvariantCulture);
                 FiveEvenSkill.TimeHurtHp = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("TimeHurtHp").Value);
                 FiveEvenSkill.StartAddHp = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("StartAddHp").Value);
                 // StopTime is parsed as an integer, unlike ContinueTime, so a fractional value
                 // here throws.
                 FiveEvenSkill.StopTime = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("StopTime").Value);
-                FiveEvenSkill.DelDefense = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("DelDefense").Value);
-                FiveEvenSkill.HurtHpMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("HurtHpMul").Value);
-                FiveEvenSkill.TimeHurtHpMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeHurtHpMul").Value);
-                FiveEvenSkill.AddHpMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("AddHpMul").Value);
-                FiveEvenSkill.DefMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("DefMul").Value);
-                FiveEvenSkill.LittleHurt = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("LittleHurt").Value);
+                FiveEvenSkill.DelDefense = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("DelDefense").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.HurtHpMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("HurtHpMul").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.TimeHurtHpMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("TimeHurtHpMul").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.AddHpMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("AddHpMul").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.DefMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("DefMul").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.LittleHurt = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("LittleHurt").Value, CultureInfo.InvariantCulture);
                 FiveEvenSkill.speed = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("speed").Value);
-                FiveEvenSkill.HpFps = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("HpFps").Value);
-                FiveEvenSkill.spaceTime = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("spaceTime").Value);
+                FiveEvenSkill.HpFps = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("HpFps").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.spaceTime = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("spaceTime").Value, CultureInfo.InvariantCulture);
                 // The effect offsets are whole numbers. The scales further down are floats.
                 FiveEvenSkill.Path2X = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("Path2X").Value);
                 FiveEvenSkill.Path2Y = Convert.ToInt32(xmlNode.Attributes.GetNamedItem("Path2Y").Value);
@@ -93,10 +94,10 @@ public class FiveEvenSkillXmlVO : BaseXmlVO
                 FiveEvenSkill.FrameName2 = xmlNode.Attributes.GetNamedItem("FrameName2").Value;
                 FiveEvenSkill.FrameName3 = xmlNode.Attributes.GetNamedItem("FrameName3").Value;
                 FiveEvenSkill.FrameName4 = xmlNode.Attributes.GetNamedItem("FrameName4").Value;
-                FiveEvenSkill.SuckMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("SuckMul").Value);
-                FiveEvenSkill.Path2Scale = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path2Scale").Value);
-                FiveEvenSkill.Path3Scale = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path3Scale").Value);
-                FiveEvenSkill.Path4Scale = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path4Scale").Value);
+                FiveEvenSkill.SuckMul = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("SuckMul").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.Path2Scale = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path2Scale").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.Path3Scale = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path3Scale").Value, CultureInfo.InvariantCulture);
+                FiveEvenSkill.Path4Scale = Convert.ToSingle(xmlNode.Attributes.GetNamedItem("Path4Scale").Value, CultureInfo.InvariantCulture);
 
                 
                 // A repeated No throws before Configed is set. The partly built table is then
