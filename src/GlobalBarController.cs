@@ -51,9 +51,8 @@ public class GlobalBarController : MonoBehaviour
 	}
 	public void SwitchToMainCity()
 	{
-		// Reads the cached field, which starts true and is refreshed only by reading
-		// IsInMainCityScene.
-		if (this.mIsInMainCityScene)
+		// Reads IsInMainCityScene, which refreshes the cached field from the loaded scene.
+		if (this.IsInMainCityScene)
 		{
 			return;
 		}
