@@ -339,6 +339,12 @@ public class HFHeroFormationInfo : MonoBehaviour
                             RefreshFormationInfo();
                         }
                     }
+                    else
+                    {
+                        mFormationSequence[index] = 0;
+                        heroIconShow.transform.parent = transform;
+                        Destroy(heroIconShow.gameObject);
+                    }
                 }
             }
         }
