@@ -165,8 +165,17 @@ public class HFHeroSelections : MonoBehaviour
         }
  
         // Every grid child except the one named "XXOO" is destroyed. Object.Destroy takes effect
-        // at the end of the frame, so the old children are still present during this frame.
+        // at the end of the frame, so the old children are detached from the grid until then.
         BramedexTools.ClearAllChildBut(mSelectionGrid.transform, "XXOO", new BramedexTools.DestroyDelgate(UnityEngine.Object.Destroy));
+        Transform gridTrans = mSelectionGrid.transform;
+        for (int i = gridTrans.childCount - 1; i >= 0; i--)
+        {
+            Transform child = gridTrans.GetChild(i);
+            if (child.name != "XXOO")
+            {
+                child.parent = null;
+            }
+        }
     }
  
 }
