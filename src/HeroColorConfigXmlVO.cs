@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -123,9 +124,9 @@ public class HeroColorConfigXmlVO : BaseXmlVO
             string[] strColor = mDicText[no].label.Split(',');
             if (strColor.Length == 4)
             {
-                // float.Parse follows the current culture and allows spaces around each part, so
+                // float.Parse uses the invariant culture and allows spaces around each part, so
                 // "1, 0.5, 0, 1" also parses.
-                result = new Color(float.Parse(strColor[0]), float.Parse(strColor[1]), float.Parse(strColor[2]), float.Parse(strColor[3]));
+                result = new Color(float.Parse(strColor[0], CultureInfo.InvariantCulture), float.Parse(strColor[1], CultureInfo.InvariantCulture), float.Parse(strColor[2], CultureInfo.InvariantCulture), float.Parse(strColor[3], CultureInfo.InvariantCulture));
             }
 
         }
@@ -155,7 +156,7 @@ public class HeroColorConfigXmlVO : BaseXmlVO
                 // but the sprite keeps its previous colour.
                 if (strColor.Length == 4)
                 {
-                    Color tmpColor = new Color(float.Parse(strColor[0]), float.Parse(strColor[1]), float.Parse(strColor[2]), float.Parse(strColor[3]));
+                    Color tmpColor = new Color(float.Parse(strColor[0], CultureInfo.InvariantCulture), float.Parse(strColor[1], CultureInfo.InvariantCulture), float.Parse(strColor[2], CultureInfo.InvariantCulture), float.Parse(strColor[3], CultureInfo.InvariantCulture));
                     sp.color = tmpColor;
                 }
             }
