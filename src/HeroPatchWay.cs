@@ -276,6 +276,7 @@ public class HeroPatchWay : UIC
 	}
 	private void OnDestroy()
 	{
+		Client.NetMessageDispather.removeEventListener(41478, new EventDispatchers.EventHandler(this.ServerCarbonLeftTimeResp));
 		this.ClearUIReferences();
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
