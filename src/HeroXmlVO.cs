@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 using UnityEngine;
@@ -90,10 +91,10 @@ public class HeroXmlVO : BaseXmlVO
                 int soldierNo = int.Parse(node.Attributes.GetNamedItem("SoldierNo").Value);
                 string condition = node.Attributes.GetNamedItem("Condition").Value;
                 string mpSkill = node.Attributes.GetNamedItem("MpSkill").Value;
-                // int.Parse and float.Parse use the current culture. A bad or empty value throws
+                // int.Parse uses the current culture and float.Parse the invariant culture. A bad or empty value throws
                 // FormatException, stopping the whole load with Configed still false, so the next
                 // call starts over with a fresh dictionary.
-                float guideMul = float.Parse(node.Attributes.GetNamedItem("GuideMul").Value);
+                float guideMul = float.Parse(node.Attributes.GetNamedItem("GuideMul").Value, CultureInfo.InvariantCulture);
                 int fragmentNum = int.Parse(node.Attributes.GetNamedItem("FragmentNum").Value);
                 int cooldown = int.Parse(node.Attributes.GetNamedItem("CoolDown").Value);
                 string buffSkill = node.Attributes.GetNamedItem("BuffSkill").Value;
