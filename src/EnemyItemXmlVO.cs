@@ -98,12 +98,12 @@ public class EnemyItemXmlVO : BaseXmlVO
                     string BountyValue = xe.GetAttribute("BountyValue");
 
                     string Probability = xe.GetAttribute ("Probability");
-                    // Scale and offset values are read with the current culture's decimal
+                    // Scale and offset values are read with the invariant culture's decimal
                     // separator.
-                    float scaleX = float.Parse( xe.GetAttribute("ScaleX"));
-                    float scaleY =float.Parse( xe.GetAttribute ("ScaleY"));
-                    float scaleZ =float.Parse( xe.GetAttribute ("ScaleZ"));
-                    float offsetY = float.Parse( xe.GetAttribute ("OffsetY"));
+                    float scaleX = float.Parse( xe.GetAttribute("ScaleX"), System.Globalization.CultureInfo.InvariantCulture);
+                    float scaleY =float.Parse( xe.GetAttribute ("ScaleY"), System.Globalization.CultureInfo.InvariantCulture);
+                    float scaleZ =float.Parse( xe.GetAttribute ("ScaleZ"), System.Globalization.CultureInfo.InvariantCulture);
+                    float offsetY = float.Parse( xe.GetAttribute ("OffsetY"), System.Globalization.CultureInfo.InvariantCulture);
                     int attackRange = int.Parse( xe.GetAttribute ("AttackRange"));
                     string rgba = xe.GetAttribute ("Rgba");
                     string icon =xe.GetAttribute ("IconNo");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -77,13 +78,13 @@ public class HitEffectXmlVO : BaseXmlVO
                     string Range = xe.GetAttribute("Range");
                     int skillSpeed = Int32.Parse(xe.GetAttribute("skillSpeed"));
                     string attackRange = xe.GetAttribute("AttackRange");
-                    float scaleX = Single.Parse(xe.GetAttribute("ScaleX"));
-                    float scaleY = Single.Parse(xe.GetAttribute("ScaleY"));
-                    float scaleZ = Single.Parse(xe.GetAttribute("ScaleZ"));
+                    float scaleX = Single.Parse(xe.GetAttribute("ScaleX"), CultureInfo.InvariantCulture);
+                    float scaleY = Single.Parse(xe.GetAttribute("ScaleY"), CultureInfo.InvariantCulture);
+                    float scaleZ = Single.Parse(xe.GetAttribute("ScaleZ"), CultureInfo.InvariantCulture);
                     string bossEffect = xe.GetAttribute("BossEffect");
-                    float countDown = Single.Parse(xe.GetAttribute("countDown"));
-                    float continueTime = Single.Parse(xe.GetAttribute("continueTime"));
-                    float rateTime = Single.Parse(xe.GetAttribute("rateTime"));
+                    float countDown = Single.Parse(xe.GetAttribute("countDown"), CultureInfo.InvariantCulture);
+                    float continueTime = Single.Parse(xe.GetAttribute("continueTime"), CultureInfo.InvariantCulture);
+                    float rateTime = Single.Parse(xe.GetAttribute("rateTime"), CultureInfo.InvariantCulture);
                     string rgba = xe.GetAttribute("Rgba");
 
                     hitEffectInfo.No = No;
