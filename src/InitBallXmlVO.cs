@@ -64,7 +64,7 @@ public class InitBallXmlVO : BaseXmlVO
         int index = 1;
         if (UserGuide.Instance.NeedShowOut(UserGuide.STEP.S02_FirstFight) == false)
         {
-            index = Random.Range(1, maxCount);
+            index = Random.Range(1, maxCount + 1);
         }
 
         return mDic[index];
