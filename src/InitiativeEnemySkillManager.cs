@@ -502,7 +502,6 @@ public class InitiativeEnemySkillManager : MonoBehaviour
                     freeQualification(type, enemyItem);
                     StartCoroutine(TriggerSkill_2(time, enemyItem));
                 }
-                    freeQualification(type, enemyItem);
             }
         }
     }
