@@ -362,6 +362,9 @@ public class InviteViewController : UIController
 
 	public override void ClearUIReferences ()
 	{
+		FriendDataService.Instance.mInviteInfoDelegate -= InviteInfoArrived;
+		FriendDataService.Instance.mInviteRewardDelegate -= RequireRewardCallBack;
+		FriendDataService.Instance.mFamilyCodeDelegate -= EnterFamilyCodeCallBack;
 		mNameInput = null;
 
 		mPage1 = null;
