@@ -72,6 +72,7 @@ public class LocalizationTextXmlVO : BaseXmlVO
                 if( xntmp == null )
                 {
                     Debug.LogError(data.No);
+                    continue;
                 }
                 data.Value = xntmp.Value;
                 
