@@ -234,7 +234,10 @@ public class MailTitleController : UIController
 		Block ();
 		int mOffset = (mCurrentPage-2)*mMailPerPage;
 		mOffset = Math.Max(mOffset,0);
-		MailManager.Instance.RequireInMails(0, mMailPerPage, GetMailType ());
+		if (mCurrentPage > 1) {
+			mCurrentPage--;
+		}
+		MailManager.Instance.RequireInMails(mOffset, mMailPerPage, GetMailType ());
 	}
 
 	void BeginInterval ()
@@ -314,7 +317,7 @@ public class MailTitleController : UIController
 			if(MailDataService.Instance.mTotalMailCount == 0)
 			{
 				
-			}else
+			}else if(mCurrentPage > 1)
 			{
 				Debug.LogError ("RequirePreviousPage");
 				//往上放一页
