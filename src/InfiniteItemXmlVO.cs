@@ -56,7 +56,7 @@ public class InfiniteItemXmlVO : BaseXmlVO
                 data.Detail = node.Attributes.GetNamedItem("Detail").Value;
                 data.Icon = node.Attributes.GetNamedItem("Icon").Value;
                 data.ShowTime = int.Parse(node.Attributes.GetNamedItem("ShowTime").Value);
-                data.Duration = float.Parse(node.Attributes.GetNamedItem("Duration").Value);
+                data.Duration = float.Parse(node.Attributes.GetNamedItem("Duration").Value, System.Globalization.CultureInfo.InvariantCulture);
 
                 // Add throws on a repeated No, which aborts the load with Configed still false.
                 m_Dictionary.Add(no, data);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Blessing table keyed by No, read from the MysteryBless root.
@@ -55,7 +56,7 @@ public class MesteryBlessXmlVO : BaseXmlVO
                 data.RandomMin = int.Parse(node.Attributes.GetNamedItem("RandomMin").Value);
                 data.RandomMax = int.Parse(node.Attributes.GetNamedItem("RandomMax").Value);
                 data.ShowTime = int.Parse(node.Attributes.GetNamedItem("ShowTime").Value);
-                data.Duration = float.Parse(node.Attributes.GetNamedItem("Duration").Value);
+                data.Duration = float.Parse(node.Attributes.GetNamedItem("Duration").Value, CultureInfo.InvariantCulture);
 
                 // Add throws on a repeated No. Every listed attribute is required, and numeric
                 // ones must parse.
