@@ -164,6 +164,7 @@ public class PropDataShow : MonoBehaviour
         // seconds elapsed leaves 90, and the countdown starts from there.
         if (LeaveTime > 0)
         {
+            StopAllCoroutines();
             int aa = Mathf.FloorToInt(Time.realtimeSinceStartup);
             this.LeaveTime -= (aa - MainCityGameState.Instance.AppStartTime);
             if (LeaveTime > 0)
@@ -182,7 +183,7 @@ public class PropDataShow : MonoBehaviour
         }
         else
         {
-            StopCoroutine("TimeText");
+            StopAllCoroutines();
             PropTime.text = string.Empty;
         }
     }
@@ -257,14 +258,25 @@ public class PropDataShow : MonoBehaviour
 
     /// <summary>
     /// Each pass shows the remaining time, lowers it by one second, waits a second and starts a
-    /// fresh pass.
+    /// fresh pass while time remains; once it runs out the item list is adjusted and refreshed.
     /// </summary>
     IEnumerator TimeText()
     {
         PropTime.text = CommonHelper.Instance.GetTimeString(this.LeaveTime);
         this.LeaveTime--;
         yield return new WaitForSeconds(1f);
-        StartCoroutine(TimeText());
+        if (this.LeaveTime > 0)
+        {
+            StartCoroutine(TimeText());
+        }
+        else
+        {
+            PropTime.text = string.Empty;
+            ClientRefreshProp();
+            ClientEventArgs cea = new ClientEventArgs();
+            cea.data = new List<int> { -1 };
+            MainCityGameState.Instance.DispatchEvent("Event_ReFresh_Prop", cea);
+        }
     }
 
     void OnDestroy()
