@@ -372,7 +372,7 @@ public class PropInfo : MonoBehaviour
     /// </summary>
     private void OnClickUse(GameObject go)
     {
-        if (Type == STUFF || Type == MONSTER)
+        if (Type != PROP)
         {
             return;
         }
