@@ -103,6 +103,7 @@ public class PropItem : MonoBehaviour
         num.text = count.ToString();
         numCount = count;
         use = 0;
+        JianBtn.gameObject.SetActive(false);
         soldierExp = exp;
     }
 
