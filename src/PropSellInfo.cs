@@ -114,7 +114,7 @@ public class PropSellInfo : MonoBehaviour
     private void OnPressDel(GameObject go, bool pressed)
     {
         // At the minimum, a press on - starts nothing.
-        if (mCurrentNum != mMinNum)
+        if (mCurrentNum != mMinNum || !pressed)
         {
             if (pressed)
             {
