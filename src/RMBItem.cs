@@ -73,12 +73,15 @@ public class RMBItem : UIController {
             mIcon.MakePixelPerfect();
         }
         NDot.SetDot( IIIR.getNum() );
-        mDesc.text = "[452916]" + string.Format( LocalizationManager.Instance.GetLocText( InfiniteItemData.Detail ), InfiniteItemData.Reverse.ToString() );
+        if ( InfiniteItemData != null )
+        {
+            mDesc.text = "[452916]" + string.Format( LocalizationManager.Instance.GetLocText( InfiniteItemData.Detail ), InfiniteItemData.Reverse.ToString() );
+        }
 
         mPrice.text = IIIR.getPrice().ToString();
         // For item "1" the reference is dropped after the visibility set above, so later
         // OnActivity9Update calls leave this entry's marker unchanged.
-        if ( InfiniteItemData.No.Equals( "1" ) )
+        if ( InfiniteItemData != null && InfiniteItemData.No.Equals( "1" ) )
         {
             mActivity9 = null;
         }
