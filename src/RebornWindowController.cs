@@ -268,6 +268,7 @@ public class RebornWindowController : UIController
     {
         SendRebornMessage();
         mTimeCounting = false;
+        StopCounter();
     }
 
     void Reset()
