@@ -39,6 +39,7 @@ public class RotateAnimation : MonoBehaviour
             // component.
             gameObject.transform.localEulerAngles = To;
             Destroy(this);
+            return;
         }
         else if (Start < count && End > count){
             gameObject.transform.localEulerAngles += Step;
