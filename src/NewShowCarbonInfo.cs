@@ -654,7 +654,7 @@ public class NewShowCarbonInfo : NotifyOnClickRoot {
 		{
 			BackExit();
 		}
-		else if(sender.name.Contains(sName[0]))
+		else if(sName[0]!=null&&sender.name.Contains(sName[0]))
 		{
 			if(mySp.ContainsKey(sender))
 			{
@@ -667,7 +667,7 @@ public class NewShowCarbonInfo : NotifyOnClickRoot {
 			CloseAllHighLight();
 			Sprite0.gameObject.SetActive(true);
 		}
-		else if(sender.name.Contains(sName[1]))
+		else if(sName[1]!=null&&sender.name.Contains(sName[1]))
 		{
 			if(mySp.ContainsKey(sender))
 			{
@@ -680,7 +680,7 @@ public class NewShowCarbonInfo : NotifyOnClickRoot {
 			CloseAllHighLight();
 			Sprite1.gameObject.SetActive(true);
 		}
-		else if(sender.name.Contains(sName[2]))
+		else if(sName[2]!=null&&sender.name.Contains(sName[2]))
 		{
 			if(mySp.ContainsKey(sender))
 			{
@@ -693,7 +693,7 @@ public class NewShowCarbonInfo : NotifyOnClickRoot {
 			CloseAllHighLight();
 			Sprite2.gameObject.SetActive(true);
 		}
-		else if(sender.name.Contains(sName[3]))
+		else if(sName[3]!=null&&sender.name.Contains(sName[3]))
 		{
 			if(mySp.ContainsKey(sender))
 			{
@@ -706,7 +706,7 @@ public class NewShowCarbonInfo : NotifyOnClickRoot {
 			CloseAllHighLight();
 			Sprite3.gameObject.SetActive(true);
 		}
-		else if(sender.name.Contains(sName[4]))
+		else if(sName[4]!=null&&sender.name.Contains(sName[4]))
 		{
 			if(mySp.ContainsKey(sender))
 			{

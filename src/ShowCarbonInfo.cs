@@ -192,6 +192,11 @@ public class ShowCarbonInfo : NotifyOnClickRoot
 			LeftTimeLabel2.gameObject.SetActive(true);
 			LeftTimeLabel2.text = headRed+mLeftChallengeTimes + "/" + mTotalChallengeTimes + headTail;
 		}
+		else
+		{
+			LeftTimeLabel1.gameObject.SetActive(false);
+			LeftTimeLabel2.gameObject.SetActive(false);
+		}
 
         if (CarbonDescLabel != null)
         {
@@ -453,7 +458,7 @@ public class ShowCarbonInfo : NotifyOnClickRoot
         {
             BackExit();
         }
-        else if (sender.name.Contains(sName[0]))
+        else if (sName[0] != null && sender.name.Contains(sName[0]))
         {
             // A sprite not registered in mySp ignores the click and keeps the current highlight.
             if (mySp.ContainsKey(sender))
@@ -467,7 +472,7 @@ public class ShowCarbonInfo : NotifyOnClickRoot
             CloseAllHighLight();
             Sprite0.gameObject.SetActive(true);
         }
-        else if (sender.name.Contains(sName[1]))
+        else if (sName[1] != null && sender.name.Contains(sName[1]))
         {
             if (mySp.ContainsKey(sender))
             {
@@ -481,7 +486,7 @@ public class ShowCarbonInfo : NotifyOnClickRoot
             Sprite1.gameObject.SetActive(true);
 			
         }
-        else if (sender.name.Contains(sName[2]))
+        else if (sName[2] != null && sender.name.Contains(sName[2]))
         {
             if (mySp.ContainsKey(sender))
             {
@@ -495,7 +500,7 @@ public class ShowCarbonInfo : NotifyOnClickRoot
             Sprite2.gameObject.SetActive(true);
 			
         }
-        else if (sender.name.Contains(sName[3]))
+        else if (sName[3] != null && sender.name.Contains(sName[3]))
         {
             if (mySp.ContainsKey(sender))
             {
@@ -508,7 +513,7 @@ public class ShowCarbonInfo : NotifyOnClickRoot
             CloseAllHighLight();
             Sprite3.gameObject.SetActive(true);
         }
-        else if (sender.name.Contains(sName[4]))
+        else if (sName[4] != null && sender.name.Contains(sName[4]))
         {
             if (mySp.ContainsKey(sender))
             {
