@@ -105,6 +105,7 @@ public class SimMovieController : MonoBehaviour {
         // Stops any fade in progress. Together with hasJump, skip and the natural end send the
         // requests only once.
         CancelInvoke("Loop");
+        CancelInvoke("ShowNext");
         FightProxy.Instance.RealSend(1, 1, 1, string.Empty);
         UserGuide.Instance.MarkAndUpdateStep(UserGuide.STEP.S01_MovieScene);
         CarbonStarManager.Instance.SendCarbonStarsReq();
