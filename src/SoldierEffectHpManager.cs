@@ -362,7 +362,7 @@ public class SoldierEffectHpManager : MonoBehaviour {
 		// that truncates to 0 is skipped.
 		float _sucMul = value * fiveSkillData.SuckMul;
 		QueryHeroInfoRe _heroInfo = getHeroLevel(int.Parse(attackStr[0]));
-		int _no = _heroInfo.getHeroNo();
+		int _no = _heroInfo != null ? _heroInfo.getHeroNo() : 0;
 		if((int)_sucMul > 0){
 			FightGameState.Instance.PushUseSkill(0,fiveSkillData.No,string.Empty,(int)_sucMul,0);
 			FightDataService.Instance.ChangeHPByHeroNo(heroID,(int)_sucMul);
