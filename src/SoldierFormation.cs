@@ -124,12 +124,12 @@ public class SoldierFormation {
 		{
 			int ii = TempCancelList.IndexOf(soldier);
 			if (ii == TempCancelList.Count - 1) return;
-			int count = TempCancelList.Count - ii;
+			int count = TempCancelList.Count - ii - 1;
 			for (int i = ii + 1; i < TempCancelList.Count; ++i)
 			{
 				WheelLogic.Instance.RemoveLine(TempCancelList[i]._row + "_" + TempCancelList[i]._col);
 			}
-			TempCancelList.RemoveRange(ii, count);
+			TempCancelList.RemoveRange(ii + 1, count);
 			return;
 		} 
 		else if (showBallColor == -1)
@@ -344,7 +344,7 @@ public class SoldierFormation {
 					int soldierIdx = Random.Range (0, 4);
 					QueryHeroInfoRe soldier = Client.Instance ().Data.OutHeroInfoList [soldierIdx];
 					type = soldier.getSoldierNo();
-                    getRandomType(row, col, type);
+                    type = getRandomType(row, col, type);
                 }
             }
             else if (row < 2)
@@ -354,7 +354,7 @@ public class SoldierFormation {
 					int soldierIdx = Random.Range (0, 4);
 					QueryHeroInfoRe soldier = Client.Instance ().Data.OutHeroInfoList [soldierIdx];
 					type = soldier.getSoldierNo();
-                    getRandomType(row, col, type);
+                    type = getRandomType(row, col, type);
                 }
             }
         }
@@ -367,7 +367,7 @@ public class SoldierFormation {
 					int soldierIdx = Random.Range (0, 4);
 					QueryHeroInfoRe soldier = Client.Instance ().Data.OutHeroInfoList [soldierIdx];
 					type = soldier.getSoldierNo();
-                    getRandomType(row, col, type);
+                    type = getRandomType(row, col, type);
                 }
             }
         }
@@ -694,7 +694,7 @@ public class SoldierFormation {
 							if(freeman[j].Contains(fiveArr[i][k])){
 								tag = true;
 								freeman[j].AddRange(fiveArr[i]);
-								freeman[j] = removeSome(freeman[j]);
+								freeman[j] = removeSome(freeman[j]) ?? freeman[j];
 							}
 						}
 					}
@@ -711,13 +711,13 @@ public class SoldierFormation {
 			List<SoldierItemModel> radarLine = freeman[h];
 			for(int i = 0;i< radarLine.Count;i++){
 				SoldierItemModel soldier = radarLine[i];
-				if(soldier.mVerifyId == 0){
+				if(soldier.mVerifyId == 0 && !numberArr.Contains(h)){
 					numberArr.Add(h);
 				}
 			}
 		}
 
-		for (int i = 0; i < numberArr.Count; i++) {
+		for (int i = numberArr.Count - 1; i >= 0; i--) {
 			freeman.RemoveAt(numberArr[i]);
 		}
 		return freeman;
@@ -1100,7 +1100,7 @@ public class SoldierFormation {
 							}
 							else
 							{
-								dicType.Add(temp[0].ballColor,sortArr(temp,temp2,temp[j]));
+								dicType.Add(temp[0].ballColor,new List<int>(sortArr(temp,temp2,temp[j])));
 							}
 							break;
 						}
