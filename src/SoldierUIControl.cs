@@ -37,8 +37,8 @@ public class SoldierUIControl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		mainHeroData=new heroItemData();
-		addHeroData=new heroItemData();
+		mainHeroData=null;
+		addHeroData=null;
 		
 		initUI();//初始化界面选法
 		
@@ -162,6 +162,8 @@ public class SoldierUIControl : MonoBehaviour {
 		// Both slots must be set. The preview combines the main hero's head with the material
 		// hero's soldier sprite.
 		if(mainHeroData==null||addHeroData==null){
+			resultHero.gameObject.SetActive(false);
+			resultSoldier.gameObject.SetActive(false);
 			return;
 		}
 		
