@@ -704,6 +704,7 @@ public class TopHpInfoManager : MonoBehaviour
 
     void OnDestroy() 
     {
+        Client.NetMessageDispather.removeEventListener(45140, ServerArenaFightPercent);
         NomalInfo = null;
         BossHp = null;
         WavePanel = null;
