@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -33,8 +34,8 @@ public class BossSkillConfigXmlVO : BaseXmlVO
             foreach (XmlNode node in nodeList)
             {
                 string Path = node.Attributes.GetNamedItem("Path").Value;
-                float EnemyScale = float.Parse(node.Attributes.GetNamedItem("EnemyScale").Value);
-                float BossScale = float.Parse(node.Attributes.GetNamedItem("BossScale").Value);
+                float EnemyScale = float.Parse(node.Attributes.GetNamedItem("EnemyScale").Value, CultureInfo.InvariantCulture);
+                float BossScale = float.Parse(node.Attributes.GetNamedItem("BossScale").Value, CultureInfo.InvariantCulture);
                 BossSkillConfigData data = new BossSkillConfigData();
                 data.EnemyScale = EnemyScale;
                 data.BossScale = BossScale;

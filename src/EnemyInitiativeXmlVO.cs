@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
@@ -76,15 +77,15 @@ public class EnemyInitiativeXmlVO : BaseXmlVO
                     string Module = xe.GetAttribute("Module");
                     string Name = xe.GetAttribute("Name");
                     int Attack = int.Parse( xe.GetAttribute("Attack") ); 
-                    // float.Parse follows the current culture, so the decimal separator in these
-                    // values must match it.
-                    float AttackMul = float.Parse( xe.GetAttribute("AttackMul") );  
-                    float AttackAdd = float.Parse( xe.GetAttribute("AttackAdd") );  
-                    float HpAdd = float.Parse( xe.GetAttribute("HpAdd") );
+                    // float.Parse uses the invariant culture, so '.' is the decimal separator in these
+                    // values.
+                    float AttackMul = float.Parse( xe.GetAttribute("AttackMul"), CultureInfo.InvariantCulture );  
+                    float AttackAdd = float.Parse( xe.GetAttribute("AttackAdd"), CultureInfo.InvariantCulture );  
+                    float HpAdd = float.Parse( xe.GetAttribute("HpAdd"), CultureInfo.InvariantCulture );
                     string Effect = xe.GetAttribute("Effect");
                     string Effect1 = xe.GetAttribute("Effect1");
                     int EffectFrame1 = int.Parse(xe.GetAttribute("EffectFrame1"));
-                    float Effect1Time= float.Parse(xe.GetAttribute("Effect1Time"));
+                    float Effect1Time= float.Parse(xe.GetAttribute("Effect1Time"), CultureInfo.InvariantCulture);
                     string Effect2 = xe.GetAttribute("Effect2");
                     int EffectFrame2 = int.Parse(xe.GetAttribute("EffectFrame2"));
                     string Effect3 = xe.GetAttribute("Effect3");

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 /// <summary>
@@ -60,13 +61,13 @@ public class EnemyItemXmlVO : BaseXmlVO
                     string skill  = xe.GetAttribute("skill");
                     string skillname  = xe.GetAttribute("skillname");
                     int hp = int.Parse( xe.GetAttribute("hp") ); 
-                    float time = float.Parse( xe.GetAttribute("time") );   
+                    float time = float.Parse( xe.GetAttribute("time"), CultureInfo.InvariantCulture );   
                     int attack = int.Parse( xe.GetAttribute("attack") );   
                     int combo = int.Parse( xe.GetAttribute("combo") );   
                     int defence = int.Parse( xe.GetAttribute("defence") );   
-                    float defmul = float.Parse( xe.GetAttribute("defmul") );   
-                    float distancetime = float.Parse( xe.GetAttribute("distancetime") );   
-                    float random = float.Parse( xe.GetAttribute("random") );   
+                    float defmul = float.Parse( xe.GetAttribute("defmul"), CultureInfo.InvariantCulture );   
+                    float distancetime = float.Parse( xe.GetAttribute("distancetime"), CultureInfo.InvariantCulture );   
+                    float random = float.Parse( xe.GetAttribute("random"), CultureInfo.InvariantCulture );   
                     int attackFps = int.Parse( xe.GetAttribute("attackFps") ); 
                     int Fps1 = int.Parse( xe.GetAttribute("Fps1") ); 
                     int nomalFps = int.Parse( xe.GetAttribute("nomalFps") ); 
@@ -98,12 +99,12 @@ public class EnemyItemXmlVO : BaseXmlVO
                     string BountyValue = xe.GetAttribute("BountyValue");
 
                     string Probability = xe.GetAttribute ("Probability");
-                    // Scale and offset values are read with the invariant culture's decimal
-                    // separator.
-                    float scaleX = float.Parse( xe.GetAttribute("ScaleX"), System.Globalization.CultureInfo.InvariantCulture);
-                    float scaleY =float.Parse( xe.GetAttribute ("ScaleY"), System.Globalization.CultureInfo.InvariantCulture);
-                    float scaleZ =float.Parse( xe.GetAttribute ("ScaleZ"), System.Globalization.CultureInfo.InvariantCulture);
-                    float offsetY = float.Parse( xe.GetAttribute ("OffsetY"), System.Globalization.CultureInfo.InvariantCulture);
+                    // Scale and offset values are read with the invariant culture, so '.' is the
+                    // decimal separator.
+                    float scaleX = float.Parse( xe.GetAttribute("ScaleX"), CultureInfo.InvariantCulture);
+                    float scaleY =float.Parse( xe.GetAttribute ("ScaleY"), CultureInfo.InvariantCulture);
+                    float scaleZ =float.Parse( xe.GetAttribute ("ScaleZ"), CultureInfo.InvariantCulture);
+                    float offsetY = float.Parse( xe.GetAttribute ("OffsetY"), CultureInfo.InvariantCulture);
                     int attackRange = int.Parse( xe.GetAttribute ("AttackRange"));
                     string rgba = xe.GetAttribute ("Rgba");
                     string icon =xe.GetAttribute ("IconNo");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Xml;
 
@@ -74,10 +75,10 @@ public class FightConfigXmlVO : BaseXmlVO
                     string[] arrStr = tempStr.Split(';');
                     for (int i = 0; i < arrStr.Length; i++)
                     {
-                        // A repeated combo number throws on Add. float.Parse follows the current
-                        // culture, so the decimal separator in the file must match it.
-                        mDicTime.Add(int.Parse(arrStr[i].Split('_')[0]), float.Parse(arrStr[i].Split('_')[1]));
-                        mDicAttack.Add(int.Parse(arrStr[i].Split('_')[0]), float.Parse(arrStr[i].Split('_')[2]));
+                        // A repeated combo number throws on Add. float.Parse uses the invariant
+                        // culture, so '.' is the decimal separator.
+                        mDicTime.Add(int.Parse(arrStr[i].Split('_')[0]), float.Parse(arrStr[i].Split('_')[1], CultureInfo.InvariantCulture));
+                        mDicAttack.Add(int.Parse(arrStr[i].Split('_')[0]), float.Parse(arrStr[i].Split('_')[2], CultureInfo.InvariantCulture));
                     }
                 }
             }

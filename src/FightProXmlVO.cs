@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 public class FightProXmlVO : BaseXmlVO
@@ -48,13 +49,13 @@ public class FightProXmlVO : BaseXmlVO
                     // numbers.
                     string no = xnl.GetAttribute("No");//ID属性值
                     int maxmp = int.Parse(xnl.GetAttribute("MaxMP"));
-                    float attackskillmul = float.Parse(xnl.GetAttribute("AttackSkillMul"));
-                    float attackskilldefmul = float.Parse(xnl.GetAttribute("AttackSkillDefMul"));
+                    float attackskillmul = float.Parse(xnl.GetAttribute("AttackSkillMul"), CultureInfo.InvariantCulture);
+                    float attackskilldefmul = float.Parse(xnl.GetAttribute("AttackSkillDefMul"), CultureInfo.InvariantCulture);
                     int healthmul = int.Parse(xnl.GetAttribute("HealthMul"));
-                    float attackmul = float.Parse(xnl.GetAttribute("AttackMul"));
+                    float attackmul = float.Parse(xnl.GetAttribute("AttackMul"), CultureInfo.InvariantCulture);
                     int speedmul = int.Parse(xnl.GetAttribute("SpeedMul"));
                     int defencemul = int.Parse(xnl.GetAttribute("DefenceMul"));
-                    float loopmul = float.Parse(xnl.GetAttribute("LoopMul"));
+                    float loopmul = float.Parse(xnl.GetAttribute("LoopMul"), CultureInfo.InvariantCulture);
                     int timecoin = int.Parse(xnl.GetAttribute("timeCoin"));
                     
                     fightPro.MaxMp = maxmp;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -42,16 +43,16 @@ public class FightUIController : UIController {
 			// "tree_10_-20_0_0_0_0_1_1_1_3" places sprite tree at (10,-20,5) with depth 3.
 			string[] str = xx.Split('_');
 			string name = str[0];
-			// Numbers are parsed with the current culture's decimal separator.
-			float posx = Convert.ToSingle(str[1]);
-			float posy = Convert.ToSingle(str[2]);
-			float posz = Convert.ToSingle(str[3]);
-			float rotx = Convert.ToSingle(str[4]);
-			float roty = Convert.ToSingle(str[5]);
-			float rotz = Convert.ToSingle(str[6]);
-			float scax = Convert.ToSingle(str[7]);
-			float scay = Convert.ToSingle(str[8]);
-			float scaz = Convert.ToSingle(str[9]);
+			// Numbers are parsed with the invariant culture, so '.' is the decimal separator.
+			float posx = Convert.ToSingle(str[1], CultureInfo.InvariantCulture);
+			float posy = Convert.ToSingle(str[2], CultureInfo.InvariantCulture);
+			float posz = Convert.ToSingle(str[3], CultureInfo.InvariantCulture);
+			float rotx = Convert.ToSingle(str[4], CultureInfo.InvariantCulture);
+			float roty = Convert.ToSingle(str[5], CultureInfo.InvariantCulture);
+			float rotz = Convert.ToSingle(str[6], CultureInfo.InvariantCulture);
+			float scax = Convert.ToSingle(str[7], CultureInfo.InvariantCulture);
+			float scay = Convert.ToSingle(str[8], CultureInfo.InvariantCulture);
+			float scaz = Convert.ToSingle(str[9], CultureInfo.InvariantCulture);
 			int depth = Convert.ToInt32(str[10]);
 			
 			GameObject obj;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// One hero icon of the battle screen. It shows the hero's portrait and its energy, which the
@@ -45,7 +46,7 @@ public class HeroIconController : MonoBehaviour
         }
         mIcon.spriteName = spriteName;
         // The first number of MpSkill is the hero's energy capacity: "100,5" gives 100.
-        mMaxEnergy = float.Parse(XMLManager.Instance.HeroXmlVOClass.GetHeroItemData(heroNo).MpSkill.Split(',')[0]);
+        mMaxEnergy = float.Parse(XMLManager.Instance.HeroXmlVOClass.GetHeroItemData(heroNo).MpSkill.Split(',')[0], CultureInfo.InvariantCulture);
         int pos = FightDataService.Instance.GetHeroPosByNo(data.heroData.getHeroNo());
         mEnergy = 0;
         AddEnergy(FightDataService.Instance.MCurrentMp[pos]);

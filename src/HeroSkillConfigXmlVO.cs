@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -58,19 +59,19 @@ public class HeroSkillConfigXmlVO : BaseXmlVO
 
                 HeroSkillConfigData data = new HeroSkillConfigData();
                 data.No = node.Attributes.GetNamedItem("No").Value;
-                // Convert.ToSingle and Convert.ToInt32 parse with the current culture, so numbers
-                // in the file must match that format or the load throws FormatException.
-                data.FlyTime = System.Convert.ToSingle(node.Attributes.GetNamedItem("FlyTime").Value);
+                // Convert.ToSingle parses with the invariant culture, so '.' is the decimal separator;
+                // a number in another format throws FormatException.
+                data.FlyTime = System.Convert.ToSingle(node.Attributes.GetNamedItem("FlyTime").Value, CultureInfo.InvariantCulture);
                 // Path2Time and Sound3Delay are optional and default to 0.02 and 0. Every other
                 // attribute is required, and a missing one throws.
-                data.Path2Time = node.Attributes.GetNamedItem("Path2Time") == null ? 0.02f : System.Convert.ToSingle(node.Attributes.GetNamedItem("Path2Time").Value);
+                data.Path2Time = node.Attributes.GetNamedItem("Path2Time") == null ? 0.02f : System.Convert.ToSingle(node.Attributes.GetNamedItem("Path2Time").Value, CultureInfo.InvariantCulture);
                 data.Path1Frame = System.Convert.ToInt32(node.Attributes.GetNamedItem("Path1Frame").Value);
                 data.Path2Frame = System.Convert.ToInt32(node.Attributes.GetNamedItem("Path2Frame").Value);
                 data.Path3Frame = System.Convert.ToInt32(node.Attributes.GetNamedItem("Path3Frame").Value);
                 data.BuffFrame = System.Convert.ToInt32(node.Attributes.GetNamedItem("BuffFrame").Value);
-                data.Sound1Delay = System.Convert.ToSingle(node.Attributes.GetNamedItem("Sound1Delay").Value);
-                data.Sound2Delay = System.Convert.ToSingle(node.Attributes.GetNamedItem("Sound2Delay").Value);
-                data.Sound3Delay = node.Attributes.GetNamedItem("Sound3Delay") == null ? 0 : System.Convert.ToSingle(node.Attributes.GetNamedItem("Sound3Delay").Value);
+                data.Sound1Delay = System.Convert.ToSingle(node.Attributes.GetNamedItem("Sound1Delay").Value, CultureInfo.InvariantCulture);
+                data.Sound2Delay = System.Convert.ToSingle(node.Attributes.GetNamedItem("Sound2Delay").Value, CultureInfo.InvariantCulture);
+                data.Sound3Delay = node.Attributes.GetNamedItem("Sound3Delay") == null ? 0 : System.Convert.ToSingle(node.Attributes.GetNamedItem("Sound3Delay").Value, CultureInfo.InvariantCulture);
 
                 data.OffSet1X = System.Convert.ToInt32(node.Attributes.GetNamedItem("OffSet1X").Value);
                 data.OffSet1Y = System.Convert.ToInt32(node.Attributes.GetNamedItem("OffSet1Y").Value);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 using UnityEngine;
@@ -58,7 +59,7 @@ public class HeroSkillXmlVO : BaseXmlVO
                 HeroSkillData data = new HeroSkillData();
                 data.No = node.Attributes.GetNamedItem("No").Value;
                 data.Module = node.Attributes.GetNamedItem("Module").Value;
-                // Convert.ToInt32 and Convert.ToSingle parse with the current culture. An empty
+                // Convert.ToSingle parses with the invariant culture ('.' as decimal separator). An empty
                 // attribute value throws FormatException, so zero has to be written as 0.
                 data.Type = System.Convert.ToInt32(node.Attributes.GetNamedItem("Type").Value);
                 data.SubType = System.Convert.ToInt32(node.Attributes.GetNamedItem("SubType").Value);
@@ -87,26 +88,26 @@ public class HeroSkillXmlVO : BaseXmlVO
                 data.StartAddHp = System.Convert.ToInt32(node.Attributes.GetNamedItem("StartAddHp").Value);
                 data.TimeAddHp = System.Convert.ToInt32(node.Attributes.GetNamedItem("TimeAddHp").Value);
                 data.StopTime = System.Convert.ToInt32(node.Attributes.GetNamedItem("StopTime").Value);
-                data.AddSoldierAttack = System.Convert.ToSingle(node.Attributes.GetNamedItem("AddSoldierAttack").Value);
-                data.DelEnemyAttack = System.Convert.ToSingle(node.Attributes.GetNamedItem("DelEnemyAttack").Value);
-                data.BingoHp = System.Convert.ToSingle(node.Attributes.GetNamedItem("BingoHp").Value);
+                data.AddSoldierAttack = System.Convert.ToSingle(node.Attributes.GetNamedItem("AddSoldierAttack").Value, CultureInfo.InvariantCulture);
+                data.DelEnemyAttack = System.Convert.ToSingle(node.Attributes.GetNamedItem("DelEnemyAttack").Value, CultureInfo.InvariantCulture);
+                data.BingoHp = System.Convert.ToSingle(node.Attributes.GetNamedItem("BingoHp").Value, CultureInfo.InvariantCulture);
                 data.DisperseNum = System.Convert.ToInt32(node.Attributes.GetNamedItem("DisperseNum").Value);
-                data.LittleHurt = System.Convert.ToSingle(node.Attributes.GetNamedItem("LittleHurt").Value);
-                data.HurtHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("HurtHpMul").Value);
-                data.TimeHurtHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("TimeHurtHpMul").Value);
-                data.AddHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("AddHpMul").Value);
-                data.TimeAddHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("TimeAddHpMul").Value);
+                data.LittleHurt = System.Convert.ToSingle(node.Attributes.GetNamedItem("LittleHurt").Value, CultureInfo.InvariantCulture);
+                data.HurtHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("HurtHpMul").Value, CultureInfo.InvariantCulture);
+                data.TimeHurtHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("TimeHurtHpMul").Value, CultureInfo.InvariantCulture);
+                data.AddHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("AddHpMul").Value, CultureInfo.InvariantCulture);
+                data.TimeAddHpMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("TimeAddHpMul").Value, CultureInfo.InvariantCulture);
 
                 data.OffSetX = System.Convert.ToInt32(node.Attributes.GetNamedItem("OffSetX").Value);
                 data.OffSetY = System.Convert.ToInt32(node.Attributes.GetNamedItem("OffSetY").Value);
 
-                data.BloodDelay = System.Convert.ToSingle(node.Attributes.GetNamedItem("BloodDelay").Value);
+                data.BloodDelay = System.Convert.ToSingle(node.Attributes.GetNamedItem("BloodDelay").Value, CultureInfo.InvariantCulture);
                 data.IsShake = System.Convert.ToInt32(node.Attributes.GetNamedItem("IsShake").Value);
                 data.ValueType = System.Convert.ToInt32(node.Attributes.GetNamedItem("ValueType").Value);
                 data.IsSelectTarget = System.Convert.ToInt32(node.Attributes.GetNamedItem("IsSelectTarget").Value);
-                data.Scale = System.Convert.ToSingle(node.Attributes.GetNamedItem("Scale").Value);
+                data.Scale = System.Convert.ToSingle(node.Attributes.GetNamedItem("Scale").Value, CultureInfo.InvariantCulture);
 
-                data.ClearSkillAttackMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("ClearSkillAttackMul").Value);
+                data.ClearSkillAttackMul = System.Convert.ToSingle(node.Attributes.GetNamedItem("ClearSkillAttackMul").Value, CultureInfo.InvariantCulture);
                 data.Rgba = node.Attributes.GetNamedItem("Rgba").Value;
 
                 data.TargetBuffInfo = node.Attributes.GetNamedItem("TargetBuffInfo") == null ? string.Empty : node.Attributes.GetNamedItem("TargetBuffInfo").Value;

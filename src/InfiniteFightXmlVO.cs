@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.Xml;
 
@@ -57,7 +58,7 @@ public class InfiniteFightXmlVO : BaseXmlVO
                         // spells them.
                         string postion = flow.Attributes.GetNamedItem("Postion").Value;
                         string id = flow.Attributes.GetNamedItem("ID").Value;
-                        float fillTime = float.Parse(flow.Attributes.GetNamedItem("FillTime").Value, System.Globalization.CultureInfo.InvariantCulture);
+                        float fillTime = float.Parse(flow.Attributes.GetNamedItem("FillTime").Value, CultureInfo.InvariantCulture);
                         string bossPoint = flow.Attributes.GetNamedItem("bosspoint").Value;
 
                         flowData.Position = postion;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.Xml;
 
@@ -56,7 +57,7 @@ public class InfiniteItemXmlVO : BaseXmlVO
                 data.Detail = node.Attributes.GetNamedItem("Detail").Value;
                 data.Icon = node.Attributes.GetNamedItem("Icon").Value;
                 data.ShowTime = int.Parse(node.Attributes.GetNamedItem("ShowTime").Value);
-                data.Duration = float.Parse(node.Attributes.GetNamedItem("Duration").Value, System.Globalization.CultureInfo.InvariantCulture);
+                data.Duration = float.Parse(node.Attributes.GetNamedItem("Duration").Value, CultureInfo.InvariantCulture);
 
                 // Add throws on a repeated No, which aborts the load with Configed still false.
                 m_Dictionary.Add(no, data);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -184,7 +185,7 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         if (!enemyItem.CanReleaseSkill())
             return;
         string[] strArr = str.Split(',');
-        float pro = float.Parse(strArr[1]);
+        float pro = float.Parse(strArr[1], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
         if (pro >= proV)
         {
@@ -208,11 +209,11 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         if (!enemyItem.CanReleaseSkill())
             return;
         string[] strArr = str.Split(',');
-        float pro = float.Parse(strArr[2]);
+        float pro = float.Parse(strArr[2], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
         if (pro >= proV)
         {
-            if ((float)enemyItem.enemyItemvo.hp / (float)enemyItem.enemyItemvo.maxHp < float.Parse(strArr[1]))
+            if ((float)enemyItem.enemyItemvo.hp / (float)enemyItem.enemyItemvo.maxHp < float.Parse(strArr[1], CultureInfo.InvariantCulture))
             {
                 Skill9Triggered = true;
             }
@@ -233,7 +234,7 @@ public class InitiativeEnemySkillManager : MonoBehaviour
             return;
         string[] strArr = str.Split(',');
         int count = int.Parse(strArr[1]);
-        float pro = float.Parse(strArr[2]);
+        float pro = float.Parse(strArr[2], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
         // Field 1 is the attack count needed and field 2 the probability. For example, "1,3,0.5"
         // needs three attacks, then a 50% roll.
@@ -263,8 +264,8 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         // Field 0 is the code re-evaluated after the delay, field 1 the delay in seconds, field 2
         // the probability. The roll is taken now but applied when the delay ends.
         int type = int.Parse(strArr[0]);
-        float time = float.Parse(strArr[1]);
-        float pro = float.Parse(strArr[2]);
+        float time = float.Parse(strArr[1], CultureInfo.InvariantCulture);
+        float pro = float.Parse(strArr[2], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
    
         // Only one timer per enemy can be pending, because the CDEnemy entry blocks a second.
@@ -348,8 +349,8 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         string[] strArr = str.Split(',');
         int type = int.Parse(strArr[0]);
         string name = strArr[1];
-        float time = float.Parse(strArr[2]);
-        float pro = float.Parse(strArr[3]);
+        float time = float.Parse(strArr[2], CultureInfo.InvariantCulture);
+        float pro = float.Parse(strArr[3], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
 
         EnemyItemModel enemy;
@@ -394,9 +395,9 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         // at or below), 2 the HP fraction, 3 the cooldown in seconds, 4 the probability.
         int type = int.Parse(strArr[0]);
         int direction = int.Parse(strArr[1]);
-        float hp = float.Parse(strArr[2]);
-        float time = float.Parse(strArr[3]);
-        float pro = float.Parse(strArr[4]);
+        float hp = float.Parse(strArr[2], CultureInfo.InvariantCulture);
+        float time = float.Parse(strArr[3], CultureInfo.InvariantCulture);
+        float pro = float.Parse(strArr[4], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
 
         // The float casts keep the fraction from truncating. For example, 300 of 1000 gives 0.3,
@@ -465,9 +466,9 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         // MCurrentHp[0] / MMaxHp[0].
         int type = int.Parse(strArr[0]);
         int direction = int.Parse(strArr[1]);
-        float value = float.Parse(strArr[2]);
-        float time = float.Parse(strArr[3]);
-        float pro = float.Parse(strArr[4]);
+        float value = float.Parse(strArr[2], CultureInfo.InvariantCulture);
+        float time = float.Parse(strArr[3], CultureInfo.InvariantCulture);
+        float pro = float.Parse(strArr[4], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
 
         float playerHp = ((float)FightDataService.Instance.MCurrentHp[0] / (float)FightDataService.Instance.MMaxHp[0]);
@@ -518,7 +519,7 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         // count 1 or more one batch of hero skills fires at most one enemy.
         string[] strArr = str.Split(',');
         int count = int.Parse(strArr[1]);
-        float pro = float.Parse(strArr[2]);
+        float pro = float.Parse(strArr[2], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
         int hp = enemyItem.enemyItemvo.hp;
         if (heroSkillCount >= count && proV <= pro)
@@ -539,7 +540,7 @@ public class InitiativeEnemySkillManager : MonoBehaviour
         // The same rule as the hero trigger, using the shared squad-skill counter.
         string[] strArr = str.Split(',');
         int count = int.Parse(strArr[1]);
-        float pro = float.Parse(strArr[2]);
+        float pro = float.Parse(strArr[2], CultureInfo.InvariantCulture);
         float proV = UnityEngine.Random.value;
 
         if (soldierFiveCount >= count && proV <= pro)

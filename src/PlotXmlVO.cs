@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Collections.Generic;
 using UnityEngine;
@@ -47,10 +48,10 @@ public class PlotXmlVO:BaseXmlVO
 		
 		XmlElement xmlItem=(XmlElement)root;
 		
-		// The root element must carry TextAppearSpeed. float.Parse follows the current culture,
+		// The root element must carry TextAppearSpeed. float.Parse uses the invariant culture,
 		// and an empty value throws before any group is read.
 		string textAppearSpeedStr=xmlItem.GetAttribute("TextAppearSpeed");
-		mTextSpeed=float.Parse(textAppearSpeedStr);
+		mTextSpeed=float.Parse(textAppearSpeedStr, CultureInfo.InvariantCulture);
 		
 		XmlNodeList soundNodes=root.SelectNodes("Property");
 		foreach(XmlNode node in soundNodes)

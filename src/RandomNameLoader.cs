@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 public class RandomNameLoader {
 
@@ -124,7 +125,7 @@ public class RandomNameLoader {
                         string bosspoint=itemEle.GetAttribute("bosspoint");//决定是否是boss
                         // GetAttribute returns an empty string for a missing attribute, which
                         // Convert.ToSingle rejects, so every item needs a numeric FillTime.
-                        float filltime = System.Convert.ToSingle(itemEle.GetAttribute("FillTime"), System.Globalization.CultureInfo.InvariantCulture);//补怪时间
+                        float filltime = System.Convert.ToSingle(itemEle.GetAttribute("FillTime"), CultureInfo.InvariantCulture);//补怪时间
     
                         FightPlayInfo info = new FightPlayInfo();
 						info.EnemyPostion=enemyPoint;

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -56,8 +57,8 @@ public class SoldierInfoXmlVO:BaseXmlVO
 					int attack=int.Parse(xmlElement.GetAttribute("attack"));
 					int combo=int.Parse(xmlElement.GetAttribute("combo"));
 					string skillname=xmlElement.GetAttribute("skillname").ToString();
-					float defmul=float.Parse(xmlElement.GetAttribute("defmul"));
-					float pausetime=float.Parse(xmlElement.GetAttribute("pausetime"));
+					float defmul=float.Parse(xmlElement.GetAttribute("defmul"), CultureInfo.InvariantCulture);
+					float pausetime=float.Parse(xmlElement.GetAttribute("pausetime"), CultureInfo.InvariantCulture);
 					
 					mSoldierInfo.attack=attack;
 					mSoldierInfo.combo=combo;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -87,12 +88,12 @@ public class TroopResConfigXmlVO : BaseXmlVO
                 item.No = int.Parse(xmlNode.Attributes.GetNamedItem("No").Value);
                 item.Name = xmlNode.Attributes.GetNamedItem("Name").Value;
                 item.SpriteName = xmlNode.Attributes.GetNamedItem("SpriteName").Value;
-                // float.Parse follows the current culture, so the decimal separator in the file
-                // must match it.
-                item.R = float.Parse(xmlNode.Attributes.GetNamedItem("R").Value);
-                item.G = float.Parse(xmlNode.Attributes.GetNamedItem("G").Value);
-                item.B = float.Parse(xmlNode.Attributes.GetNamedItem("B").Value);
-                item.A = float.Parse(xmlNode.Attributes.GetNamedItem("A").Value);
+                // float.Parse uses the invariant culture, so '.' is the decimal separator under any
+                // device culture.
+                item.R = float.Parse(xmlNode.Attributes.GetNamedItem("R").Value, CultureInfo.InvariantCulture);
+                item.G = float.Parse(xmlNode.Attributes.GetNamedItem("G").Value, CultureInfo.InvariantCulture);
+                item.B = float.Parse(xmlNode.Attributes.GetNamedItem("B").Value, CultureInfo.InvariantCulture);
+                item.A = float.Parse(xmlNode.Attributes.GetNamedItem("A").Value, CultureInfo.InvariantCulture);
 
                 m_List.Add(item);
             }

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -84,9 +85,9 @@ public class TroopConfigXmlVO : BaseXmlVO
 				
 				mTroopConfigItemData.speed = int.Parse(xnode.Attributes.GetNamedItem("speed").Value);
 
-				// float.Parse follows the current culture, so the same text can read differently
-				// under another culture.
-				mTroopConfigItemData.DelayTime = float.Parse(xnode.Attributes.GetNamedItem("DelayTime").Value);
+				// float.Parse uses the invariant culture, so the text reads the same
+				// under any device culture.
+				mTroopConfigItemData.DelayTime = float.Parse(xnode.Attributes.GetNamedItem("DelayTime").Value, CultureInfo.InvariantCulture);
 				
 				mTroopConfigItemData.SoldierType = int.Parse(xnode.Attributes.GetNamedItem("SoldierType").Value);
 				
@@ -102,11 +103,11 @@ public class TroopConfigXmlVO : BaseXmlVO
 				// DefMul feeds Defmul.
 				mTroopConfigItemData.CoinCost = int.Parse(xnode.Attributes.GetNamedItem("CostCoin").Value);
 
-				mTroopConfigItemData.PauseTime = float.Parse(xnode.Attributes.GetNamedItem("PauseTime").Value);
+				mTroopConfigItemData.PauseTime = float.Parse(xnode.Attributes.GetNamedItem("PauseTime").Value, CultureInfo.InvariantCulture);
 
-				mTroopConfigItemData.Defmul = float.Parse(xnode.Attributes.GetNamedItem("DefMul").Value);
+				mTroopConfigItemData.Defmul = float.Parse(xnode.Attributes.GetNamedItem("DefMul").Value, CultureInfo.InvariantCulture);
 
-				mTroopConfigItemData.SuckMul = float.Parse(xnode.Attributes.GetNamedItem("SuckMul").Value);
+				mTroopConfigItemData.SuckMul = float.Parse(xnode.Attributes.GetNamedItem("SuckMul").Value, CultureInfo.InvariantCulture);
 
 				mTroopConfigItemData.CommonAtk = int.Parse(xnode.Attributes.GetNamedItem("CommonAtk").Value);
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Runs the first-battle tutorial as a numbered step machine. Each S&lt;n&gt;_Show sets curState,
@@ -207,7 +208,7 @@ public class UG_Fight : UGNotifyRoot
         {
             string[] strings = data.Value.Split(new char[] { ',' });
             int index = int.Parse(strings[0]);
-            float friendEnergyLeft = float.Parse(strings[1]);
+            float friendEnergyLeft = float.Parse(strings[1], CultureInfo.InvariantCulture);
             MakeFriendBubble(index, friendEnergyLeft);
         }
         else
@@ -399,7 +400,7 @@ public class UG_Fight : UGNotifyRoot
         {
             string[] strings = data.Value.Split(new char[] { ',' });
             index = int.Parse(strings[0]);
-            float friendEnergy = float.Parse(strings[1]);
+            float friendEnergy = float.Parse(strings[1], CultureInfo.InvariantCulture);
             MakeFriendBubble(index, friendEnergy);
         }
         else
