@@ -141,6 +141,11 @@ public class UG_Maincity : UG_Base
         {
 
             QueryHeroInfoRe re = Client.Instance().Data.TryGetHeroInfoReByNo(int.Parse(heroNo));
+            if (re == null)
+            {
+                UserGuide.Instance.needShowFirstHero = false;
+                return;
+            }
             HeroSeries series = new HeroSeries();
             series.Data = XMLManager.Instance.HeroXmlVOClass.GetHeroItemData(re.getHeroNo().ToString());
             series.ServerData = re;
