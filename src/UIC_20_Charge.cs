@@ -52,6 +52,8 @@ public class UIC_20_Charge : UIC
 
 	public override void Exit ()
 	{
+		Client.NetMessageDispather.removeEventListener (42306, ServerQueryItemRespInfo);
+		Client.NetMessageDispather.removeEventListener (41032, ServerQueryOrder);
 		base.Exit ();
 	}
 
