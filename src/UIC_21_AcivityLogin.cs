@@ -16,6 +16,8 @@ public class UIC_21_AcivityLogin : NotifyOnClickRoot
 
     void OnDestroy()
     {
+        Client.NetMessageDispather.removeEventListener(42004,
+            ServerGetLoginRewardResp);
         AAResp = null;
         mItems = null;
         mDataService = null;
