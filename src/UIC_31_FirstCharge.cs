@@ -69,6 +69,8 @@ public class UIC_31_FirstCharge : UIC
 
         // Matches the += in Start so that RoleDataService stops calling this screen.
         RoleDataService.Instance.m_UpdateRoleData -= UpDataRoleData;
+        Client.NetMessageDispather.removeEventListener(41024, ServerFirstBuyGiftRespInfo);
+        Client.NetMessageDispather.removeEventListener(41026, FirstChargeRewardResp);
     }
 	// Update is called once per frame
 	void Update () 
