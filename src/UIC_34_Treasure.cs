@@ -253,6 +253,7 @@ public class UIC_34_Treasure : UIC {
 	/// here.
 	/// </summary>
 	void OnDestroy () {
+		Client.NetMessageDispather.removeEventListener (42294);
 		goldLotteryNo = 0;
 		diamondLotteryNo = 0;
 		goldOncePrice = 0;
