@@ -144,6 +144,11 @@ public class UIC_35_GetHero : UIC
 			Debug.LogError(prefab);
 			return;
 		}
+		Transform oldHero = dongHua.FindChild("Hero");
+		if(oldHero != null) {
+			oldHero.parent = null;
+			Destroy(oldHero.gameObject);
+		}
 		GameObject obj = Instantiate(prefab) as GameObject; 
 		obj.transform.parent = dongHua;
 		obj.name = "Hero";
