@@ -138,6 +138,10 @@ public class UIC_37_TroopLevelUp : UIC
 		// refresh.
 		if (isEquip && isProp && isHero && isTroop)
 		{
+			isEquip = false;
+			isProp = false;
+			isHero = false;
+			isTroop = false;
 			foreach (Transform child in grid)
 			{
 				if (child.gameObject.activeSelf)
@@ -423,6 +427,13 @@ public class UIC_37_TroopLevelUp : UIC
 	public void ShowProp()
 	{
 		TiShi.SetActive(false);
+		foreach (Transform child in Col_00.transform.parent)
+		{
+			if (child.gameObject.activeSelf && child.gameObject != Col_00)
+			{
+				GameObject.Destroy(child.gameObject);
+			}
+		}
 		var clientData = Client.Instance().Data;
 		if (AllList != null)
 		{
@@ -694,6 +705,8 @@ public class UIC_37_TroopLevelUp : UIC
 		{
 			if (index > 0)
 			{
+				totals.RemoveAt(index);
+				troopNo.RemoveAt(index);
 				index -= 1;
 				totalExp = totals[index];
 				currentExp += totalExp;
