@@ -425,10 +425,10 @@ public class UIC_6_HeroInfo : UIC {
 			mCreateHeroNo = int.Parse(CreateHeroNo); 			//获取可以升阶的英雄NO
 			ClientData clientData = Client.Instance().Data;
 			float n = 0f;
-			// With an empty server list, n stays 0 and the fragment number comes from config,
-			// where the last matching entry wins. With a non-empty list and no match, mFragmentNo
-			// keeps its earlier value.
+			// When no held fragment matches, n stays 0 and the fragment number comes from config,
+			// where the last matching entry wins.
 			int count = clientData.FragmentInfoList.Count;
+			bool found = false;
 			if(count != 0)
 			{
 				for(int i=0; i<count; i++){
@@ -439,11 +439,12 @@ public class UIC_6_HeroInfo : UIC {
 					if(mHeroSeries.ServerData.getSeriesNo().ToString() == HeroNo){
 						n = clientData.FragmentInfoList[i].getFragmentNum();
 						mFragmentNo = int.Parse(No); //获取碎片NO
+						found = true;
 						break;
 					}
 				}
 			}
-			else
+			if(!found)
 			{
 				foreach(PatchResData temp in XMLManager.Instance.PatchResConfigXmlClass.PatchResDict.Values)
 				{
