@@ -85,6 +85,7 @@ public class UIC_ExchangeHero : UIC
 
     void OnDestroy()
     {
+        Client.NetMessageDispather.removeEventListener(41476, ServerExangeHeroRespInfo);
     }
 
     public override void Enter()
