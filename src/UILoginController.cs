@@ -300,7 +300,7 @@ public class UILoginController : UIController
             m_AccountPanel.SetActive(true);
         }
 
-        if (sender.name.Contains("Account") & !sender.name.Contains("Input"))
+        if (sender.name.StartsWith("Account") & !sender.name.Contains("Input"))
         {
             int index = int.Parse(sender.name.Remove(0, 7));
 
@@ -1128,6 +1128,8 @@ public class UILoginController : UIController
         m_UserName = null;
         m_Server = null;
         InteractiveManager.Instance.RemoveEventHandler(OnRegisterResult);
+        LoginGameState.Instance.m_UserFirstLogin -= new UserFirstLogin(UserFirstLogin);
+        LoginGameState.Instance.mLoginFail -= new LoginFail(LoginFail);
     }
 
     public void SaveGender()
