@@ -293,6 +293,7 @@ public class WinnerShow : MonoBehaviour
 			if (this.frameCount >= this.Data_0[i1][i2].MinCount 
 				&& this.frameCount < this.Data_0[i1][i2].MaxCount)
 			{
+				this.UISprites[i1].transform.localPosition += this.Data_0[i1][i2].StepPos;
 				this.UISprites[i1].transform.localScale += this.Data_0[i1][i2].StepScale;
 				this.UISprites[i1].transform.eulerAngles += this.Data_0[i1][i2].StepEula;
 				Tmp = this.UISprites[i1].color;
