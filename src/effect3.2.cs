@@ -185,6 +185,7 @@ public class effect3 : MonoBehaviour {
 					if (!enemy.statusMove || enemy.m_Model == null) {
 						continue;
 					}
+					Vector3 startPoint = (Vector3)arrList [0];
 					startPoint.x += (fiveSkillData.Path2X * ScreenAutoManager.Instance.GetScale ());
 					startPoint.y += (fiveSkillData.Path2Y * ScreenAutoManager.Instance.GetScale ());
 					GameObject Path2Models = CreateEffect.s_Instance.createEffect (int.Parse (fiveSkillData.Path2True), startPoint, fiveSkillData.Path2, DDPLogic.s_Instance.gameObject, fiveSkillData.Fps2, "skill");
