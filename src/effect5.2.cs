@@ -115,7 +115,7 @@ public class effect5 : MonoBehaviour
         yield return new WaitForSeconds(time);
 
         FiveEvenSkillData _fiveSkillData = arrList[3] as FiveEvenSkillData;
-        int attack = 1;
+        int attack = (int)arrList[4];
         List<List<string>> listStr = arrList[7] as List<List<string>>;
         SoldierEffectHpManager.s_Instance.attackValues(attack, _fiveSkillData, listStr);
     }
