@@ -58,6 +58,17 @@ namespace Game.Tests
                 game.Until(() => game.Do("show Row_0/Cell_0").Contains("Icon: sprite \"dj_qiandai\""));
                 Assert.DoesNotContain("dj_jingyanshu", game.Do("show UIC_30_Props/Grid"));
             }
+            using (GameFixture game = new GameFixture())
+            {
+                // the bag kept open past the book's 20 s: its countdown stops there and the book leaves the open bag
+                game.EnterMainCity("troops08", "secret8");
+                game.Until(() => Client.Instance().Data.PropInfoList.Count == 2);
+                game.Do("click PropBtn");
+                game.Until(() => game.Do("show Row_0/Cell_0").Contains("PropTime: \"00:00:"));
+                game.Until(() => game.Do("show Row_0/Cell_0").Contains("Icon: sprite \"dj_qiandai\""), 25);
+                Assert.Contains("PropTime: \"\"", game.Do("show Row_0/Cell_0"));
+                Assert.DoesNotContain("dj_jingyanshu", game.Do("show UIC_30_Props/Grid"));
+            }
         }
 
         [Fact]
