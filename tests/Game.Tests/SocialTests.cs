@@ -234,9 +234,19 @@ namespace Game.Tests
                 Assert.Contains("Progress: \"1/1\"", page);
                 Assert.Contains("Progress: \"0/3\"", page);
 
+                game.Do("click UIC_15_Friend/CloseXBtn");
+                game.Do("click zhandoufuben"); // the city is left, and its friend screen with it
+                game.Until(() => Object.FindObjectOfType<Carbon3DUI>() != null);
+                game.Do("click ReturnBtn");
+                game.Until(() => Application.loadedLevelName == "MainCity" && Object.FindObjectOfType<UIC_Root>() != null);
+                game.Do("click FriendBtn");
+                game.Do("wait 0.3");
+                game.Do("click InviteTab");
+                game.Until(() => game.Do("show UIC_15_Friend/Root/Invite").Contains("FamilyCode: \"HERO1\""));
                 game.Do("type FamilyCodeInput HERO1"); // the own code
                 game.Do("click ButtonEnter");
                 game.Until(() => Prompt(game).Contains("This family code is wrong."));
+                Assert.Contains("Page1/FamilyCodeInput", game.Do("show UIC_15_Friend/Root/Invite")); // shown again for another try
                 game.Do("type FamilyCodeInput RIVAL2");
                 game.Do("click ButtonEnter");
                 game.Until(() => (string)Part(game, "player01", "invite").Attribute("invitedBy") == "RIVAL2");
