@@ -313,6 +313,7 @@ namespace Game.Tests
                 Assert.Equal(2, Object.FindObjectsOfType<FlySprite>().Count(f => f.gameObject.activeSelf));
                 game.Do("wait 1");
                 Assert.Contains("HUD/Coin: \"1\"\nUI Root/InfiniteBattleUI/HUD/Gold: \"10\"", game.Do("show HUD"));
+                Assert.Contains("Kills/Digit_2/Label: \"1\"\nUI Root/TopHpInfoManager/NomalInfo/Kills/Digit_3/Label: \"5\"", game.Do("show Kills")); // the 14 waves a level 15 skips, and this kill
                 game.Do("click Button_Pause");
                 game.Do("click QuitBtn");
                 game.Until(() => Application.loadedLevelName == "MainCity" && Object.FindObjectOfType<UIC_Root>() != null);
