@@ -36,7 +36,7 @@ public static class CampaignHandler
 		server.Handlers [ServerMessage.SERVER_QUERYCARBON_REQ] = QueryProgress;
 		server.Handlers [ServerMessage.SERVER_CARBONSTARS_REQ] = QueryStars;
 		server.Handlers [ServerMessage.SERVER_DRAGONPROGESS_REQ] = QueryDragon;
-		server.Handlers [45089] = QueryStage;
+		server.Handlers [ServerMessage.SERVER_QUERYCARBONDETAIL_REQ] = QueryStage;
 		server.Handlers [ServerMessage.SERVER_SWEEP_REQ] = Sweep;
 		server.Handlers [ServerMessage.SERVER_CARBONSTAREXCHANGE_REQ] = ExchangeHero;
 	}
@@ -169,7 +169,7 @@ public static class CampaignHandler
 			response.setNpcHero ((string)StageRow (session.Account, chapter, stage).Attribute ("npcHero") ?? string.Empty);
 		}
 		response.setRewardListSize (response.getRewardList ().Count);
-		session.Send (45090, response);
+		session.Send (ServerMessage.SERVER_QUERYCARBONDETAIL_RESP, response);
 	}
 
 	/// <summary>The stars of a stage (1-based), 0 when none are kept.</summary>

@@ -18,7 +18,7 @@ public static class FightEndHandler
 	{
 		server.Handlers [ServerMessage.SERVER_ENDFIGHT_REQ] = End;
 		server.Handlers [ServerMessage.SERVER_RBORNQUERY_REQ] = QueryRevive;
-		server.Handlers [45075] = Revive;
+		server.Handlers [ServerMessage.SERVER_REBORN_REQ] = Revive;
 		server.Handlers [ServerMessage.SERVER_QUITFIGHT_REQ] = Quit;
 	}
 
@@ -125,7 +125,7 @@ public static class FightEndHandler
 			response.setReviveCoin (Cost (session.Account, fight));
 			response.setReviveCardNum ((int?)session.Account.Part ("revive").Attribute ("cards") ?? 0);
 		}
-		session.Send (45074, response);
+		session.Send (ServerMessage.SERVER_RBORNQUERY_RESP, response);
 	}
 
 	private static void Revive (Session session, byte[] body)
@@ -153,7 +153,7 @@ public static class FightEndHandler
 		if (response.getResult () == 1) {
 			fight.SetAttributeValue ("revives", (int)fight.Attribute ("revives") + 1);
 		}
-		session.Send (45076, response);
+		session.Send (ServerMessage.SERVER_REBORN_RESP, response);
 	}
 
 	private static void Quit (Session session, byte[] body)

@@ -57,7 +57,7 @@ public static class FightHandler
 				new XAttribute ("duplicateNo", chapter), new XAttribute ("stepNo", stage), new XAttribute ("revives", 0));
 		}
 		response.setEnemyInfoListCount (response.getEnemyInfoList ().Count);
-		session.Send (45058, response);
+		session.Send (ServerMessage.SERVER_STARTFIGHT_RESP, response);
 	}
 
 	/// <summary>The account's running fight (of that type, unless 0), or null.</summary>

@@ -133,20 +133,20 @@ namespace Game.Tests
             {
                 game.EnterMainCity();
                 int reply = 0;
-                Client.NetMessageDispather.addEventListener(45076, (id, args) => reply = ((RoleReviveResp)args).getResult());
-                Client.NetMessageDispather.addEventListener(45074, (id, args) => reply = ((QueryReviveResp)args).getReviveCoin());
+                Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_REBORN_RESP, (id, args) => reply = ((RoleReviveResp)args).getResult());
+                Client.NetMessageDispather.addEventListener(ServerMessage.SERVER_RBORNQUERY_RESP, (id, args) => reply = ((QueryReviveResp)args).getReviveCoin());
                 RoleReviveReq coin = new RoleReviveReq();
                 coin.setNo(1);
-                Request(game, 45075, coin);
+                Request(game, ServerMessage.SERVER_REBORN_REQ, coin);
                 Assert.Equal(InfiniteHandler.NO_FIGHT, reply);
                 StartFight(game, 1, 1, 4);
-                Request(game, 45075, coin);
+                Request(game, ServerMessage.SERVER_REBORN_REQ, coin);
                 Assert.Equal(1, reply);
                 Assert.Equal(230, (int)Part(game, "role").Attribute("gold"));
                 Request(game, ServerMessage.SERVER_RBORNQUERY_REQ, null);
                 Assert.Equal(40, reply);
                 Part(game, "role").SetAttributeValue("gold", 39);
-                Request(game, 45075, coin);
+                Request(game, ServerMessage.SERVER_REBORN_REQ, coin);
                 Assert.Equal(ShopHandler.NOT_ENOUGH_GOLD, reply);
                 Assert.Equal(39, (int)Part(game, "role").Attribute("gold"));
             }
