@@ -1109,13 +1109,13 @@ public static class MainCity
             message.functionName = "OnClickShowInfo";
         }
         PropInfo info = grid.PropInfo = Scenes.Add(t, "PropInfo").AddComponent<PropInfo>();
-        Transform i2 = info.transform;
-        info.UILabelName = Scenes.Label(i2, "PropName");
-        info.UILabelDes = Scenes.Label(i2, "PropDes");
-        info.UILabelMoney = Scenes.Label(i2, "Price");
-        info.UIImageButtonUse = Scenes.Button(i2, "UseBtn").AddComponent<UIImageButton>();
-        info.UIImageButtonSale = Scenes.Button(i2, "SaleBtn").AddComponent<UIImageButton>();
-        PropSellInfo sell = Scenes.Add(i2, "SellInfo", false).AddComponent<PropSellInfo>();
+        Transform infoRoot = info.transform;
+        info.UILabelName = Scenes.Label(infoRoot, "PropName");
+        info.UILabelDes = Scenes.Label(infoRoot, "PropDes");
+        info.UILabelMoney = Scenes.Label(infoRoot, "Price");
+        info.UIImageButtonUse = Scenes.Button(infoRoot, "UseBtn").AddComponent<UIImageButton>();
+        info.UIImageButtonSale = Scenes.Button(infoRoot, "SaleBtn").AddComponent<UIImageButton>();
+        PropSellInfo sell = Scenes.Add(infoRoot, "SellInfo", false).AddComponent<PropSellInfo>();
         info.mPropSellInfo = sell.gameObject;
         sell.UILabelTotalNum = Scenes.Label(sell.transform, "SellCount");
         sell.UILabelTotalMoney = Scenes.Label(sell.transform, "SellMoney");
