@@ -213,6 +213,19 @@ namespace Game.Tests
                 Assert.Equal("5001,5002,", sent.getHeroIds());
                 game.Do("click MaBack");
                 game.Until(() => !Object.FindObjectOfType<AreanViewController>().mMatching.activeSelf);
+                game.Do("wait 1.1");
+                game.Do("click ArenaBackBtn"); // left within the 6 s in which a second cancel is ignored
+                game.Do("wait 5");
+                Assert.Equal("MainCity", SwitchLevel.Instance.CurrentLevel);
+
+                game.Do("click diaoxiang");
+                game.Do("click ArenaEnterBtn");
+                game.Do("click HeroFormation/UIROOT/EnterBtn");
+                game.Until(() => Object.FindObjectOfType<AreanViewController>().mMatching.activeSelf);
+                game.Do("click MaBack");
+                game.Do("wait 0.5");
+                Assert.Equal(2, game.Server.Received.Count(f => f.MessageId == ServerMessage.SERVER_UnArenaChallenge_REQ));
+                game.Until(() => !Object.FindObjectOfType<AreanViewController>().mMatching.activeSelf);
                 game.Do("wait 4");
                 Assert.Equal("MainCity", SwitchLevel.Instance.CurrentLevel);
 
