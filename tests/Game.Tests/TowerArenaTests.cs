@@ -302,6 +302,16 @@ namespace Game.Tests
                 UISprite robot = TopHpInfoManager.Instance.mOtherSlider.foreground.GetComponent<UISprite>();
                 game.Until(() => robot.fillAmount > 0, 8);
                 Assert.Equal(0, TopHpInfoManager.Instance.mMySlider.foreground.GetComponent<UISprite>().fillAmount);
+                FightDataService.Instance.HeroAddEnergy(5001, 100);
+                game.Do("wait 0.95"); // the robot's next step falls due just after the tap
+                game.Do("click Hero_0");
+                Assert.True(PauseManager.Instance.Paused); // the skill's showcase holds the fight
+                game.Do("wait 0.1");
+                float paused = robot.fillAmount;
+                game.Until(() => !PauseManager.Instance.Paused);
+                Assert.Equal(paused, robot.fillAmount); // and the robot with it
+                Assert.DoesNotContain("Lose: sprite", game.Do("show ArenaResult"));
+                game.Until(() => robot.fillAmount > paused, 3);
                 game.Until(() => game.Do("show ArenaResult").Contains("Lose: sprite"), 25);
                 Assert.Equal(0, game.Server.Received.Last(f => f.MessageId == ServerMessage.SERVER_ENDFIGHT_REQ).Decode<SendFightEndReq>().getFightResult());
                 Assert.Equal("1180", (string)Account(game, "arena").Attribute("gymScore"));
