@@ -34,36 +34,27 @@ public class FightEnemyCountManager : ClientEventDispatcher
 	private List<int> ListInt = new List<int>();  
 	private bool isBool = true;
 
-	void Start (){
+	void Awake (){
 	
+		// Set in Awake so other scripts can reach the instance, and the digit rollers, before any
+		// Start runs. It is cleared in OnDestroy.
+		_self = this;
+
 		AfightEnemyCount = AObject.GetComponent<FightEnemyCount>();
 		TenfightEnemyCount = TenObject.GetComponent<FightEnemyCount>();
 		HundredfightEnemyCount = HundredObject.GetComponent<FightEnemyCount>();
 		ThousandfightEnemyCount = ThousandObject.GetComponent<FightEnemyCount>();
 
 		AfightEnemyCount.AddEventListener("ACountEvent", ACountEventHandler);
-		// Entries queued before Start, such as an endless fight's skipped waves, start the chain here.
-		if(isBool && ListInt.Count > 0)
-		{
-			isBool = false;
-			ChangeEnemyCount();
-		}
-	}
-	
-	void Awake ()
-	{
-		// Set in Awake so other scripts can reach the instance before any Start runs. It is
-		// cleared in OnDestroy.
-		_self = this;
 	}
 
 	public void setChangeEnemtCount()
 	{
-		// Only the number of queued entries matters, not their values. When the counter is idle
-		// and Start has found the rollers, the first entry starts the chain at once.
+		// Only the number of queued entries matters, not their values. When the counter is idle,
+		// the first entry starts the chain at once.
 		ListInt.Add(inCount);
 
-		if(isBool && AfightEnemyCount != null)
+		if(isBool)
 		{
 			isBool = false;
 			ChangeEnemyCount();
