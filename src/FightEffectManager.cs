@@ -2743,13 +2743,14 @@ public class FightEffectManager : ClientEventDispatcher
                 eff.RemoveEventListener("Event_14", OnEffectDispatch14);
                 eff.AddEventListener("Event_14", OnEffectDispatch14);
             }
-            Vector3 angles = GetAngles(go.transform.position, new Vector3(point1.x + ScreenAutoManager.Instance.GetScale() * (3 - i) * 100 + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1X, point1.y + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1Y, ScreenAutoManager.Instance.GetScale() * point1.z));
+            Vector3 target = new Vector3(point1.x + ScreenAutoManager.Instance.GetScale() * (3 - i) * 100 + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1X, point1.y + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1Y, ScreenAutoManager.Instance.GetScale() * point1.z);
+            Vector3 angles = GetAngles(go.transform.position, target);
             go.transform.localEulerAngles = angles;
             // oncompleteparams is the GameObject itself, which matches the single GameObject
             // parameter of OnFlyComplete14.
             iTween.MoveTo(go, iTween.Hash(
                 "time", hscd.FlyTime,
-                "position", new Vector3(point1.x + ScreenAutoManager.Instance.GetScale() * (3 - i) * 100 + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1X, point1.y + ScreenAutoManager.Instance.GetScale() * hscd.OffSet1Y, ScreenAutoManager.Instance.GetScale() * point1.z),
+                "position", target,
                 "oncomplete", "OnFlyComplete14",
                 "oncompletetarget", this.gameObject,
                 "oncompleteparams", go,
