@@ -143,7 +143,6 @@ public class UIC_33_GetTreasure : UIC
             case "FirBtn":
                 {
                     // Each click adds the 42294 listener before sending 42293.
-                    Client.NetMessageDispather.removeEventListener(42294, ServerLotteryPlayrespInfo);
                     Client.NetMessageDispather.addEventListener(42294, ServerLotteryPlayrespInfo);
                     LotteryReq req = new LotteryReq();
                     // The first button uses listBtn[0] and the second uses listBtn[1], so listBtn
@@ -156,7 +155,6 @@ public class UIC_33_GetTreasure : UIC
                 break;
             case "SecBtn":
                 {
-                    Client.NetMessageDispather.removeEventListener(42294, ServerLotteryPlayrespInfo);
                     Client.NetMessageDispather.addEventListener(42294, ServerLotteryPlayrespInfo);
                     LotteryReq req = new LotteryReq();
                     req.setTimes(listBtn[1].nTime);
