@@ -24,9 +24,7 @@ public class BossEffectHotGas : BaseBuff
 		mBoss = enemy;
 		mAttackMul = enemySkillData.AttackMul;
 		mContinueTime = enemySkillData.ContinueTime;
-		// The saved interval includes a random extra of up to random, so Destroy restores this
-		// rolled value, not the raw distancetime.
-		mOldChangeTime = (float)mBoss.enemyItemvo.distancetime + UnityEngine.Random.Range(0f, mBoss.enemyItemvo.random);
+		mOldChangeTime = (float)mBoss.enemyItemvo.distancetime;
 		mOldSkillTime = (float)mBoss.enemyItemvo.skillTime;
 		mBoss.AddBaseBuff(this);
 		// e.g. an interval of 4 s with AttackMul 0.5 becomes 2 s.

@@ -1821,7 +1821,8 @@ public class DDPLogic : ClientEventDispatcher
         else
         {
             bool isSid = sideSwitch(switch_1, gameItem);
-            if (isSid)
+            // As with a drag, no second swap starts while one is still moving.
+            if (isSid && !changing)
             {
                 changing = true;
                 AddEventListener("changed", doCheck);

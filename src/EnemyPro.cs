@@ -145,10 +145,12 @@ public class EnemyPro : MonoBehaviour {
 	//清理属性
 	public void ClearPro()
 	{
-		// _NoStun and timers already running are left untouched.
+		// Stopping the timers first keeps a pending expiry from removing a buff added after the reset.
+		StopAllCoroutines();
 		_status = 0;
 		_addAttack.Clear();
 		_adddefense.Clear();
+		_NoStun.Clear();
 		id= 0;
 	}
 	//获取当前的目标身上的效果

@@ -18,7 +18,8 @@ public class FightPauseBtn : MonoBehaviour
     public RebornWindowController mReborn;
 
     /// <summary>
-    /// Lets the quit request go out only once per instance. It is reset only in OnDestroy.
+    /// Lets one quit request go out at a time. It is reset when the server refuses the quit, and in
+    /// OnDestroy.
     /// </summary>
     bool isExit = true;
     
@@ -94,16 +95,15 @@ public class FightPauseBtn : MonoBehaviour
     
     private void QuitFightRESP(int id, object args)
     {
-        // These run before the result is checked, so the fight is stopped and FightCancelType is
-        // set even when the result is not 1.
-        DDPLogic.s_Instance._ExitFight = true;//强制停止战斗
-        RoleDataService.Instance.Fighting = false;
         QuitFightResp message = (QuitFightResp)args;
         int _code = message.getResult();
-        FightProxy.Instance.FightCancelType = 1;
-        // Cleanup and the scene change happen only on result 1.
+        // The fight stops, and cleanup and the scene change happen, only on result 1. Otherwise
+        // the pause panel stays and the quit may be asked again.
         if (_code == 1)
         {
+            DDPLogic.s_Instance._ExitFight = true;//强制停止战斗
+            RoleDataService.Instance.Fighting = false;
+            FightProxy.Instance.FightCancelType = 1;
             if (FightDataService.Instance != null){
                 FightDataService.Instance.RemoveDelegate();
             }
@@ -155,6 +155,10 @@ public class FightPauseBtn : MonoBehaviour
                 EnemyItemManager.m_Instence.WINORLOSEGROUP.SwitchToMainCity();
             }
             
+        }
+        else
+        {
+            isExit = true;
         }
     }
     

@@ -45,8 +45,8 @@ public class PropDataSet : MonoBehaviour
     }
 
     /// <summary>
-    /// Each grandchild name must have at least four '_'-separated parts. The third is compared with
-    /// type and the fourth with no. Returns null when nothing matches.
+    /// Compares the third '_'-separated part of each grandchild name with type and the fourth with
+    /// no; names with fewer parts are skipped. Returns null when nothing matches.
     /// </summary>
     public GameObject FindProp(int type, int no)
     {
@@ -57,7 +57,7 @@ public class PropDataSet : MonoBehaviour
             foreach (Transform N in ty)
             {
                 string[] nameArray = N.name.Split('_');
-                if (nameArray[2] == type.ToString() & nameArray[3] == no.ToString())
+                if (nameArray.Length > 3 && nameArray[2] == type.ToString() & nameArray[3] == no.ToString())
                 {
                     go = N.gameObject;
                     isFind = true;
@@ -147,10 +147,10 @@ public class PropDataSet : MonoBehaviour
             {
                 foreach (Transform cell in row)
                 {
-                    if (mCells.ContainsKey(cell.name))
+                    if (mCells.ContainsKey(row.name + cell.name))
                     {
 
-                        PropCell mCellUI = mCells[cell.name].GetComponent<PropCell>();
+                        PropCell mCellUI = mCells[row.name + cell.name].GetComponent<PropCell>();
                         if (mCellUI != null)
                         {
                             Destroy(mCellUI.SelectedSprite.gameObject);
@@ -159,8 +159,8 @@ public class PropDataSet : MonoBehaviour
                         {
                             Destroy(mCellUI.QualitySprite.gameObject);
                         }
-                        Destroy(mCells[cell.name]);
-                        mCells.Remove(cell.name);
+                        Destroy(mCells[row.name + cell.name]);
+                        mCells.Remove(row.name + cell.name);
                     }
 
                 }
@@ -284,10 +284,12 @@ public class PropDataSet : MonoBehaviour
             int nob = index % 5;
             string cell_name = "Cell_" + nob.ToString();
             GameObject m_Cell = null;
-            if (!mCells.ContainsKey(cell_name) && mRows.ContainsKey(row_name))
+            if (!mCells.ContainsKey(row_name + cell_name) && mRows.ContainsKey(row_name))
             {
                 m_Cell = mRows[row_name].transform.FindChild(cell_name).gameObject;
                 PropCell pc = m_Cell.GetComponent<PropCell>();
+                // Keyed by row and cell, as cell names repeat in every row.
+                mCells.Add(row_name + cell_name, pc);
                 GameObject pd = pc.PropItem;
                 PropDataShow pds = pd.GetComponent<PropDataShow>();
 

@@ -116,9 +116,9 @@ public class SoldierItemModel : BaseItemModel
     /// </summary>
     public void SetHightLight()
     {
-        mWheelChangeZ = -60;
         if (soldierStatus == true && soldierIsCanMove == true && ballColor != 0 && checkIs == true && m_Model != null && m_Model.activeSelf)
         {
+            mWheelChangeZ = -60;
             m_Model.transform.position += new Vector3(0, 0, mWheelChangeZ);
         }
     }

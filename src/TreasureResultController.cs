@@ -77,9 +77,6 @@ public class TreasureResultController : MonoBehaviour
 
 	private void AgainButtonHandler(GameObject go)
 	{
-		// Removed on the first click so repeated taps send one request. complete attaches it
-		// again.
-		UIEventListener.Get(this.AgainButton.gameObject).onClick -= new UIEventListener.VoidDelegate(this.AgainButtonHandler);
 		Debug.LogError("!!!!!!!!!!!!!!!!!!");
 		this.judgeMoneyEnough();
 	}
@@ -118,6 +115,9 @@ public class TreasureResultController : MonoBehaviour
 			this.treasure.MoneyNotEnoughHandler(false);
 			return;
 		}
+		// Removed once the draw is paid for, so repeated taps send one request. complete attaches it
+		// again.
+		UIEventListener.Get(this.AgainButton.gameObject).onClick -= new UIEventListener.VoidDelegate(this.AgainButtonHandler);
 		LotteryReq lotteryReq = new LotteryReq();
 		lotteryReq.setLotteryType(this.LotteryNo);
 		// oneOrTen true means a single draw.

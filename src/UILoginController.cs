@@ -1130,6 +1130,7 @@ public class UILoginController : UIController
         InteractiveManager.Instance.RemoveEventHandler(OnRegisterResult);
         LoginGameState.Instance.m_UserFirstLogin -= new UserFirstLogin(UserFirstLogin);
         LoginGameState.Instance.mLoginFail -= new LoginFail(LoginFail);
+        PlatformFactory.Instance.RemoveEventListener("Platform_Return_Event", OnLoginResult);
     }
 
     public void SaveGender()

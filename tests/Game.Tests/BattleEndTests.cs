@@ -264,6 +264,17 @@ namespace Game.Tests
                 game.Do("click ResumeBtn");
                 Assert.Equal(1, Time.timeScale);
 
+                // A quit the server refuses (it holds no fight) leaves the fight playing, and the quit can be asked again
+                XElement fight = game.Server.World.Find("troops08").Element.Element("fight");
+                fight.Remove();
+                game.Do("click Button_Pause");
+                game.Do("click QuitBtn");
+                game.Until(() => game.Server.Received.Count(f => f.MessageId == ServerMessage.SERVER_QUITFIGHT_REQ) == 1);
+                game.Do("wait 0.3");
+                game.Do("click ResumeBtn");
+                Assert.False(DDPLogic.s_Instance._ExitFight);
+                game.Server.World.Find("troops08").Element.Add(fight);
+
                 // A clear of riders charges as a cavalry squad, and the quit comes while it is under way.
                 string[] swaps = { "SoldierTile_1_2 0 10", "SoldierTile_1_3 0 10", "SoldierTile_1_4 0 10", "SoldierTile_2_3 0 10" };
                 for (int i = 0; i < 8 && Object.FindObjectOfType<CavalrySquad>() == null; i++)

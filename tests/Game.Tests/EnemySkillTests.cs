@@ -156,6 +156,7 @@ namespace Game.Tests
             using (GameFixture game = new GameFixture())
             {
                 EnterStage(game, 6, "000_9001", "002_9060");
+                XMLManager.Instance.EnemyItemXmlClass.GetText("36").random = 2; // the drake's interval: 1 s and up to 2 s more a charge
                 foreach (EnemyItemModel bandit in EnemyItemManager.m_Instence._enemyObj.Values.Distinct().ToList()) EnemyItemManager.m_Instence.NpcChange(bandit, 1000);
                 game.Until(() => EnemyItemManager.m_Instence._enemyObj.Values.Any(e => e.enemyItemvo.No == "36"));
                 EnemyItemModel drake = Enemy("36");

@@ -228,6 +228,9 @@ namespace Game.Tests
                 game.Until(() => game.Do("show Row_1/Cell_4").Contains("Count: \"2\""));
                 game.Do("click Row_1/Cell_4/PropData");
                 Assert.Contains("PropName: \"Coin Purse\"", game.Do("show PropInfo"));
+                game.Do("click Row_1/Cell_3/PropData"); // the next cell tapped takes the highlight
+                Assert.DoesNotContain("Selected", game.Do("show Row_1/Cell_4"));
+                game.Do("click Row_1/Cell_4/PropData");
                 game.Do("click UseBtn");
                 game.Do("click ButtonOk");
                 game.Until(() => game.Do("show Row_1/Cell_4").Contains("Count: \"1\""));

@@ -201,6 +201,7 @@ namespace Game.Tests
             using (GameFixture game = new GameFixture())
             {
                 Role(game).SetAttributeValue("gold", 50);
+                Role(game).SetAttributeValue("coin", 500);
                 game.EnterMainCity();
                 game.Do("click yishiting");
                 game.Until(() => game.Do("show DiamondBox1").Contains("Cost: \"100\""));
@@ -218,6 +219,16 @@ namespace Game.Tests
                 NetUtils.Send(ServerMessage.SERVER_LOTTERYPLAY_REQ, request, true);
                 game.Until(() => Prompt(game).Contains("No free draw now."));
                 Assert.Equal("50", (string)Role(game).Attribute("gold"));
+
+                // Again after the free gold draw costs 1000 coins: 500 are too few, however often it is tapped
+                game.Do("click One_GoldBuyButton");
+                game.Until(() => game.Do("show Result/Again").Contains("CostLabel: \"1000\""));
+                game.Do("click AgainButton");
+                Assert.Contains("Not enough gold coins. Get more?", game.Do("show AlertViewManager"));
+                game.Do("click ButtonOk");
+                game.Do("wait 0.1");
+                game.Do("click AgainButton");
+                Assert.Contains("Not enough gold coins. Get more?", game.Do("show AlertViewManager"));
             }
         }
 
