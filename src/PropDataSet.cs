@@ -147,10 +147,11 @@ public class PropDataSet : MonoBehaviour
             {
                 foreach (Transform cell in row)
                 {
-                    if (mCells.ContainsKey(row.name + cell.name))
+                    string cell_key = row.name + cell.name;
+                    if (mCells.ContainsKey(cell_key))
                     {
 
-                        PropCell mCellUI = mCells[row.name + cell.name].GetComponent<PropCell>();
+                        PropCell mCellUI = mCells[cell_key].GetComponent<PropCell>();
                         if (mCellUI != null)
                         {
                             Destroy(mCellUI.SelectedSprite.gameObject);
@@ -159,8 +160,8 @@ public class PropDataSet : MonoBehaviour
                         {
                             Destroy(mCellUI.QualitySprite.gameObject);
                         }
-                        Destroy(mCells[row.name + cell.name]);
-                        mCells.Remove(row.name + cell.name);
+                        Destroy(mCells[cell_key]);
+                        mCells.Remove(cell_key);
                     }
 
                 }

@@ -115,7 +115,7 @@ public class TreasureResultController : MonoBehaviour
 			this.treasure.MoneyNotEnoughHandler(false);
 			return;
 		}
-		// Removed once the draw is paid for, so repeated taps send one request. complete attaches it
+		// Removed once the cost is covered, so repeated taps send one request. complete attaches it
 		// again.
 		UIEventListener.Get(this.AgainButton.gameObject).onClick -= new UIEventListener.VoidDelegate(this.AgainButtonHandler);
 		LotteryReq lotteryReq = new LotteryReq();
